@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LangInit : MonoBehaviour {
+
+	private langControl lC;
+
+	public void SetLangControl(langControl lC){
+		this.lC = lC;
+	}
+
+	public langControl GetLangControl(){
+		return lC;
+	}
+}

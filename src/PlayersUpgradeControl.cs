@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class PlayersUpgradeControl : MonoBehaviour {
+
+	[SerializeField]
+	private Transform dataObj;
+	[SerializeField]
+	private GameObject playersCenter;
+
+	public void OpenPlayersCenter(){
+
+	}
+
+
+}

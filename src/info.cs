@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// No members.
+/// </summary>
+public class info : MonoBehaviour {
+}

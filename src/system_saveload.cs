@@ -1,0 +1,114 @@
+using UnityEngine;
+
+/// <summary>
+/// Reads the player's owned ship IDs from PlayerPrefs; homeScene or shopScene chooses which
+/// controller gets them.
+/// </summary>
+public class system_saveload : MonoBehaviour {
+
+    public bool homeScene;
+    public bool shopScene;
+
+    controlScript cS;
+    shop_scene_control s_cS;
+
+    string tmpShips;
+
+    void Start()
+    {
+        if (homeScene)
+        {
+            cS = GameObject.Find("_Control").GetComponent<controlScript>();
+        }
+        else if (shopScene)
+        {
+            s_cS = GameObject.Find("_Control").GetComponent<shop_scene_control>();
+        }
+
+        if (PlayerPrefs.HasKey("lastlaunch"))
+        {
+            Load();
+        }
+    }
+
+    public void Load()
+    {
+        // The home branch writes the controller's current values into PlayerPrefs, and only the
+        // ship list is read back.
+        if (homeScene)
+        {
+            PlayerPrefs.SetInt("res_level", cS.res_level);
+            PlayerPrefs.SetInt("res_exp", cS.res_exp);
+            PlayerPrefs.SetInt("res_coins", cS.CheckCoins());
+            PlayerPrefs.SetInt("res_bux", cS.res_bux);
+            PlayerPrefs.SetInt("res_oil", cS.res_oil);
+            PlayerPrefs.SetInt("res_cargo", cS.res_cargo);
+
+            PlayerPrefs.SetInt("info_lastharborid", cS.lastHarborID);
+
+            if (PlayerPrefs.HasKey("userships"))
+            {
+                tmpShips = PlayerPrefs.GetString("userships");
+                // IDs are stored as "id*", so the last piece is empty and int.Parse throws on it.
+                string[] ships = tmpShips.Split("*".ToCharArray());
+
+                foreach (string now_ship in ships)
+                {
+                    int tmpInt = int.Parse(now_ship);
+
+                    for (int i = 0; i < cS.list_allships.Count; i++)
+                    {
+                        if (cS.list_allships[i].shipTypeID == tmpInt)
+                        {
+                            global_shipsClass tmpShip = new global_shipsClass(cS.list_allships[i]);
+                            cS.list_ships.Add(tmpShip);
+                            break;
+                        }
+                    }
+                }
+            }
+
+            PlayerPrefs.SetInt("berth_count", cS.list_berths.Count);
+
+        }
+        else if (shopScene)
+        {
+            if (PlayerPrefs.HasKey("userships"))
+            {
+                tmpShips = PlayerPrefs.GetString("userships");
+                string[] ships = tmpShips.Split("*".ToCharArray());
+
+                foreach (string now_ship in ships)
+                {
+                    int tmpInt = int.Parse(now_ship);
+
+                    // Each saved ID gets a copy of its config entry, and an ID that is not in the
+                    // config is skipped.
+                    for (int i = 0; i < s_cS.list_allships.Count; i++)
+                    {
+                        if (s_cS.list_allships[i].shipTypeID == tmpInt)
+                        {
+                            global_shipsClass tmpShip = new global_shipsClass(s_cS.list_allships[i]);
+                            s_cS.list_ships.Add(tmpShip);
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Appends the pending IDs to tmpShips in memory and clears them; PlayerPrefs is not written
+    /// here.
+    /// </summary>
+    public void Save()
+    {
+        tmpShips += s_cS.newShips;
+
+        Debug.LogWarning(tmpShips);
+
+        s_cS.newShips = string.Empty;
+    }
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class time_service : MonoBehaviour {
+
+	/// <summary>
+	/// Empty lifecycle hooks.
+	/// </summary>
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
