@@ -64,8 +64,8 @@ public class BuildingsControl : MonoBehaviour {
 			tmpFarm.transform.parent = farmControl;
 				Farm farm = userModules.GetFarmByID(building.GetModuleID ());
 
-				// A locked farm starts its FarmViewControl animation as soon as it is spawned.
-				if(farm.GetFarmStatus()==Farm.farmTypes.locked)
+				// A farm in work starts its FarmViewControl animation as soon as it is spawned.
+				if(farm.GetFarmStatus()==Farm.farmStatuses.inWork)
 					tmpFarm.GetComponent<FarmViewControl> ().StartAnimation ();
 				allBuildings.Add(new BuildingsInfo(tmpFarm,building.GetModuleID()));
 

@@ -38,7 +38,7 @@ public class CoinsCollectorControl : MonoBehaviour {
 
 			TimeControl tC = transform.parent.GetComponentInChildren<TimeControl>();
 
-			if(coinsCollector.GetStatus() == CoinsCollector.statusType.free){
+			if(coinsCollector.GetStatus() == CoinsCollector.statusType.collectReward){
 				Debug.LogError("Freee collect");
 			} else {
 				UserTimers uT = dataObj.GetComponentInChildren<UserTimers>();

@@ -19,7 +19,7 @@ public class FarmGuiControl : MonoBehaviour {
 		// An unpassed farm-opening tutorial takes priority: it is shown instead and the farm
 		// window is not built.
 		bool isOpeningTutFound = false;
-		Tutorual[] allTuts = dataObj.GetComponentInChildren<UserTutorials>().GetAllTutorials();
+		var allTuts = dataObj.GetComponentInChildren<UserTutorials>().GetAllTutorials();
 		foreach (Tutorual tut in allTuts) {
 			if (tut.GetTutorialType () == Tutorual.tutorialTypes.farmOpening && !tut.IsPassed ()) {
 				isOpeningTutFound = true;

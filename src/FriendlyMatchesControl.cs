@@ -40,7 +40,7 @@ public class FriendlyMatchesControl : MonoBehaviour {
 				
 				Debug.Log("State is "+uM.resultMatches[0].GetMatchStatus());
 				
-				if(uM.resultMatches[0].GetMatchStatus() == Match.matchStatuses.win){
+				if(uM.resultMatches[0].GetMatchStatus() == Match.matchStates.winned){
 					
 					int newID = uM.resultMatches[0].GetMatchID()+1;
 					Debug.Log("Next is "+newID);

@@ -48,7 +48,7 @@ public class PopupsControl : MonoBehaviour {
 				
 				if (userModules.GetFarmByID (tmpBuilding.GetModuleID()).GetFarmStatus () == Farm.farmStatuses.empty) {
 					CreatePopup (Popup.popupTypes.startFarm, tmpBuilding.GetModuleID(), tmpBuilding.GetPosition());
-				} else if (userModules.GetFarmByID (tmpBuilding.GetModuleID()).GetFarmStatus () == Farm.farmStatuses.growing) {
+				} else if (userModules.GetFarmByID (tmpBuilding.GetModuleID()).GetFarmStatus () == Farm.farmStatuses.inWork) {
 					CreatePopup (Popup.popupTypes.speedupFarm, tmpBuilding.GetModuleID(), tmpBuilding.GetPosition()); 
 				} else if (userModules.GetFarmByID (tmpBuilding.GetModuleID()).GetFarmStatus () == Farm.farmStatuses.ready) {
 					CreatePopup (Popup.popupTypes.farmIsReady, tmpBuilding.GetModuleID(), tmpBuilding.GetPosition());
@@ -121,7 +121,7 @@ public class PopupsControl : MonoBehaviour {
 				
 					if (userModules.GetFarmByID (tmpBuilding.GetModuleID()).GetFarmStatus () == Farm.farmStatuses.empty) {
 						CreatePopup (Popup.popupTypes.startFarm, tmpBuilding.GetModuleID(), tmpBuilding.GetPosition());
-					} else if (userModules.GetFarmByID (tmpBuilding.GetModuleID()).GetFarmStatus () == Farm.farmStatuses.growing) {
+					} else if (userModules.GetFarmByID (tmpBuilding.GetModuleID()).GetFarmStatus () == Farm.farmStatuses.inWork) {
 						CreatePopup (Popup.popupTypes.speedupFarm, tmpBuilding.GetModuleID(), tmpBuilding.GetPosition()); 
 					} else if (userModules.GetFarmByID (tmpBuilding.GetModuleID()).GetFarmStatus () == Farm.farmStatuses.ready) {
 						CreatePopup (Popup.popupTypes.farmIsReady, tmpBuilding.GetModuleID(), tmpBuilding.GetPosition());

@@ -148,6 +148,8 @@ public class SaveControl : MonoBehaviour {
                 string maxEnergy_key = curPlayer.GetPlayerID() + "maxenergy";
                 PlayerPrefs.SetInt(maxEnergy_key, curPlayer.GetMaxEnergy());
 
+                PlayerPrefs.SetInt(curPlayer.GetPlayerID() + "collectedXP", curPlayer.GetXP());
+
                 string status_key = curPlayer.GetPlayerID() + "status";
                 // The status is stored as its enum integer, so reordering playerStatuses changes
                 // what saved data means.
@@ -453,8 +455,8 @@ public class SaveControl : MonoBehaviour {
 
         foreach(CoinsCollector cc in allModules.GetCoinsCollectors()) {
 
-            // Only opened collectors are flagged; a collector in any other status writes nothing.
-            if(cc.GetStatus() == CoinsCollector.statuses.opened) {
+            // Only collectors holding a reward to collect are flagged; a collector in any other status writes nothing.
+            if(cc.GetStatus() == CoinsCollector.statusType.collectReward) {
                 PlayerPrefs.SetInt("coinsCollector" + cc.GetModuleID().ToString(), 1);
                 PlayerPrefs.Save();
             }
@@ -486,7 +488,7 @@ public class SaveControl : MonoBehaviour {
             if (curSlots > 0) {
 
                 // if not free
-                if (curFarmStatus == Farm.farmStatuses.busy) {
+                if (curFarmStatus == Farm.farmStatuses.inWork) {
 
                     FarmSlotInfo curSlotInfo = curFarm.GetFarmSlotInfo(0);
 

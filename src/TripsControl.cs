@@ -45,7 +45,7 @@ public class TripsControl : MonoBehaviour {
 //consume elements
 		//remove resources from tripstorage
 		user_ships shipsStorage = dataObj.GetComponent<user_ships>();
-		if(tripsStorage.GetTripByID(tripID).GetTripType() == global_tripClass.tripTypes.casual){
+		if(tripsStorage.GetTripByID(tripID).GetTripType() == global_tripClass.tripTypes.people){
 			// Takes one passenger per capacity slot until the order runs out. With capacity 4 and
 			// 2 ordered, only 2 are removed and reserved.
 			for(int i = 0; i<dataObj.GetComponent<user_ships>().GetShipByID(shipID).GetShipCapacity();i++){

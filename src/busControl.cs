@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 
-using character_generator;
+using static character_generator;
 
 /// <summary>
 /// Drives the bus from the spawn point to a randomly chosen berth, unloads people there, shows the

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using character_generator;
 
 /// <summary>
 /// Scrolls the harbour content and snaps the camera to whole berths; also follows the bus while it

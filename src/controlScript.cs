@@ -234,7 +234,7 @@ public class controlScript : MonoBehaviour {
 						list_allMissions[activeMissions[i]].count_now += 1;
 					}
 				}
-				if(list_allMissions[activeMissions[i]].typeOfmission == global_missionsClass.type.countPplToPlace){
+				if(list_allMissions[activeMissions[i]].typeOfmission == global_missionsClass.type.pplToPlace){
 					if(list_allMissions[activeMissions[i]].targetID == list_allOrders[orderID].destinationID){
 						list_allMissions[activeMissions[i]].count_now += list_ships[shipID].ppl_capacity;
 					}

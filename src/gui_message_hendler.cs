@@ -296,8 +296,8 @@ public class gui_message_hendler : MonoBehaviour
 		{
 			// Seconds left on the timer being skipped. Type 7 always refers to timer 200, the
 			// berth build timer.
-			int tmp = cT.GetTimerValue(tmp_timerID);
-			int cost = GetSpeedUpCost(tmp);
+			int secsLeft = cT.GetTimerValue(tmp_timerID);
+			int cost = GetSpeedUpCost(secsLeft);
 			
 			Debug.LogWarning("C.O.S.T. is "+ cost);
 			
@@ -314,6 +314,7 @@ public class gui_message_hendler : MonoBehaviour
 				else if (type==7)
 				{
 					cT.RemoveTimerByID(200);
+					GameObject.Find("berth_building(Clone)").GetComponent<berth_building>().FinishBuilding();
 				}
 
 				// Balances the IncreasePriority done in SpeedUp.

@@ -397,7 +397,7 @@ public class gui_transportOrders_scroll_control : tk2dUIBaseDemoController
 		{
 			// Uses index i into list_allPlanes, which lines up only when no earlier slot was
 			// skipped as in use.
-			if(shipContoller.transportSlots[i].GetSlotStatus() == transportSlot.slotStatus.notReady)
+			if(shipContoller.transportSlots[i].GetSlotStatus() == transportSlot.slotStatus.inTimer)
 			{
 				CustomizeListObject(list_allPlanes[i].transform, i);
 			}

@@ -25,7 +25,7 @@ public class human_visual_generate : MonoBehaviour {
 
 		// Limits are set only for boys; any other type reuses the limits left by the previous
 		// call, or zero on the first call.
-		if (type==humanClass.humanTypes.boy){
+		if (type==humanClass.humanTypes.male){
 			max_heads=boy_heads;
 			max_hairs=boy_hairs;
 			max_body=boy_body;

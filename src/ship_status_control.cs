@@ -34,9 +34,9 @@ public class ship_status_control : MonoBehaviour {
 					} else {
 						Debug.LogError("Trying to load cargo on Non-cargo ship");
 					}
-				} else if (tmp_trip_data.GetTripByShipID(shipID).GetTripType() == global_tripClass.tripTypes.transportation){
+				} else if (tmp_trip_data.GetTripByShipID(shipID).GetTripType() == global_tripClass.tripTypes.people){
 					// Passenger ships check the humans at the berth instead of a cargo hold.
-					if (tmp_data.GetShipByID(shipID).GetShipWorkplace() == shipClass.shipWorkplaces.ppl){
+					if (tmp_data.GetShipByID(shipID).GetShipWorkplace() == shipClass.shipWorkplaces.people){
 						humans_control tmp_humans = transform.parent.GetComponentInChildren<humans_control>();
 						if (tmp_humans.isHumanFull(shipID)){
 							ChangeState(shipClass.shipStates.acceptTripWaiting, shipID);
@@ -58,7 +58,7 @@ public class ship_status_control : MonoBehaviour {
 				transform.parent.GetComponentInChildren<gui_popupControl>().RecreatePopup(tmp_data.GetBerthID(shipID));
 				break;
 			case shipClass.shipStates.initTrip:
-				if (tmp_data.GetShipByID(shipID).GetShipWorkplace() == shipClass.shipWorkplaces.ppl){
+				if (tmp_data.GetShipByID(shipID).GetShipWorkplace() == shipClass.shipWorkplaces.people){
 					int shipCaps = tmp_data.GetShipByID(shipID).GetShipCapacity();
 					List<Transform> peopleInShip = GetComponent<ships_view_control>().GetPeopleInShip(shipID);
 					Debug.Log("=== " + peopleInShip.Count);

@@ -58,8 +58,8 @@ public class transportslots_control : MonoBehaviour
 
         foreach (var item in ut.allTransport)
         {
-            // costsCoins templates fill the free group and gold templates fill the coins group.
-            if (item.GetSlotType() == transportSlot.slotTypes.costsCoins) { freeList.Add(item); }
+            // free templates fill the free group and gold templates fill the coins group.
+            if (item.GetSlotType() == transportSlot.slotTypes.free) { freeList.Add(item); }
             else if (item.GetSlotType() == transportSlot.slotTypes.gold) { coinsList.Add(item); }
             else if (item.GetSlotType() == transportSlot.slotTypes.premium) { premiumList.Add(item); }
             else UnityEngine.Debug.LogError("Unhandled exception " + item.GetSlotType().ToString());
@@ -70,7 +70,7 @@ public class transportslots_control : MonoBehaviour
 
         foreach (var item in ut.transportSlots)
         {
-            if (item.GetSlotType() == transportSlot.slotTypes.costsCoins) { freeSlotsCount++; }
+            if (item.GetSlotType() == transportSlot.slotTypes.free) { freeSlotsCount++; }
             else if (item.GetSlotType() == transportSlot.slotTypes.gold) { coinsSlotsCount++; }
             else if (item.GetSlotType() == transportSlot.slotTypes.premium) { premiumSlotsCount++; }
             else UnityEngine.Debug.LogError("Slot with wrong type " + item.GetSlotType().ToString());

@@ -52,8 +52,15 @@ namespace UnityEngine
             pendingStart.Clear();
             pendingDestroy.Clear();
             CurrentScene = index;
-            build();
+            Loading = true;
+            try { build(); }
+            finally { Loading = false; }
+            foreach (var root in roots.ToList())
+                if (root.activeInHierarchy) root.Activate(true);
         }
+
+        /// <summary>While a scene is being built, as while Unity loads one, components are not woken until all fields are set.</summary>
+        internal static bool Loading { get; private set; }
 
         /// <summary>Marks an object as a prefab: kept out of the scene (not found, not updated); its copies are live.</summary>
         public static GameObject Prefab(GameObject go)

@@ -59,7 +59,7 @@ namespace UnityEngine
                 foreach (var c in go.components.ToList())
                 {
                     if (!(c is MonoBehaviour mb)) continue;
-                    if (value) mb.Wake(); else if (mb.enabled) Engine.Invoke(mb, "OnDisable", null, false);
+                    if (value) mb.Wake(); else if (mb.awoken && mb.enabled) Engine.Invoke(mb, "OnDisable", null, false);
                 }
             }
         }
@@ -97,7 +97,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.ResetEngineState(this);
             components.Add(c);
-            if (c is MonoBehaviour mb && activeInHierarchy) mb.Wake();
+            if (c is MonoBehaviour mb && activeInHierarchy && !Engine.Loading) mb.Wake();
             return c;
         }
 

@@ -57,10 +57,11 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
 
-        public void Translate(Vector3 translation) => position += translation;
+        // Space.Self (the default) moves along the object's own axes; Space.World and a null relativeTo along the world's.
+        public void Translate(Vector3 translation) => position += rotation * translation;
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-        public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z));
-        public void Translate(float x, float y, float z, Transform relativeTo) => Translate(new Vector3(x, y, z));
+        public void Translate(float x, float y, float z, Space relativeTo) => position += relativeTo == Space.World ? new Vector3(x, y, z) : rotation * new Vector3(x, y, z);
+        public void Translate(float x, float y, float z, Transform relativeTo) => position += relativeTo == null ? new Vector3(x, y, z) : relativeTo.rotation * new Vector3(x, y, z);
 
         public void Rotate(float xAngle, float yAngle, float zAngle) => rotation = rotation * Quaternion.Euler(xAngle, yAngle, zAngle);
 
