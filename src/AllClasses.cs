@@ -322,13 +322,11 @@ public class transportSlot : MonoBehaviour
         limited
     }
 
-    /// <summary>
-    /// The copy omits cost, so a copied slot reports cost 0.
-    /// </summary>
     public transportSlot(transportSlot tmpClass)
     {
         id = tmpClass.id;
         type = tmpClass.type;
+        cost = tmpClass.cost;
         defaultPeopleCount = tmpClass.defaultPeopleCount;
         transportType = tmpClass.transportType;
         defaultTimeSec = tmpClass.defaultTimeSec;

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Flies the ball to a target, straight or on a curve, and stops it there. A target that is a
-/// waiting point gets the ball, so the player waiting there takes it and walks on.
+/// waiting point gets the ball, so the player waiting there takes it and walks on; a target named
+/// after a match event raises that event.
 /// </summary>
 public class BallControl : MonoBehaviour {
 
@@ -68,6 +69,13 @@ public class BallControl : MonoBehaviour {
 			WaypointWating waiting = reached.GetComponent<WaypointWating>();
 			if(waiting != null)
 				waiting.SetBall(transform);
+
+			// A target named after a match event (goal, rightCorner, outGoal, enemyGoal, enemyMiss ...) is where the
+			// ball is detected: the match it belongs to is told.
+			MatchControl.gameEvents detected;
+			MatchControl match = reached.GetComponentInParent<MatchControl>();
+			if(match != null && System.Enum.TryParse(reached.name, out detected))
+				match.SetEvent(detected);
 		}
 	}
 }

@@ -22,6 +22,7 @@ public class CardGuiDropAward : MonoBehaviour {
 	/// and (7, 1), shown as two cards.
 	/// </summary>
 	public void ShowSortedAward(List<int> totalCards){
+		cardViews.Clear ();
 		foreach (int card in totalCards) {
 			bool isExist = false;
 			for (int i=0; i<cardViews.Count; i++) {

@@ -14,6 +14,7 @@ public class CardsControl : MonoBehaviour {
 	/// A card counts as open when its open level is at most the team rating; equal counts.
 	/// </summary>
 	public void CheckActualSituation(){
+		availibleCards.Clear ();
 		UserCards userCards = dataObj.GetComponentInChildren <UserCards>();
 		Users_resources user_res = dataObj.GetComponentInChildren<Users_resources> ();
 

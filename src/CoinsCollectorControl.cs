@@ -8,7 +8,7 @@ public class CoinsCollectorControl : MonoBehaviour {
 	public void StartCoinsTimer(CoinsCollector coinsCollector){
 
 		TimeControl tC = transform.parent.GetComponentInChildren<TimeControl>();
-		int timerID = tC.CreateGlobalTimer(Timer.timerTypes.coinsCollector,coinsCollector.GetRespawnTime(),0);
+		int timerID = tC.CreateGlobalTimer(Timer.timerTypes.coinsCollector,coinsCollector.GetRespawnTime(),coinsCollector.GetModuleID());
 
 		coinsCollector.SetTimerID(timerID);
 	}
@@ -49,7 +49,7 @@ public class CoinsCollectorControl : MonoBehaviour {
 			}
 
 			coinsCollector.ResetCoins();
-			int timerID = tC.CreateGlobalTimer(Timer.timerTypes.coinsCollector,coinsCollector.GetRespawnTime(),0);
+			int timerID = tC.CreateGlobalTimer(Timer.timerTypes.coinsCollector,coinsCollector.GetRespawnTime(),coinsCollector.GetModuleID());
 			coinsCollector.SetTimerID(timerID);
 			coinsCollector.SetStatus(CoinsCollector.statusType.inRespawn);
 

@@ -36,10 +36,10 @@ public class FarmSlot {
     }
 
     /// <summary>
-    /// Language key of the recipe's name.
+    /// Language key of the recipe's name: the small, medium or big pack.
     /// </summary>
     public string GetName() {
-        return type.ToString();
+        return new[] { "farm_fast", "farm_medium", "farm_big" }[(int)type];
     }
 
     public string GetIcon() {

@@ -216,7 +216,7 @@ public class SaveControl : MonoBehaviour {
                 PlayerPrefs.SetInt("frm01status", (int)curMatch.GetStatus());
 
                 // saving match results
-                if (((int)curMatch.GetMatchStatus() == 0) || (curMatch.GetMatchStatus() == Match.matchStates.draw) || (curMatch.GetMatchStatus() == Match.matchStates.failed)) {
+                if ((curMatch.GetMatchStatus() == Match.matchStates.winned) || (curMatch.GetMatchStatus() == Match.matchStates.draw) || (curMatch.GetMatchStatus() == Match.matchStates.failed)) {
                     PlayerPrefs.SetInt("frm01score", curMatch.GetScore());
                     PlayerPrefs.SetInt("frm01enemyscore", curMatch.GetEnemyScore());
                 }
@@ -232,7 +232,7 @@ public class SaveControl : MonoBehaviour {
                 PlayerPrefs.SetInt("frm02status", (int)curMatch.GetStatus());
 
                 // saving match results
-                if (((int)curMatch.GetMatchStatus() == 0) || (curMatch.GetMatchStatus() == Match.matchStates.draw) || (curMatch.GetMatchStatus() == Match.matchStates.failed)) {
+                if ((curMatch.GetMatchStatus() == Match.matchStates.winned) || (curMatch.GetMatchStatus() == Match.matchStates.draw) || (curMatch.GetMatchStatus() == Match.matchStates.failed)) {
                     PlayerPrefs.SetInt("frm02score", curMatch.GetScore());
                     PlayerPrefs.SetInt("frm02enemyscore", curMatch.GetEnemyScore());
                 }
@@ -248,7 +248,7 @@ public class SaveControl : MonoBehaviour {
                 PlayerPrefs.SetInt("frm03status", (int)curMatch.GetStatus());
 
                 // saving match results
-                if (((int)curMatch.GetMatchStatus() == 0) || (curMatch.GetMatchStatus() == Match.matchStates.draw) || (curMatch.GetMatchStatus() == Match.matchStates.failed)) {
+                if ((curMatch.GetMatchStatus() == Match.matchStates.winned) || (curMatch.GetMatchStatus() == Match.matchStates.draw) || (curMatch.GetMatchStatus() == Match.matchStates.failed)) {
                     PlayerPrefs.SetInt("frm03score", curMatch.GetScore());
                     PlayerPrefs.SetInt("frm03enemyscore", curMatch.GetEnemyScore());
                 }

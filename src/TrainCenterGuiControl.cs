@@ -253,11 +253,12 @@ public class TrainCenterGuiControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Reopens the window through OpenTrainCenterID, so the tutorial check runs again and a second
-	/// window instance is created without destroying any earlier one.
+	/// A player whose training is over gets his XP form first; otherwise the window opens through
+	/// OpenTrainCenterID, so the tutorial check runs again.
 	/// </summary>
 	public void CheckForUpgradedPlayer(int moduleID){
 		TrainCenter thisTC = dataObj.GetComponentInChildren<UserModules>().GetTraningCenterByID(moduleID);
+		if (thisTC.upgradedPlayers.Count > 0) { OpenUpgradeForm (moduleID); return; }
 		OpenTrainCenterID (moduleID);
 	}
 

@@ -29,6 +29,13 @@ public class berth_building : MonoBehaviour {
             }
         }
         Destroy(this.gameObject);
+        // The site becomes a closed berth of the type BuildBerth chose, waiting to be opened.
+        controlScript cS = GameObject.Find("_Control").GetComponent<controlScript>();
+        global_berthClass newBerth = new global_berthClass(cS.list_allberths.Find(b => b.id == cS.buildingBerthType));
+        newBerth.isClosed = true;
+        cS.list_berths.Add(newBerth);
+        GameObject view = Instantiate(cS.woodenBerth, new Vector3(cS.defaultPos + 11.36f * (cS.list_berths.Count - 1), -3.56f, 0f), Quaternion.identity);
+        view.GetComponent<berth_control>().berthID = cS.list_berths.Count - 1;
     }
 
     void OnApplicationPause(bool pauseStatus)

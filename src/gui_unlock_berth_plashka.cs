@@ -35,7 +35,7 @@ public class gui_unlock_berth_plashka : MonoBehaviour
 				var scr2 = child.GetComponent<tk2dButtonParam>();
 				scr2.targetObject = GameObject.Find("_GUIControl");
 				scr2.messageName = "BuildBerth";
-				scr2.param = berthNum;
+				scr2.param = cS.list_allberths[berthNum].id;
 			}
 		}
 	}

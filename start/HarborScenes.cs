@@ -3,7 +3,7 @@ using Com.LuisPedroFonseca.ProCamera2D;
 using UnityEngine;
 using static SceneKit;
 
-public static class HarborScenes
+public static partial class HarborScenes
 {
     public static void Register()
     {
@@ -53,7 +53,8 @@ public static class HarborScenes
         // transform.parent.GetComponentInChildren<control_time>()).
         var control = Obj("_Control", root);
         Add<controlScript>(control, "usersTrips", new[] { 0, 1, 2, 3, 4, 100, 101, 200, 201, 202, 300 },
-            "showLoading", loading, "levelProgress", levelProgress);
+            "showLoading", loading, "levelProgress", levelProgress, "list_berths", OldBerths(), "list_ships", OldShips(),
+            "lastHarborID", 3, "res_coins", 1000, "res_bux", 100, "max_oil", 80);
         Add<control_time>(control, "dataObj", data);
         Add<icon_notifs>(control, "cam", cam, "bus_icon", NotifIcon("icon_bus"));
         Add<notifs_control>(control);
@@ -112,6 +113,7 @@ public static class HarborScenes
         Add<scene_control>(root, "dataObj", data, "saveLoadObj", saveLoad, "guiMainObj", gui, "landscape", landscape,
             "berths", berths, "shipsObj", ships, "transportObj", transport, "humansObj", humans);
         Add<mainControl>(root, "dataObj", data);
+        BerthJobs(root);
 
         // The older rig's objects found by name: its GUI hub, the people and bus simulation, the cargo storage, the ship
         // prefabs, and ProCamera2D's pan target.
@@ -129,6 +131,8 @@ public static class HarborScenes
         Add<cargo_orders_generate>(storage);
         Add<ship_basic_selector>(Obj("shipSelector"));
         Obj("PC2DPanTarget");
+        OldRigJobs();
+        BuildShopJobs();
     }
 
     static GameObject Text(string name, GameObject parent)

@@ -25,6 +25,7 @@ namespace UnityEngine
 
         public void SetParent(Transform p, bool worldPositionStays = true)
         {
+            for (var t = p; t != null; t = t.parentTransform) if (t == this) return; // as Unity, no parent under itself
             Vector3 world = position;
             if (parentTransform != null) parentTransform.children.Remove(this);
             else Engine.Unroot(gameObject);

@@ -9,12 +9,11 @@ using Xunit;
 /// </summary>
 public class ClubPlayerRulesTests : IDisposable
 {
-	private readonly string prefsFile = Path.GetTempFileName();
+	private readonly string prefsFile = TestGame.FreshPrefs();
 
 	public ClubPlayerRulesTests()
 	{
-		PlayerPrefs.FilePath = prefsFile;
-		PlayerPrefs.DeleteAll();
+		Debug.quiet = true;
 		Engine.Reset();
 	}
 

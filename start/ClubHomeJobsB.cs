@@ -1,0 +1,135 @@
+// The windows of the Club home base's card, shop, home, academy and tutorial jobs (F-6, F-7, F-13 to F-19): the prefabs
+// their controllers instantiate, with the children the code looks up by name. No art: a sprite is a blank placeholder.
+using UnityEngine;
+using static SceneKit;
+
+public static partial class ClubScenes
+{
+    // Called once from BuildHome, after the window controllers exist.
+    static void HomeJobsB()
+    {
+        Set(Gui.GetComponentInChildren<TutorialsGUIControl>(), "tutorialWindow", TutorialWindow());
+        Set(Gui.GetComponentInChildren<SelectionGuiControl>(), "selectionWindow", SelectionWindow());
+        var drop = Gui.GetComponentInChildren<CardGuiDropAward>();
+        Set(drop, "casualCard", WonCard());
+        Set(drop, "help", CardsHelp());
+    }
+
+    // A button child (tk2dButtonOneSprite, wired by the code), with an optional label.
+    static GameObject ButtonChild(string name, GameObject parent, string key = null)
+    {
+        var go = Obj(name, parent);
+        Add<tk2dSprite>(go);
+        Add<tk2dButtonOneSprite>(go);
+        if (key != null) Label(key, go);
+        return go;
+    }
+
+    // A text child that TextSelector fills from the window's LangInit with the key the code gives it.
+    static GameObject SelectedText(string name, GameObject parent)
+    {
+        var go = Text(name, parent);
+        Add<TextSelector>(go);
+        return go;
+    }
+
+    // A window's scrollable list: its area and the container the rows are placed in.
+    static tk2dUIScrollableArea ScrollArea(GameObject window)
+    {
+        var area = Obj("scrollArea", window);
+        return Add<tk2dUIScrollableArea>(area, "contentContainer", Obj("content", area));
+    }
+
+    // Prefab: a row of a list window (tk2dUILayout), with the given text children.
+    static GameObject Row(string name, params string[] texts)
+    {
+        var go = Prefab(name);
+        Add<tk2dUILayout>(go);
+        Add<tk2dSprite>(go);
+        foreach (var text in texts) Text(text, go);
+        return go;
+    }
+
+    // Prefab: the tutorial window (TutorialsGUIControl): the page text and the button to the next page.
+    static GameObject TutorialWindow()
+    {
+        var go = Prefab("tutorialWindow");
+        Add<tk2dSprite>(go);
+        Add<LangInit>(go);
+        Label("character_coach", go);
+        Text("text", go);
+        ButtonChild("next", go);
+        return go;
+    }
+
+    // Prefab: the card manager of the recruiting centre (SelectionGuiControl): the filters, close, and the list of the
+    // cards in three looks: owned by an unlocked player, owned by a locked one, not owned yet.
+    static GameObject SelectionWindow()
+    {
+        var go = Prefab("selectionWindow");
+        Add<tk2dSprite>(go);
+        Add<LangInit>(go);
+        Label("selection_title", go);
+        ButtonChild("close", go);
+        ButtonChild("all", go, "selection_all");
+        ButtonChild("defence", go, "selection_defenders");
+        ButtonChild("middle", go, "selection_mid");
+        ButtonChild("attack", go, "selection_attack");
+        Add<SelectionScrollControl>(go, "casualCard", CardRow("card_player", true, false),
+            "casualClosedCardHasCards", CardRow("card_locked", true, true), "casualClosedCard", CardRow("card_notFound", false, true),
+            "manualScrollableArea", ScrollArea(go));
+        return go;
+    }
+
+    // Prefab: one card of the card manager: the player, the copies owned and needed, and the upgrade (hire) button.
+    static tk2dUILayout CardRow(string name, bool owned, bool locked)
+    {
+        var go = Row(name, "name", "need");
+        Add<tk2dSprite>(Obj("icon", go));
+        SelectedText("position", go);
+        if (owned)
+        {
+            Text("count", go);
+            var upgrade = ButtonChild("upgrade", go);
+            if (locked) SelectedText("title", upgrade);
+        }
+        if (owned && !locked)
+        {
+            Text("maxEnergy", go);
+            SelectedText("maxen_descr", go);
+            Text("maxLevel", go);
+            SelectedText("maxlvl_descr", go);
+        }
+        if (owned && locked) SelectedText("hint", go);
+        if (!owned)
+        {
+            Text("rep_count", go);
+            SelectedText("notfound", go);
+        }
+        return go.GetComponent<tk2dUILayout>();
+    }
+
+    // Prefab: a won card (CardGuiDropAward), shown face down; its collider is enabled when it is dealt.
+    static GameObject WonCard()
+    {
+        var go = Prefab("wonCard");
+        Add<tk2dSprite>(go);
+        Add<tk2dButtonOneSprite>(go);
+        Add<BoxCollider>(go).enabled = false;
+        var icon = Obj("icon", go);
+        Add<tk2dSprite>(icon);
+        Add<CardControl>(go, "name", Text("name", go).transform, "position", Text("position", go).transform,
+            "icon", icon.transform, "count", Text("count", go).transform);
+        return go;
+    }
+
+    // Prefab: the hint beside the won cards.
+    static GameObject CardsHelp()
+    {
+        var go = Prefab("cardsHelp");
+        Add<tk2dSprite>(go);
+        Add<LangInit>(go);
+        Label("tutor_selector2", go);
+        return go;
+    }
+}
