@@ -41,6 +41,6 @@ public class ActiveButtonsControl : MonoBehaviour {
 	}
 
 	public void HideButton(){
-		Debug.Log ("Old code");
+		Destroy (activeButtonRender);
 	}
 }

@@ -23,4 +23,8 @@ public class Cell {
     public bool IsCellFree() {
         return !busy;
     }
+
+    public void SetBusy() {
+        busy = true;
+    }
 }

@@ -25,6 +25,10 @@ public class Goods {
         return id;
     }
 
+    public itemTypes GetItemType() {
+        return type;
+    }
+
     public string GetName() {
         return nameKey;
     }

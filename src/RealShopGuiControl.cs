@@ -223,6 +223,7 @@ public class RealShopGuiControl : MonoBehaviour {
 	public void BuyItem ( int itemID ) {
 		//BUY VIRTUAL COINS
 		RealShopControl shopcon_tmp = realShopObj.GetComponentInChildren<RealShopControl>();
+		GameObject boughtIn = realShopRender;
 		
 		// The choice between a virtual and a real purchase depends on which shop set isVirtual
 		// when it opened, so this must run before CloseRealShop clears that flag.
@@ -233,7 +234,8 @@ public class RealShopGuiControl : MonoBehaviour {
 		}
 		
 		
-		CloseRealShop();
+		// Premium short opens the premium shop in place of this one; that one stays open.
+		if (realShopRender == boughtIn) CloseRealShop();
 		
 		return;
 	}

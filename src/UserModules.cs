@@ -32,10 +32,10 @@ public class UserModules : MonoBehaviour {
                 break;
             case Building.moduleTypes.home:
                 Home newHome = new Home(moduleID);
-                // A new home starts with habitants 0, 1 and 2.
+                // A new home starts with the first three players as habitants (ids 0, 10 and 11).
                 newHome.habitants.Add(0);
-                newHome.habitants.Add(1);
-                newHome.habitants.Add(2);
+                newHome.habitants.Add(10);
+                newHome.habitants.Add(11);
                 allHomes.Add(newHome);
                 break;
             case Building.moduleTypes.trainingCenter:

@@ -210,6 +210,9 @@ public class ship_control : MonoBehaviour {
     public void ReturnHome()
     {
         returnHome = true;
+        // Back at once: the berth docks the ship (status 4) and this returning view goes.
+        GameObject.Find("_Control").GetComponent<controlScript>().list_berths[shipBerthID].returnedHome = true;
+        Destroy(gameObject);
     }
 
     public int GetShipID()

@@ -108,7 +108,7 @@ public static partial class ClubScenes
         Set(train.GetComponent<TrainCenterControl>(), "trainCenterGui", trainGui.transform);
 
         // The windows and prefabs of the home-base jobs (start/ClubHome*.cs), one call each.
-        HomeJobsB();
+        JobsB.Build();
         JobsA.Build();
     }
 

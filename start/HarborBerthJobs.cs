@@ -37,7 +37,7 @@ public static partial class HarborScenes
         // H-4: the trip map and its confirm window, the popups of a trip (loading, accept, speed-up with its price, returning,
         // collect with the rewards), and the trip-upgraded message.
         var map = gui.GetComponent<gui_map_control>();
-        Set(map, "pplMap", TripMap("gui_ppl_map", gui, 0, 2, 3, 4));
+        Set(map, "pplMap", TripMap("gui_ppl_map", gui, 0, 1, 2, 3, 4));
         Set(map, "confirmTrip", ConfirmTripWindow());
         var speedUp = Popup("popup_speedup_trip");
         Text("ppl", speedUp);
@@ -62,6 +62,9 @@ public static partial class HarborScenes
         ParamButton("close", upgraded, "CloseMessage");
         Sprite("trip_icon", upgraded);
         Set(gui.GetComponent<gui_info_messages>(), "tripUpgraded", upgraded);
+
+        // H-5: the ship's storage window, where the cargo of a cargo trip is picked from storage or bought for premium.
+        Set(gui.GetComponent<gui_storage_control>(), "storageFromShipObj", ShipStorageWindow());
     }
 
     static GameObject RootChild(GameObject parent, string name)
@@ -187,6 +190,39 @@ public static partial class HarborScenes
             Text("text", ParamButton(button, bottom, message, guiControl));
         gmh.bigDownPlashkaRender = bottom;
         Add<gui_switch_panels>(guiControl, "panel_a", topPanel, "panel_b", bottom).enabled = false;
+
+        // H-6: the trip maps of the older rig (the passenger map's places 0-4, the cargo map's new-cargo button and cargo
+        // orders), the trip confirm window, the new-cargo list (bricks, water, plywood), the need-oil window, the full-storage
+        // window, the trip-upgraded window, and the ready-to-sail and reward notification icons.
+        Set(gmh, "map", OldMap("gui_map", guiControl, 0, "ConfirmTrip", 0, 1, 2, 3, 4));
+        var cargoMap = OldMap("gui_cargo_map", guiControl, 1, "ConfirmCargoTrip", 5, 6);
+        ParamButton("new_cargo", cargoMap, "SelectNewCargo", guiControl);
+        Set(gmh, "cargoMap", cargoMap);
+        var confirm = OldWindow("gui_confirm_trip_old", "start_button", "StartTrip", "close", "CloseTrip");
+        foreach (var label in new[] { "name", "gold", "xp", "time", "ppl_count", "repCount" }) Text(label, confirm);
+        foreach (var icon in new[] { "trip_icon", "cargo_icon", "cargo_icon2", "cargo_icon3" }) Sprite(icon, confirm);
+        Set(gmh, "confirmTrip", confirm);
+        var orderCargo = OldWindow("gui_order_cargo", "close", "CloseNewCargo");
+        foreach (int trip in new[] { 200, 201, 202 }) ParamButton("Cargo_Item", orderCargo, "StartNewCargoTrip", null, trip);
+        Set(gmh, "orderCargo", orderCargo);
+        var needOil = OldWindow("gui_need_oil", "close", "CloseNeedOil", "getOil", "AddOil");
+        needOil.transform.GetChild(1).GetComponent<tk2dButtonParam>().param = 20;
+        Set(gmh, "needOil", needOil);
+        if (Field<GameObject>(gmh, "storageUpgrade") == null)
+            Set(gmh, "storageUpgrade", OldWindow("gui_storage_upgrade", "close", "CloseUpgradeStorage"));
+        var upgraded = OldWindow("gui_trip_upgraded_old");
+        var trip0 = Sprite("trip0", upgraded);
+        var trip1 = Sprite("trip1", upgraded);
+        trip0.SetActive(false);
+        trip1.SetActive(false);
+        Sprite("trip_icon", upgraded);
+        Add<gui_trip_upgraded_control>(upgraded, "trip0", trip0, "trip1", trip1);
+        Set(gmh, "tripUpgraded", upgraded);
+        var spawner = GameObject.Find("People_Spawner");
+        if (spawner.GetComponent<ship_info>() == null) Add<ship_info>(spawner);
+        var notifs = cS.GetComponent<icon_notifs>();
+        if (notifs.readytotrip_icon == null) notifs.readytotrip_icon = NotifIcon("icon_ready_to_sail");
+        if (notifs.reward_icon == null) notifs.reward_icon = NotifIcon("icon_reward");
 
         var ships = GameObject.Find("shipSelector").GetComponent<ship_basic_selector>();
         Set(GameObject.Find("Harbor/ships").GetComponent<ships_view_control>(), "shipSelector", ships.gameObject);
@@ -355,6 +391,60 @@ public static partial class HarborScenes
             Sprite("icon", item);
             Text("count", item);
         }
+        return go;
+    }
+
+    // Prefab: the ship's storage window: capacity, the ship's icon, the picked count, load and close, and the row of three
+    // cells its scroll control copies; each cell shows stored cargo to pick, or switches to a buy cell with the price.
+    static GameObject ShipStorageWindow()
+    {
+        var go = Prefab("gui_ship_storage");
+        Add<tk2dSprite>(go);
+        var close = ParamButton("close", go);
+        Text("capacity", go);
+        var icon = Sprite("shipIcon", go);
+        var now = Text("now", go);
+        var total = Text("total", go);
+        var load = ParamButton("loadButton", go, "CargoComplecting");
+        load.GetComponent<tk2dButtonParam>().enabled = false;
+        var scroll = Obj("scroll", go);
+        var area = Add<tk2dUIScrollableArea>(scroll);
+        area.contentContainer = Obj("content", scroll);
+        var row = Obj("cargo_row", go);
+        var cells = new System.Collections.Generic.List<object>();
+        for (int i = 1; i <= 3; i++)
+            foreach (var kind in new[] { "moudle0", "buyMoudle0" })
+            {
+                var cell = ParamButton(kind + i, row);
+                foreach (var label in new[] { "count", "title" }) Text(label, cell);
+                Sprite("item", cell);
+                Sprite("background", cell);
+                var picked = Text("now_count", cell);
+                picked.SetActive(false);
+                Add<gui_cargobutton_control>(cell, "counter", cell.transform.GetChild(0).gameObject, "nowCounter", picked);
+                if (kind == "buyMoudle0") cell.SetActive(false);
+                cells.Add(kind.Replace("M", "m").Replace("buym", "buyM") + i);
+                cells.Add(cell);
+            }
+        Add<cargoPlashka_control>(row, cells.ToArray());
+        var layout = Add<tk2dUILayout>(row);
+        row.SetActive(false);
+        Add<gui_storage_scroll_control>(go, "prefabItem", layout, "manualScrollableArea", area, "loadButton", load,
+            "totalSpace", total, "nowSpaceTxt", now, "closeButton", close, "shipIcon", icon);
+        return go;
+    }
+
+    // Prefab: an older-rig trip map: a place per trip (param = the trip's index in controlScript's trip list), "close", and
+    // the switch to the other map (param 0 from the passenger map, 1 from the cargo map) map_control shows.
+    static GameObject OldMap(string name, GameObject guiControl, int switchParam, string message, params int[] trips)
+    {
+        var go = Prefab(name);
+        Add<tk2dSprite>(go);
+        ParamButton("close", go, "CloseMap", guiControl);
+        var other = ParamButton("switch_map", go, "SwitchMap", null, switchParam);
+        other.SetActive(false);
+        Add<map_control>(go, "anotherMap", other);
+        foreach (int trip in trips) ParamButton("place_" + trip, go, message, guiControl, trip);
         return go;
     }
 

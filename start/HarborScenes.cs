@@ -8,7 +8,7 @@ public static partial class HarborScenes
     public static void Register()
     {
         Engine.RegisterScene(0, BuildHarbor);
-        Engine.RegisterScene(2, () => { });
+        Engine.RegisterScene(2, BuildShop);
     }
 
     static void BuildHarbor()

@@ -25,6 +25,27 @@ public static partial class HarborScenes
         foreach (var field in new[] { "taxiYellow", "taxiWhiteCab", "doubleBus", "wagon", "carRed", "busCity", "busMini",
                      "minibusGreen", "microbusRed", "busSchool", "busRasta", "busLondon", "backCar", "busModern" })
             Set(tc, field, Vehicle(field, berthLabel));
+
+        // H-9, H-10: the HUD buttons of the workshop and the storage, and their windows.
+        Button("btn_crafting", gui, gui, "OpenCrafting");
+        Set(gui.GetComponent<gui_crafting_control>(), "craftingWindow", CraftingWindow());
+        Button("btn_storage", gui, gui, "OpenStorage");
+        Set(gui.GetComponent<gui_storage_control>(), "storageObj", StorageWindow());
+
+        // H-11: the older rig's ship catalogue, its shop panel (opened from the harbor list), the ship-shop scene's button
+        // and the delivery ship.
+        var cS = GameObject.Find("_Control").GetComponent<controlScript>();
+        cS.list_allships = new System.Collections.Generic.List<global_shipsClass>();
+        foreach (short type in new short[] { 0, 1, 2, 3, 5 }) cS.list_allships.Add(new global_shipsClass(type));
+        var guiControl = GameObject.Find("_GUIControl");
+        var gmh = guiControl.GetComponent<gui_message_hendler>();
+        var guiObject = GameObject.Find("_GUIObject");
+        gmh.shop = ShipShop(guiControl);
+        if (gmh.harbor != null) Button("shop", gmh.harbor, guiControl, "OpenShopFromHarbor");
+        Button("btn_ship_shop", guiObject, guiControl, "OpenShop");
+        gmh.deliveringShip = Prefab("ship_delivering");
+        foreach (var part in new[] { "body", "back", "window" }) Sprite(part, gmh.deliveringShip);
+        Button("btn_deliver", guiObject, guiControl, "DeliverShip");
     }
 
     // A tk2d button of the project: clicked, it sends message (with its param) to target.
@@ -122,6 +143,71 @@ public static partial class HarborScenes
         Add<vehicleViewControl>(go, "guiTargetBerth", berthLabel, "FrontView", front.transform, "BackView", back.transform,
             "wheel1", wheel.transform, "wheel2", wheel2.transform, "wheel1rev", wheelBack.transform,
             "wheel2rev", wheel2Back.transform, "reward", reward.transform);
+        return go;
+    }
+
+    // A scroll list: the area and the container the rows go in.
+    static tk2dUIScrollableArea ScrollArea(GameObject parent)
+    {
+        var scroll = Obj("scroll", parent);
+        var area = Add<tk2dUIScrollableArea>(scroll);
+        area.contentContainer = Obj("list", scroll);
+        return area;
+    }
+
+    // Prefab: the workshop window; the scroll control copies the "recipe" row for each recipe: its output, up to four
+    // inputs with their counts, and the start button.
+    static GameObject CraftingWindow()
+    {
+        var go = Prefab("gui_crafting");
+        Add<tk2dSprite>(go);
+        Button("close", go, null, "");
+        var area = ScrollArea(go);
+        var row = Obj("recipe", go, false);
+        Text("name", row);
+        Sprite("item0", row);
+        for (int i = 1; i <= 4; i++) Text("count", Sprite("item" + i, row));
+        Button("start", row, null, "");
+        Add<gui_crafting_scroll_control>(go, "prefabItem", Add<tk2dUILayout>(row), "manualScrollableArea", area);
+        return go;
+    }
+
+    // Prefab: the storage window: goods held and capacity, and rows of three cells (icon, name, count) for the goods.
+    static GameObject StorageWindow()
+    {
+        var go = Prefab("gui_storage");
+        Add<tk2dSprite>(go);
+        Button("close", go, null, "");
+        Button("upgradeButton", go, null, "");
+        Text("count", go);
+        Text("totalspace", go);
+        var area = ScrollArea(go);
+        var row = Obj("goods", go, false);
+        foreach (var cell in new[] { "moudle01", "moudle02", "moudle03" })
+        {
+            var module = Obj(cell, row);
+            Sprite("item", module);
+            Text("title", module);
+            Text("count", module);
+        }
+        Add<gui_storage_scroll_control>(go, "prefabItem", Add<tk2dUILayout>(row), "manualScrollableArea", area);
+        return go;
+    }
+
+    // Prefab: the older rig's ship shop: a panel per ship on sale (name, people, cargo, picture, price and its currency,
+    // and "buy", whose param and target shop_generate sets) and "close".
+    static GameObject ShipShop(GameObject guiControl)
+    {
+        var go = Prefab("gui_shop");
+        Add<tk2dSprite>(go);
+        Button("close", go, guiControl, "CloseShop");
+        var panel = Prefab("shop_panel");
+        Sprite("gui_harbor_plashka", panel);
+        foreach (var label in new[] { "name", "ppl", "cargo", "cost" }) Text(label, panel);
+        Sprite("img", panel);
+        Sprite("cost_img", panel);
+        Button("buy", panel, null, "BuyShip");
+        Add<shop_generate>(go, "panelCasual", panel);
         return go;
     }
 }

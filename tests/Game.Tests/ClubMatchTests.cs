@@ -14,13 +14,14 @@ public class ClubMatchTests
 	static string Label(string name) => GameObject.Find(name).GetComponent<tk2dTextMesh>().text;
 
 	/// <summary>
-	/// One frame of 0.02 s as a player plays it: a tap while the match waits for one, a tap when a timing bar's pointer is inside
-	/// its window (between start and stop).
+	/// One frame of 0.02 s as a player plays it: a tap when a timing bar's pointer is inside its window (between start and stop),
+	/// a tap while the match waits for one and no bar is left on screen.
 	/// </summary>
 	static void PlayFrame()
 	{
-		if (Field(Match(), "state").ToString() == "waitingForStart") Engine.Tap();
-		foreach (var bar in GameObject.Find("tk2dCamera").GetComponentsInChildren<ActiveButtonLogic>())
+		var bars = GameObject.Find("tk2dCamera").GetComponentsInChildren<ActiveButtonLogic>();
+		if (Field(Match(), "state").ToString() == "waitingForStart" && bars.Length == 0) Engine.Tap();
+		foreach (var bar in bars)
 		{
 			float x = ((Transform)Field(bar, "pointer")).localPosition.x;
 			if (x > ((Transform)Field(bar, "startPos")).localPosition.x + 0.05f && x < ((Transform)Field(bar, "stopPos")).localPosition.x) Engine.Tap();

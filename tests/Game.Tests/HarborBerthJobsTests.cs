@@ -124,4 +124,153 @@ public class HarborBerthJobsTests
 		Assert.Null(GameObject.Find("gui_areyousure(Clone)"));
 		Assert.Equal(1500, cS.CheckCoins());
 	}
+
+	// Frames of half a second each (the ships' sailing moves by frame time) until the condition holds.
+	static void Frames(System.Func<bool> until)
+	{
+		for (int i = 0; i < 40 && !until(); i++) Engine.Step(0.5f);
+		Assert.True(until());
+	}
+
+	static shipClass.shipStates State(int ship) => Data<user_ships>().GetShipByID(ship).currentState;
+
+	// Docks the river boat at berth 0 and loads it for the market (the 30 market passengers wait there already).
+	static void DockAndLoadForMarket(Host host)
+	{
+		host.Do("click popup_add_ship(Clone)");
+		host.Do("click place");
+		host.Do("click popup_start_trip(Clone)");
+		host.Do("click place_0");
+		host.Do("click start_button");
+	}
+
+	// H-4: start-trip popup -> map -> market -> start: loaded at once -> go -> sped up for 5 premium a second -> sails home ->
+	// collect: +10 gold, +10 xp, and the market's emptied order levels the trip up (+15 reputation, a new order of 15).
+	// A place above the player's level (beach, level 10) cannot be chosen.
+	[Fact]
+	public void PassengerTripSailsReturnsAndPaysGoldXpAndReputation()
+	{
+		var host = TestGame.Start("harbor");
+		host.Do("click popup_add_ship(Clone)");
+		host.Do("click place");
+		host.Do("click popup_start_trip(Clone)");
+		host.Do("click place_3");
+		Assert.Null(GameObject.Find("gui_confirm_trip(Clone)"));
+		host.Do("click place_0");
+		Assert.Contains("count \"8\"", host.Do("show gui_confirm_trip(Clone)"));
+		host.Do("click start_button");
+		Assert.Equal(shipClass.shipStates.acceptTripWaiting, State(0));
+		host.Do("click popup_accept_trip(Clone)");
+		Assert.Equal(shipClass.shipStates.preparingTrip, State(0));
+		Assert.Contains("ppl \"50\"", host.Do("show popup_speedup_trip(Clone)"));
+		host.Do("click popup_speedup_trip(Clone)");
+		Assert.Equal(1950, Data<user_resources>().res_premium_access);
+		Frames(() => State(0) == shipClass.shipStates.inReward);
+		host.Do("click popup_collect_reward(Clone)");
+
+		var res = Data<user_resources>();
+		Assert.Equal(1510, res.res_gold_access);
+		Assert.Equal(10, res.res_exp_access);
+		Assert.Equal(15, res.reputation);
+		Assert.Equal("panel_user_resources\n  coins \"1510\"\n  bux \"1950\"\n  rep \"15\"", host.Do("show panel_user_resources"));
+		var market = Data<user_trips>().GetTripByID(0);
+		Assert.Equal(1, market.GetBuildingLevel());
+		Assert.Equal(15, market.order[0].count);
+		Assert.NotNull(GameObject.Find("gui_trip_upgraded(Clone)"));
+		Assert.Equal(shipClass.shipStates.inBerth, State(0));
+	}
+
+	static int Stored(elementClass.elementTypes type) =>
+		Data<user_storage>().GetStorageByType(storageClass.storageTypes.cargo).cargo.Where(c => c.type == type).Sum(c => c.count);
+
+	// H-5: the cargo ship at berth 0 -> zoo (an order of wood) -> the ship's storage: wood is not stored, so its cell is a buy
+	// cell (16 premium through payment_utils, into storage); closing keeps the bought wood in storage, the next time it is
+	// picked from storage, loaded (it leaves storage), sailed and paid (15 + 2 gold, 15 + 1 xp). With too little premium the
+	// buy cell buys nothing.
+	[Fact]
+	public void CargoTripTakesBoughtAndStoredCargoOutOfStorage()
+	{
+		var host = TestGame.Start("harbor");
+		var res = Data<user_resources>();
+		host.Do("click popup_add_ship(Clone)");
+		host.Do("click place#3");
+		host.Do("click popup_start_trip(Clone)");
+		host.Do("click place_1");
+		host.Do("click start_button");
+		host.Do("click buyMoudle01");
+		Assert.Equal(1984, res.res_premium_access);
+		Assert.Equal(1, Stored(elementClass.elementTypes.wood));
+		host.Do("click close");
+
+		host.Do("click popup_start_trip(Clone)");
+		host.Do("click place_1");
+		host.Do("click start_button");
+		host.Do("click moudle01");
+		Assert.Contains("now \"1\"", host.Do("show gui_ship_storage(Clone)"));
+		host.Do("click loadButton");
+		Assert.Equal(0, Stored(elementClass.elementTypes.wood));
+		Assert.Equal(shipClass.shipStates.acceptTripWaiting, State(2));
+		Assert.NotNull(GameObject.Find("casual_04_test(Clone)/cargo"));
+		host.Do("click popup_accept_trip(Clone)");
+		host.Do("click popup_speedup_trip(Clone)");
+		Frames(() => State(2) == shipClass.shipStates.inReward);
+		host.Do("click popup_collect_reward(Clone)");
+		Assert.Equal(1517, res.res_gold_access);
+		Assert.Equal(16, res.res_exp_access);
+
+		res.res_premium_access = 10 - res.res_premium_access;
+		host.Do("click popup_start_trip(Clone)");
+		host.Do("click place_1");
+		host.Do("click start_button");
+		host.Do("click buyMoudle01");
+		Assert.Equal(10, res.res_premium_access);
+		Assert.Equal(0, Stored(elementClass.elementTypes.wood));
+		Assert.Contains("now \"0\"", host.Do("show gui_ship_storage(Clone)"));
+	}
+
+	static int Bricks() => GameObject.Find("storage").GetComponent<storage_control>().list_cargo.Where(c => c.item.type == storage_control.cargoTypes.bricks).Sum(c => c.count);
+
+	// H-6: berth 1's cargo ship -> cargo map -> new cargo -> bricks -> sail (5 oil, a 15 s sailing and an oil refill timer)
+	// -> sped up for 15 / 10 bux -> home at once -> collect: its 5 crates go into storage (4 + 5 bricks). When the storage
+	// has no room for a load, collecting opens the storage-upgrade window and the ship keeps waiting.
+	[Fact]
+	public void OlderRigCargoTripCostsOilAndBringsCargoIntoStorage()
+	{
+		var host = TestGame.Start("harbor");
+		var cS = CS();
+		host.Do("click plashka_select_way(Clone)");
+		host.Do("click new_cargo");
+		host.Do("click Cargo_Item");
+		host.Do("wait 0.1");
+		host.Do("click plashka_sail_element(Clone)");
+		Assert.Equal(75, cS.res_oil);
+		var cT = GameObject.Find("_Control").GetComponent<control_time>();
+		Assert.True(cT.isTimerExist(301));
+		Assert.True(cT.isTimerExist(500));
+		host.Do("wait 0.1");
+		host.Do("click gui_speedup(Clone)");
+		host.Do("click yes_button");
+		Assert.Equal(99, cS.res_bux);
+		host.Do("wait 0.1");
+		Assert.Contains("count \"5\"", host.Do("show plashka_collect_cargo(Clone)"));
+		host.Do("click plashka_collect_cargo(Clone)");
+		Assert.Equal(9, Bricks());
+		host.Do("wait 0.1");
+		Assert.NotNull(GameObject.Find("berth1/plashka_select_way(Clone)"));
+
+		host.Do("click plashka_select_way(Clone)");
+		host.Do("click new_cargo");
+		host.Do("click Cargo_Item");
+		host.Do("wait 0.1");
+		host.Do("click plashka_sail_element(Clone)");
+		host.Do("wait 0.1");
+		host.Do("click gui_speedup(Clone)");
+		host.Do("click yes_button");
+		host.Do("wait 0.1");
+		GameObject.Find("storage").GetComponent<storage_control>().AddCargo(storage_control.cargoTypes.water, 40);
+		host.Do("click plashka_collect_cargo(Clone)");
+		Assert.NotNull(GameObject.Find("gui_storage_upgrade(Clone)"));
+		Assert.Equal(9, Bricks());
+		Assert.NotNull(GameObject.Find("plashka_collect_cargo(Clone)"));
+	}
 }

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Runtime.CompilerServices;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -89,5 +91,109 @@ public class HarborShopJobsTests
 		host.Do("click gui_gold_shop(Clone)/close");
 		Assert.Null(Host.FindActive("gui_gold_shop(Clone)"));
 		Assert.Equal(5, Data<user_resources>().res_gold_access);
+	}
+
+	static int Stored(elementClass.elementTypes type) =>
+		Data<user_storage>().user_storages[0].cargo.Where(c => c.type == type).Sum(c => c.count);
+
+	// H-9: a recipe without its inputs in storage starts nothing; the iron recipe takes 8 ore and 5 s later gives 1 iron.
+	[Fact]
+	public void WorkshopRecipeTakesItsInputsAndFiveSecondsLaterStoresItsOutput()
+	{
+		var host = TestGame.Start("harbor");
+		host.Do("click btn_crafting");
+		host.Do("click start"); // wood: 15 logs, none in storage
+		Assert.False(Data<user_timers>().IsTimerExistByType(user_timers.timersTypes.craftingTimer));
+		host.Do("click btn_crafting");
+		Assert.Contains("name \"Iron\"", host.Do("show recipe(Clone)#2"));
+		host.Do("click start#2");
+		Assert.Null(Host.FindActive("gui_crafting(Clone)"));
+		Assert.Equal(91, Stored(elementClass.elementTypes.ore));
+		Assert.Equal(0, Stored(elementClass.elementTypes.iron));
+		host.Do("wait 5.2");
+		Assert.Equal(1, Stored(elementClass.elementTypes.iron));
+	}
+
+	// H-10: the storage window shows the goods held against the capacity, and a cell per kind of goods.
+	[Fact]
+	public void StorageWindowShowsCountCapacityAndTheGoods()
+	{
+		var host = TestGame.Start("harbor");
+		host.Do("click btn_storage");
+		string window = host.Do("show gui_storage(Clone)");
+		Assert.Contains("count \"134\"\n  totalspace \"48\"", window);
+		Assert.Contains("title \"Iron Ore\"\n          count \"99\"", window);
+		host.Do("click gui_storage(Clone)/close");
+		Assert.Null(Host.FindActive("gui_storage(Clone)"));
+	}
+
+	static controlScript Old() => GameObject.Find("_Control").GetComponent<controlScript>();
+
+	// H-11 (a, c): the harbor list's shop panel buys Big Blue for 100 coins; Little Mule costs 38 bux, the third is refused;
+	// the delivery ship comes in past the last berth with its 12 s timer.
+	[Fact]
+	public void HarborShopPanelBuysShipsAndTheDeliveryShipComesIn()
+	{
+		var host = TestGame.Start("harbor");
+		host.Do("click plashka_add_ship(Clone)");
+		host.Do("click gui_harbor_scroll_generate(Clone)/shop");
+		Assert.Contains("name \"Big Blue\"", host.Do("show gui_shop(Clone)/shop_panel(Clone)#3"));
+		host.Do("click buy#3");
+		Assert.Equal("Big Blue", Old().list_ships.Last().name);
+		Assert.Equal(900, Old().CheckCoins());
+		for (int i = 0; i < 3; i++) host.Do("click buy#2");
+		Assert.Equal(100 - 2 * 38, Old().res_bux);
+		Assert.Equal(6, Old().list_ships.Count);
+		host.Do("click gui_shop(Clone)/close");
+		Assert.Null(Host.FindActive("gui_shop(Clone)"));
+
+		host.Do("click btn_deliver");
+		Assert.InRange(Data<user_timers>().GetTimerValue(400), 11, 12);
+		Assert.Equal(-0.5f + 11.36f * 2, Host.FindActive("ship_delivering(Clone)").transform.position.x, 3);
+	}
+
+	static string RepoRoot([CallerFilePath] string file = "") => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", ".."));
+
+	// H-11 (b): the ship-shop scene reads its catalogue from Assets/Configs/shipsConfig.xml (from the start's working folder):
+	// a strip item shows its ship; short of coins a coin pack is bought for bux; the ship is bought; home is scene 0 again.
+	[Fact]
+	public void ShipShopSceneShowsTheCatalogueSellsCoinPacksAndShipsAndGoesHome()
+	{
+		string cwd = Directory.GetCurrentDirectory();
+		Directory.SetCurrentDirectory(RepoRoot());
+		try
+		{
+			var host = TestGame.Start("harbor");
+			host.Do("click btn_ship_shop");
+			host.Do("wait 0.1");
+			Assert.Equal(2, Engine.CurrentScene);
+			Assert.Equal(new[] { "0", "2", "3", "4", "8" }, Host.FindActive("Content").GetComponentsInChildren<tk2dUILayout>().Select(l => l.name));
+			host.Do("click 3");
+			host.Do("wait 1.5");
+			Assert.Contains("name \"Big Blue\"", host.Do("show info"));
+			Assert.Contains("background [shop_plashka_selected]", host.Do("show Content/3"));
+
+			var shop = GameObject.Find("_Control").GetComponent<shop_scene_control>();
+			shop.res_coins = 50; // coins spent on other ships
+			host.Do("click buy");
+			host.Do("click gui_no_money(Clone)/plashka"); // 1500 coins for 2 bux
+			host.Do("click gui_no_money(Clone)/gui_areyousure(Clone)/yes_button");
+			host.Do("click gui_no_money(Clone)/close");
+			Assert.Equal((1550, 98), (shop.res_coins, shop.res_bux));
+			host.Do("click buy");
+			host.Do("click yes_button");
+			host.Do("wait 1.5");
+			Assert.Equal("resources\n  coins \"1450\"\n  bux \"98\"", host.Do("show resources"));
+			Assert.Equal("you_have \"1\"", host.Do("show you_have"));
+
+			host.Do("click btn_home");
+			host.Do("wait 0.1");
+			Assert.Equal(0, Engine.CurrentScene);
+			Assert.NotNull(Host.FindActive("btn_ship_shop"));
+		}
+		finally
+		{
+			Directory.SetCurrentDirectory(cwd);
+		}
 	}
 }
