@@ -273,6 +273,7 @@ public class camera_move_scroll : MonoBehaviour
     public void BusActive()
     {
         busActive = true;
+        busMove = true;
     }
     public void BusDeactivate()
     {

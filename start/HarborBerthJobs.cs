@@ -37,7 +37,7 @@ public static partial class HarborScenes
         // H-4: the trip map and its confirm window, the popups of a trip (loading, accept, speed-up with its price, returning,
         // collect with the rewards), and the trip-upgraded message.
         var map = gui.GetComponent<gui_map_control>();
-        Set(map, "pplMap", TripMap("gui_ppl_map", gui, 0, 1, 2, 3, 4));
+        Set(map, "pplMap", TripMap("gui_ppl_map", 0, 1, 2, 3, 4));
         Set(map, "confirmTrip", ConfirmTripWindow());
         var speedUp = Popup("popup_speedup_trip");
         Text("ppl", speedUp);
@@ -164,8 +164,9 @@ public static partial class HarborScenes
         Add<gui_select_new_berth>(createBerth);
         Text("cost", createBerth).GetComponent<tk2dTextMesh>().text = cS.berthCost.ToString();
         cS.createNewBerthRender = createBerth;
-        Set(gmh, "newberthDialog", OldWindow("gui_newberth", "build", "CreateNewBerth", "close", "CloseBerthDialog"));
-        foreach (var label in new[] { "repCount", "goldCount", "repOK" }) Text(label, Field<GameObject>(gmh, "newberthDialog"));
+        var newBerth = OldWindow("gui_newberth", "build", "CreateNewBerth", "close", "CloseBerthDialog");
+        foreach (var label in new[] { "repCount", "goldCount", "repOK" }) Text(label, newBerth);
+        Set(gmh, "newberthDialog", newBerth);
         gmh.selectBerth = OldBerthSelector(guiControl);
         gmh.areYouSure = OldWindow("gui_areyousure", "yes_button", "YesButton", "no_button", "NoButton");
         Text("text", gmh.areYouSure);
@@ -178,6 +179,7 @@ public static partial class HarborScenes
         cS.woodenBerth = OldBerth(Prefab("berth"), berth, 0);
         for (int i = 0; i < cS.list_berths.Count; i++)
             OldBerth(Obj("berth" + i, null, new Vector3(0.2f + 11.36f * i, -3.56f, 0f)), berth, i);
+
         // H-3: the harbor list of the older rig, and the bottom berth panel (sell, unload) the berth-menu button slides up.
         gmh.harbor = ShipList("gui_harbor_scroll_generate", typeof(gui_main_scroll_control), guiControl, "CloseHarbor");
         var guiObject = GameObject.Find("_GUIObject");
@@ -205,11 +207,10 @@ public static partial class HarborScenes
         var orderCargo = OldWindow("gui_order_cargo", "close", "CloseNewCargo");
         foreach (int trip in new[] { 200, 201, 202 }) ParamButton("Cargo_Item", orderCargo, "StartNewCargoTrip", null, trip);
         Set(gmh, "orderCargo", orderCargo);
-        var needOil = OldWindow("gui_need_oil", "close", "CloseNeedOil", "getOil", "AddOil");
-        needOil.transform.GetChild(1).GetComponent<tk2dButtonParam>().param = 20;
+        var needOil = OldWindow("gui_need_oil", "close", "CloseNeedOil");
+        ParamButton("getOil", needOil, "AddOil", null, 20);
         Set(gmh, "needOil", needOil);
-        if (Field<GameObject>(gmh, "storageUpgrade") == null)
-            Set(gmh, "storageUpgrade", OldWindow("gui_storage_upgrade", "close", "CloseUpgradeStorage"));
+        Set(gmh, "storageUpgrade", OldWindow("gui_storage_upgrade", "close", "CloseUpgradeStorage"));
         var upgraded = OldWindow("gui_trip_upgraded_old");
         var trip0 = Sprite("trip0", upgraded);
         var trip1 = Sprite("trip1", upgraded);
@@ -218,11 +219,47 @@ public static partial class HarborScenes
         Sprite("trip_icon", upgraded);
         Add<gui_trip_upgraded_control>(upgraded, "trip0", trip0, "trip1", trip1);
         Set(gmh, "tripUpgraded", upgraded);
-        var spawner = GameObject.Find("People_Spawner");
-        if (spawner.GetComponent<ship_info>() == null) Add<ship_info>(spawner);
+        Add<ship_info>(GameObject.Find("People_Spawner"));
         var notifs = cS.GetComponent<icon_notifs>();
-        if (notifs.readytotrip_icon == null) notifs.readytotrip_icon = NotifIcon("icon_ready_to_sail");
-        if (notifs.reward_icon == null) notifs.reward_icon = NotifIcon("icon_reward");
+        notifs.readytotrip_icon = NotifIcon("icon_ready_to_sail");
+        notifs.reward_icon = NotifIcon("icon_reward");
+
+        // H-14: the older rig's resource line, whose oil turns into the refill countdown at 0 oil.
+        var actual = Obj("actual_res", topPanel);
+        foreach (var label in new[] { "coins", "bux", "level", "rep" }) Text(label, actual);
+        var oil = Text("oil", actual);
+        var oilTimer = Obj("oil_timer", actual);
+        Countdown<timer_sailTS>(oilTimer);
+        oilTimer.SetActive(false);
+        Add<gui_actual_res>(actual, "oilTimer", oilTimer, "oil", oil);
+
+        // H-13: the level-up window (what the new level opens, and "ok" on to the rate-game window), the missions: two active
+        // (the event mission's 5 passengers already carried), the missions button and window, and the badge of finished ones.
+        var levelUp = OldWindow("gui_levelup");
+        var available = Obj("now_available", levelUp);
+        var ok = ParamButton("ok", available, "CloseLevelUp");
+        var level02 = Prefab("level02");
+        Add<tk2dSprite>(level02);
+        Add<now_available>(available, "level02", level02, "okButton", ok);
+        gmh.levelUp = levelUp;
+        Set(gmh, "rateGame", OldWindow("gui_rate_game"));
+        cS.list_allMissions = new System.Collections.Generic.List<global_missionsClass> {
+            new global_missionsClass(1), new global_missionsClass(2) { count_now = 5, isComplete = true },
+            new global_missionsClass(3), new global_missionsClass(4) };
+        cS.activeMissions = new[] { 0, 1, -1, -1 };
+        cS.lastMissionID = 2;
+        ParamButton("btn_missions", topPanel, "OpenMissions", guiControl);
+        var missions = OldWindow("gui_missions");
+        ParamButton("close", missions, "CloseMissions", guiControl);
+        var complete = Prefab("mission_complete");
+        ParamButton("complete", complete, "FinishMission");
+        Add<gui_missions_generate>(missions, "panelCasual", MissionPanel("mission_casual"), "panelEvent", MissionPanel("mission_event"),
+            "completeMission", complete);
+        gmh.missions = missions;
+        var badge = Prefab("missions_badge");
+        Add<tk2dSprite>(badge);
+        Text("count", badge);
+        cS.GetComponent<notifs_control>().notifPrefab = badge;
 
         var ships = GameObject.Find("shipSelector").GetComponent<ship_basic_selector>();
         Set(GameObject.Find("Harbor/ships").GetComponent<ships_view_control>(), "shipSelector", ships.gameObject);
@@ -354,7 +391,7 @@ public static partial class HarborScenes
 
     // Prefab: a trip map of the newer rig: a place per trip id (tag tripPlace, its syncTripInfo labels, a ConfirmTrip button
     // whose param syncTripInfo sets) and "close".
-    static GameObject TripMap(string name, GameObject gui, params int[] tripIds)
+    static GameObject TripMap(string name, params int[] tripIds)
     {
         var go = Prefab(name);
         Add<tk2dSprite>(go);
@@ -423,7 +460,7 @@ public static partial class HarborScenes
                 picked.SetActive(false);
                 Add<gui_cargobutton_control>(cell, "counter", cell.transform.GetChild(0).gameObject, "nowCounter", picked);
                 if (kind == "buyMoudle0") cell.SetActive(false);
-                cells.Add(kind.Replace("M", "m").Replace("buym", "buyM") + i);
+                cells.Add(kind + i);
                 cells.Add(cell);
             }
         Add<cargoPlashka_control>(row, cells.ToArray());
@@ -448,8 +485,14 @@ public static partial class HarborScenes
         return go;
     }
 
-    static T Field<T>(object target, string field) =>
-        (T)target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(target);
+    // Prefab: a mission's panel in the missions window.
+    static GameObject MissionPanel(string name)
+    {
+        var go = Prefab(name);
+        Add<tk2dSprite>(go);
+        foreach (var label in new[] { "destination", "count", "reward", "progress" }) Text(label, go);
+        return go;
+    }
 
     // A button of the project's own kind; the code (or the prefab) gives it its target.
     static GameObject ParamButton(string name, GameObject parent, string message = "", GameObject target = null, int param = 0)

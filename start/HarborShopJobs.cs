@@ -46,6 +46,70 @@ public static partial class HarborScenes
         gmh.deliveringShip = Prefab("ship_delivering");
         foreach (var part in new[] { "body", "back", "window" }) Sprite(part, gmh.deliveringShip);
         Button("btn_deliver", guiObject, guiControl, "DeliverShip");
+
+        // H-16: the trash on the quay by berth 1; a tap sends a helper from the people spawner.
+        var spawner = GameObject.Find("People_Spawner");
+        Set(spawner.GetComponent<ppl_spawner>(), "helper", Helper());
+        var trash = Obj("trash", null, new Vector3(3f, -2.6f, 0f));
+        Add<tk2dSprite>(trash);
+        Add<BoxCollider>(trash);
+        Add<tk2dButtonParam>(trash, "targetObject", trash, "messageName", "SpawnHelper");
+        Add<trash_control>(trash, "targetObj", spawner);
+
+        // H-17: the gems offer window and the HUD button that opens it.
+        var action = Prefab("action_jems");
+        Add<tk2dSprite>(action);
+        Button("close", action, guiControl, "CloseAction");
+        Set(gmh, "action_jems", action);
+        Button("btn_action", guiObject, guiControl, "OpenAction");
+
+        // H-8: the older rig's bus. The spawner stands so that the bus's return point (local x 2.16) is its start (x -9);
+        // the people walker gets the parts for the bus ride, the arrival in the hall and the boarding of a ship.
+        spawner.transform.position = new Vector3(-9f - 2.16f, 0f, 0f);
+        var ps = spawner.GetComponent<ppl_spawner>();
+        var people = GameObject.Find("peopleControl");
+        Set(people.GetComponent<ppl_control>(), "buffer_zone", Obj("buffer_zone", people));
+        Set(ps, "hallStack", Obj("hall", people));
+        var walker = ps.human;
+        Add<ppl_ai_bus>(walker).enabled = false;
+        Add<ppl_ai_arrival>(walker, "coffeeGui", Wish("wish_coffee", true), "smileGui", Wish("wish_smile", false)).enabled = false;
+        if (walker.GetComponent<charTransparent>() == null)
+        {
+            var fade = Add<charTransparent>(walker);
+            foreach (var part in new[] { "head", "body", "hair", "legs", "leg01", "leg02" })
+                Set(fade, part, Child(walker, part).GetComponent<tk2dSprite>());
+            fade.enabled = false;
+        }
+        var busDialog = Prefab("bus_dialog");
+        Add<tk2dSprite>(busDialog);
+        Text("berth", busDialog);
+        FitBus(ps.bus, busDialog);
+        ps.busMini = FitBus(OldBus("bus_mini"), busDialog);
+        ps.busSchool = FitBus(OldBus("bus_school"), busDialog);
+        ps.busLondon = FitBus(OldBus("bus_london"), busDialog);
+        ps.busRasta = FitBus(OldBus("bus_rasta"), busDialog);
+        ps.busCity = FitBus(OldBus("bus_city"), busDialog);
+        var busGui = Prefab("gui_bus");
+        foreach (var (name, message) in new[] { ("bus_gas", "BusForward"), ("bus_stop", "BusBack") })
+            Add<gui_button_delegate>(Button(name, busGui, guiControl, message));
+        var scroll = content.GetComponent<camera_move_scroll>();
+        scroll.guiBus = busGui;
+        scroll.guiBusChange = Button("btn_busses", guiObject, guiControl, "ShowBusses");
+        gmh.busses = BussesWindow(guiControl);
+        // The visitors come in from the people trip (300): the cargo map's "new_ppl" orders it.
+        var cargoMap = (GameObject)typeof(gui_message_hendler).GetField("cargoMap",
+            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gmh);
+        if (cargoMap != null) Button("new_ppl", cargoMap, guiControl, "SelectNewPpl");
+        var orderPpl = Prefab("gui_order_ppl");
+        Add<tk2dSprite>(orderPpl);
+        Add<BoxCollider>(orderPpl);
+        Add<tk2dButtonParam>(orderPpl, "messageName", "StartNewCargoTrip", "param", 300);
+        Set(gmh, "orderPpl", orderPpl);
+        cS.list_allBusses = new System.Collections.Generic.List<vehicleClass> {
+            CatalogueBus(1, "City bus", 1, 4, 300, -1, true),
+            CatalogueBus(2, "Minibus", 1, 6, 300, -1, false),
+            CatalogueBus(3, "School bus", 3, 10, -1, 20, false),
+            CatalogueBus(4, "London bus", 5, 10, -1, 40, false) };
     }
 
     // A tk2d button of the project: clicked, it sends message (with its param) to target.
@@ -209,5 +273,108 @@ public static partial class HarborScenes
         Button("buy", panel, null, "BuyShip");
         Add<shop_generate>(go, "panelCasual", panel);
         return go;
+    }
+
+    // Prefab: the helper who cleans the trash: the body parts character_generator dresses, the cleaning figure and the reward.
+    static GameObject Helper()
+    {
+        var go = Prefab("helper");
+        var parts = new object[16];
+        string[] names = { "head", "hair", "body", "legs", "leg01", "leg02" };
+        for (int i = 0; i < names.Length; i++) { parts[2 * i] = names[i]; parts[2 * i + 1] = Sprite(names[i], go); }
+        var animated = Sprite("animated", go);
+        animated.SetActive(false);
+        var reward = Sprite("reward", go);
+        reward.SetActive(false);
+        parts[12] = "animated"; parts[13] = animated; parts[14] = "reward"; parts[15] = reward;
+        Add<character_generator>(go);
+        Add<ppl_helper_ai>(go, parts);
+        return go;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        foreach (Transform child in parent.transform)
+            if (child.name == name) return child.gameObject;
+        return null;
+    }
+
+    // Prefab: a visitor's wish over his head: a coffee (with the coffees in stock, tapped it serves one) or a smile.
+    static GameObject Wish(string name, bool coffee)
+    {
+        var go = Prefab(name);
+        Add<tk2dSprite>(go);
+        if (coffee)
+        {
+            Add<BoxCollider>(go);
+            Add<tk2dButtonParam>(go, "messageName", "SwitchStateToReady");
+            Text("count", go);
+        }
+        return go;
+    }
+
+    // Prefab: another bus of the older rig, with the parts busControl and ppl_spawner look up by name.
+    static GameObject OldBus(string name)
+    {
+        var go = Prefab(name);
+        Add<busControl>(go);
+        foreach (var part in new[] { "bus", "driver", "wheel", "wheel2", "win", "back" }) Sprite(part, go);
+        return go;
+    }
+
+    // The bus's arrival look (back, driver and window from behind), its reward of coins rising over it, and its dialog.
+    static GameObject FitBus(GameObject bus, GameObject dialog)
+    {
+        var parts = new object[10];
+        string[] names = { "testBack", "testDriver", "testWin" };
+        for (int i = 0; i < names.Length; i++)
+        {
+            var part = Sprite(names[i].Substring(4).ToLowerInvariant() + "_arrived", bus);
+            part.SetActive(false);
+            parts[2 * i] = names[i];
+            parts[2 * i + 1] = part;
+        }
+        var reward = Sprite("bus_reward", bus);
+        var value = Text("value", reward);
+        Add<busRewardControl>(reward, "rewardValue", value);
+        reward.SetActive(false);
+        parts[6] = "busReward"; parts[7] = reward; parts[8] = "busDialog"; parts[9] = dialog;
+        var control = bus.GetComponent<busControl>();
+        for (int i = 0; i < parts.Length; i += 2) Set(control, (string)parts[i], parts[i + 1]);
+        return bus;
+    }
+
+    // Prefab: the bus choice: a row per bus of the catalogue (name, people, speed, picture, level it needs, and "place",
+    // which switches to it, buys it or unlocks it), and "close".
+    static GameObject BussesWindow(GameObject guiControl)
+    {
+        var go = Prefab("gui_busses");
+        Add<tk2dSprite>(go);
+        Button("close", go, guiControl, "CloseBusses");
+        var area = ScrollArea(go);
+        var row = Obj("bus_row", go);
+        Text("name", row);
+        var ppl = Text("ppl", row);
+        var speed = Text("speed", row);
+        Sprite("img", row);
+        Sprite("level", row);
+        Text("level_count", row);
+        var place = Button("place", row, null, "");
+        Text("button", place);
+        Text("button2", place);
+        Add<gui_busses_showUnlockedInfo>(row, "pplCount", ppl, "speedCount", speed);
+        Add<gui_busses_scroll_control>(go, "prefabItem", Add<tk2dUILayout>(row), "manualScrollableArea", area);
+        return go;
+    }
+
+    // A bus of the older rig's catalogue (id from 1): the level it needs, its seats, its price in coins or bux (-1: not
+    // in that currency), and whether it is unlocked.
+    static vehicleClass CatalogueBus(int id, string name, int level, int seats, int coins, int bux, bool unlocked)
+    {
+        return new vehicleClass(vehicleClass.transportTypes.busCity, seats)
+        {
+            id = id, name = name, level = level, speed = 1, buy_coins = coins, buy_premium = bux, unlocked = unlocked,
+            spriteName = "bus" + id
+        };
     }
 }

@@ -273,4 +273,110 @@ public class HarborBerthJobsTests
 		Assert.Equal(9, Bricks());
 		Assert.NotNull(GameObject.Find("plashka_collect_cargo(Clone)"));
 	}
+
+	// A saved timer's end moved to now, as if its time had passed (the game's timers run on the clock).
+	static void EndTimer(int id)
+	{
+		var timers = Data<user_timers>().userTimers;
+		int i = timers.FindIndex(t => t.id == id);
+		var timer = timers[i];
+		timer.start_time = System.DateTime.Now;
+		timers[i] = timer;
+	}
+
+	// H-13: the badge counts the finished event mission; missions -> complete: after its turn-in animation it pays 3 bux and
+	// the next mission takes the slot. A passenger trip of the older rig (its 4 passengers brought by the bus of H-8) -> sail
+	// -> home -> collect: +10 gold and 10 xp, past level 1's 5: level 2, the level-up window refills the oil; ok -> rate game.
+	[Fact]
+	public void MissionsPayTheirRewardAndXpFromATripLevelsUp()
+	{
+		var host = TestGame.Start("harbor");
+		var cS = CS();
+		Assert.Contains("count \"1\"", host.Do("show missions_badge(Clone)"));
+		host.Do("click btn_missions");
+		host.Do("click complete");
+		Frames(() => cS.res_bux == 103);
+		Assert.Equal(2, cS.activeMissions[1]);
+
+		host.Do("click plashka_add_ship(Clone)");
+		host.Do("click place");
+		host.Do("wait 0.1");
+		host.Do("click berth0/plashka_select_way(Clone)");
+		host.Do("click place_0");
+		host.Do("click start_button");
+		host.Do("wait 0.1");
+		cS.list_berths[0].ppl_now = 4;
+		host.Do("wait 0.1");
+		host.Do("click berth0/plashka_sail(Clone)");
+		Assert.Equal(75, cS.res_oil);
+		EndTimer(300);
+		Frames(() => GameObject.Find("berth0/plashka_reward(Clone)") != null);
+		Assert.Contains("xp \"10\"", host.Do("show berth0/plashka_reward(Clone)"));
+		host.Do("click berth0/plashka_reward(Clone)");
+		Assert.Equal(1010, cS.CheckCoins());
+		Assert.Equal(2, cS.GetLevel());
+		Assert.NotNull(GameObject.Find("gui_levelup(Clone)"));
+		Assert.Equal(80, cS.res_oil);
+		host.Do("click ok");
+		host.Do("wait 0.1");
+		Assert.Null(GameObject.Find("gui_levelup(Clone)"));
+		Assert.NotNull(GameObject.Find("gui_rate_game(Clone)"));
+	}
+
+	// H-12 (newer rig): with 10 premium a 50-premium speed-up changes nothing. (older rig): a sailing's speed-up with 0 bux
+	// opens the no-money popup, whose close button closes it; the sailing goes on.
+	[Fact]
+	public void SpeedUpWithTooLittlePremiumChangesNothing()
+	{
+		var host = TestGame.Start("harbor");
+		DockAndLoadForMarket(host);
+		host.Do("click popup_accept_trip(Clone)");
+		var res = Data<user_resources>();
+		res.res_premium_access = 10 - res.res_premium_access;
+		host.Do("click popup_speedup_trip(Clone)");
+		Assert.Equal(10, res.res_premium_access);
+		Assert.Equal(shipClass.shipStates.preparingTrip, State(0));
+		Assert.True(Data<user_timers>().isShipTimerExist(0));
+
+		var cS = CS();
+		host.Do("click plashka_select_way(Clone)");
+		host.Do("click new_cargo");
+		host.Do("click Cargo_Item");
+		host.Do("wait 0.1");
+		host.Do("click plashka_sail_element(Clone)");
+		host.Do("wait 0.1");
+		cS.res_bux = 0;
+		host.Do("click gui_speedup(Clone)");
+		host.Do("click yes_button");
+		Assert.NotNull(GameObject.Find("gui_no_money(Clone)"));
+		host.Do("click close");
+		host.Do("wait 0.1");
+		Assert.Null(GameObject.Find("gui_no_money(Clone)"));
+		Assert.False(cS.list_berths[1].util_speedup);
+		Assert.True(GameObject.Find("_Control").GetComponent<control_time>().isTimerExist(301));
+	}
+
+	// H-14: a sailing with 3 oil opens the need-oil window and sails nothing; "get oil" adds 20 for free, then the sailing
+	// takes its 5 and starts a refill timer.
+	[Fact]
+	public void TooLittleOilOpensTheNeedOilWindowAndGetOilAddsOil()
+	{
+		var host = TestGame.Start("harbor");
+		var cS = CS();
+		host.Do("click plashka_select_way(Clone)");
+		host.Do("click new_cargo");
+		host.Do("click Cargo_Item");
+		host.Do("wait 0.1");
+		cS.res_oil = 3;
+		host.Do("click plashka_sail_element(Clone)");
+		Assert.NotNull(GameObject.Find("gui_need_oil(Clone)"));
+		Assert.False(GameObject.Find("_Control").GetComponent<control_time>().isTimerExist(301));
+		host.Do("click getOil");
+		Assert.Equal(23, cS.res_oil);
+		host.Do("click close");
+		host.Do("click plashka_sail_element(Clone)");
+		Assert.Equal(18, cS.res_oil);
+		Assert.True(GameObject.Find("_Control").GetComponent<control_time>().isTimerExist(301));
+		Assert.Equal(1, GameObject.Find("_Control").GetComponent<control_time>().GetEnergyCount());
+	}
 }

@@ -196,4 +196,65 @@ public class HarborShopJobsTests
 			Directory.SetCurrentDirectory(cwd);
 		}
 	}
+
+	static float CameraX() => GameObject.Find("tk2dCamera").transform.position.x;
+
+	// H-15: the camera snaps to whole berths (to berth index 1 at the start, to the next on the End debug key); the
+	// ready-to-sail notification of berth index 1 brings the camera back to it; an open window blocks the camera.
+	[Fact]
+	public void CameraSnapsToBerthsANotificationFocusesItsBerthAndWindowsBlockTheCamera()
+	{
+		var host = TestGame.Start("harbor");
+		WaitFor(host, () => Old().currentBerth == 1, 2f);
+		Assert.Equal(11.4f * 1.49f, CameraX(), 2);
+
+		host.Do("click plashka_select_way(Clone)"); // the cargo ship at berth index 1: the cargo map blocks the scroll
+		Assert.False(GameObject.Find("Content").GetComponent<camera_move_scroll>().enabled);
+		host.Do("click new_cargo");
+		host.Do("click Cargo_Item");
+		Assert.True(GameObject.Find("Content").GetComponent<camera_move_scroll>().enabled);
+		Engine.PressKey("End");
+		WaitFor(host, () => Old().currentBerth == 2, 2f);
+		Assert.Equal(11.4f * 2.49f, CameraX(), 2);
+		Assert.Equal(2, Old().currentBerth);
+		host.Do("click icon_ready_to_sail(Clone)");
+		host.Do("wait 0.2");
+		Assert.Equal(1.385f * 2 * 8.2f - 5.7f, CameraX(), 2);
+		Assert.Null(Host.FindActive("icon_ready_to_sail(Clone)"));
+
+		var panAndZoom = GameObject.Find("tk2dCamera").GetComponent<Com.LuisPedroFonseca.ProCamera2D.ProCamera2DPanAndZoom>();
+		host.Do("click btn_storage");
+		Assert.False(panAndZoom.enabled);
+		host.Do("click gui_storage(Clone)/close");
+		Assert.True(panAndZoom.enabled);
+	}
+
+	// H-16: a tap on the trash sends a helper, who walks there, cleans for 3 s, takes the trash away and shows his reward.
+	[Fact]
+	public void TappedTrashIsCleanedByAHelperWhoShowsAReward()
+	{
+		var host = TestGame.Start("harbor");
+		host.Do("click trash");
+		host.Do("wait 0.1");
+		Assert.Contains("leg02 [helperleg]", host.Do("show helper(Clone)"));
+		WaitFor(host, () => Host.FindActive("helper(Clone)/animated") != null, 3f);
+		Assert.NotNull(Host.FindActive("trash"));
+		WaitFor(host, () => Host.FindActive("trash") == null, 4f);
+		Assert.NotNull(Host.FindActive("helper(Clone)/reward"));
+	}
+
+	// H-17: the gems offer window opens from its button, is checked as open, and closes.
+	[Fact]
+	public void GemsOfferWindowOpensIsCheckedAndCloses()
+	{
+		var host = TestGame.Start("harbor");
+		var gmh = GameObject.Find("_GUIControl").GetComponent<gui_message_hendler>();
+		host.Do("click btn_action");
+		Assert.NotNull(Host.FindActive("action_jems(Clone)"));
+		Assert.True(gmh.CheckAction());
+		Assert.False(GameObject.Find("Content").GetComponent<camera_move_scroll>().enabled);
+		host.Do("click action_jems(Clone)/close");
+		Assert.Null(Host.FindActive("action_jems(Clone)"));
+		Assert.False(gmh.CheckAction());
+	}
 }
