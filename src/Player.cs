@@ -20,7 +20,7 @@ public class Player {
 
     private int id;
     private string name;
-    private string icon;
+    private string icon = string.Empty; // a slot's empty player (-1) is drawn too (TeamSelectorGUI)
     private fieldPositions fieldPosition;
     private positionTypes positionType;
     private playerStatuses status = playerStatuses.free;

@@ -15,11 +15,12 @@ public class SceneControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Saved data first; buildings before their popups; coins collectors before the popups that
+	/// Saved data first (with the team's rating from the loaded line-up); buildings before their popups; coins collectors before the popups that
 	/// show their coins; the message last, as it opens a window.
 	/// </summary>
 	private void Start () {
 		GetComponentInChildren<SaveLoadControl>().LoadData();
+		dataObj.GetComponentInChildren<UsersTeam>().UpdateRaiting();
 
 		GameObject.Find("languageControl").GetComponent<langControl>().SetLanguage();
 

@@ -110,6 +110,7 @@ public static partial class ClubScenes
         // The windows and prefabs of the home-base jobs (start/ClubHome*.cs), one call each.
         JobsB.Build();
         JobsA.Build();
+        MatchJobs.Build();
     }
 
     // A controller on its own child of the root, named after it.

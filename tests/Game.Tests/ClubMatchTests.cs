@@ -1,3 +1,6 @@
+// The Club jobs into, through and out of the match (F-8 to F-12), clicked and tapped as a player does through the start's
+// scenes. A match is played frame by frame (0.02 s) with the game's own timing; where a test needs a win, it moves the match
+// clock (MatchControl's own field) to half time and to the end once the user leads.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -11,28 +14,165 @@ public class ClubMatchTests
 
 	static MatchControl Match() => GameObject.Find("_SceneControl/MatchControl").GetComponent<MatchControl>();
 
-	static string Label(string name) => GameObject.Find(name).GetComponent<tk2dTextMesh>().text;
+	static string State() => Field(Match(), "state").ToString();
 
-	/// <summary>
-	/// One frame of 0.02 s as a player plays it: a tap when a timing bar's pointer is inside its window (between start and stop),
-	/// a tap while the match waits for one and no bar is left on screen.
-	/// </summary>
-	static void PlayFrame()
+	static string Text(string path) => GameObject.Find(path).GetComponent<tk2dTextMesh>().text;
+
+	static ActiveButtonLogic[] Bars() => GameObject.Find("tk2dCamera").GetComponentsInChildren<ActiveButtonLogic>();
+
+	static bool InWindow(ActiveButtonLogic bar)
 	{
-		var bars = GameObject.Find("tk2dCamera").GetComponentsInChildren<ActiveButtonLogic>();
-		if (Field(Match(), "state").ToString() == "waitingForStart" && bars.Length == 0) Engine.Tap();
-		foreach (var bar in bars)
-		{
-			float x = ((Transform)Field(bar, "pointer")).localPosition.x;
-			if (x > ((Transform)Field(bar, "startPos")).localPosition.x + 0.05f && x < ((Transform)Field(bar, "stopPos")).localPosition.x) Engine.Tap();
-		}
-		Engine.Step(0.02f);
+		float x = ((Transform)Field(bar, "pointer")).localPosition.x;
+		return x > ((Transform)Field(bar, "startPos")).localPosition.x + 0.05f && x < ((Transform)Field(bar, "stopPos")).localPosition.x;
 	}
 
-	// F-11: the match as FriendlyMatchesControl.StartMatch opens it: a tap starts play, the timing bars are hit, half time
-	// swaps the sides, the end at 90 writes the result and goes home.
+	// One frame as a player plays it: a tap while the match waits for one, a tap when a timing bar's pointer is in its window.
+	static void PlayFrame()
+	{
+		if (State() == "waitingForStart" || Bars().Any(InWindow)) Engine.Tap();
+		Engine.Step(0.02f);
+		if (Engine.CurrentScene == 1) Assert.Empty(Engine.Exceptions);
+	}
+
+	// Plays the match until it loads the home scene, then runs the home's start-up; returns the result it wrote.
+	static int PlayToTheEnd()
+	{
+		for (int frame = 0; frame < 20000 && Engine.CurrentScene == 1; frame++)
+		{
+			if (State() == "play" && Match().GetScore() > Match().GetEnemyScore())
+				SceneKit.Set(Match(), "miliseconds", (bool)Field(Match(), "isSecondHalf") ? 90f : 45f);
+			PlayFrame();
+		}
+		Assert.Equal(0, Engine.CurrentScene);
+		int result = PlayerPrefs.GetInt("matchresult");
+		Engine.Step(0.02f);
+		Assert.Empty(Engine.Exceptions);
+		return result;
+	}
+
+	// A start on PlayerPrefs that hold what an earlier session saved.
+	static Host Start(params (string key, int value)[] saved)
+	{
+		TestGame.FreshPrefs();
+		foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
+		PlayerPrefs.Save();
+		return TestGame.Start("club", freshPrefs: false);
+	}
+
+	// The player leaves (pause saves the base) and comes back when the saved timers of that type are that much older.
+	static Host ComeBackLater(Host host, Timer.timerTypes type, int seconds)
+	{
+		host.Do("pause");
+		for (int id = 0; id < 100; id++)
+			if (PlayerPrefs.HasKey(id + "type") && PlayerPrefs.GetInt(id + "type") == (int)type)
+				foreach (string key in new[] { id + "st", id + "et" })
+					PlayerPrefs.SetString(key, DateTime.FromBinary(long.Parse(PlayerPrefs.GetString(key))).AddSeconds(-seconds).ToBinary().ToString());
+		return TestGame.Start("club", freshPrefs: false);
+	}
+
+	static int Count(string text, string part) => (text.Length - text.Replace(part, "").Length) / part.Length;
+
+	// F-8: a slot lists the free players of its line (locked and busy ones left out); the one picked takes the slot, the team
+	// power and the top bar's rating rise, and the line-up is saved.
 	[Fact]
-	public void F11_ATapStartsPlayHitBarsScoreAndTheEndWritesTheResult()
+	public void F8_APlayerPutInASlotJoinsTheLineUpAndRaisesTheRating()
+	{
+		var host = Start(("tutor_myTeam", 1));
+		host.Do("click button_team(Clone)");
+		Assert.Contains("power \"0\"", host.Do("show teamWindow(Clone)"));
+		host.Do("click def3");
+		string free = host.Do("show scroll");
+		Assert.Contains("name \"Cortney\"", free);
+		Assert.DoesNotContain("Rivaldo", free);
+		host.Do("click player(Clone)");
+		Assert.Contains("title \"Cortney\"", host.Do("show def3"));
+		Assert.Contains("power \"1\"", host.Do("show teamWindow(Clone)"));
+		Assert.Contains("teamRating \"1\"", host.Do("show resourcePanel(Clone)"));
+		host.Do("click def0");
+		Assert.DoesNotContain("Cortney", host.Do("show scroll"));
+		host.Do("click close");
+		Assert.Null(Host.FindActive("teamWindow(Clone)"));
+
+		host.Do("pause");
+		host = TestGame.Start("club", freshPrefs: false);
+		host.Do("click button_team(Clone)");
+		Assert.Contains("title \"Cortney\"", host.Do("show def3"));
+	}
+
+	// F-9: three friendly matches, easy, medium and hard, whose power follows the players' rating; a tired line-up opens the
+	// line-up instead; once it is mended the easy match starts: its opponent and ratings go to the match scene.
+	[Fact]
+	public void F9_AFriendlyMatchStartsTheMatchSceneButATiredTeamOpensTheLineUp()
+	{
+		var host = Start(("tutor_friendlyMatches", 1), ("tutor_myTeam", 1), ("10unlocked", 1), ("10level", 1), ("10energy", 0), ("linedef3", 10));
+		host.Do("click button_friendly(Clone)");
+		var matches = ClubScenes.Data.GetComponent<UsersMatches>().friendlyMatches;
+		var teams = ClubScenes.Data.GetComponent<UsersEnemyTeams>();
+		int rating = ClubScenes.Root.GetComponentInChildren<PlayersConrol>().GetPlayersRating(PlayersConrol.ratingTypes.medium);
+		Assert.Equal(new[] { (int)(rating * 0.8f), rating, (int)(rating * 1.2f) }, matches.Select(m => m.GetDificultyPts()));
+		Assert.Equal(new[] { EnemyTeam.difficultyTypes.easy, EnemyTeam.difficultyTypes.medium, EnemyTeam.difficultyTypes.hard },
+			matches.Select(m => teams.GetTeamByID(m.GetEnemyTeamID()).GetDifficulty()));
+		string window = host.Do("show friendlyWindow(Clone)");
+		Assert.Equal(3, Count(window, "match(Clone)"));
+		Assert.Contains("h \"5\"\n  m \"59\"", window);
+
+		// Cortney has no energy left: the line-up opens with its warning.
+		host.Do("click place");
+		Assert.Equal(0, Engine.CurrentScene);
+		string team = host.Do("show teamWindow(Clone)");
+		Assert.Contains("attention", team);
+		Assert.DoesNotContain("help", team);
+		Assert.Contains("energy \"0\"", host.Do("show def3"));
+		host.Do("click def3");
+		host.Do("click player(Clone)"); // the only free defender is the empty player
+		host.Do("click close");
+
+		host.Do("click button_friendly(Clone)");
+		host.Do("click place");
+		Assert.Equal(1, Engine.CurrentScene);
+		EnemyTeam easy = teams.GetTeamByID(matches[0].GetEnemyTeamID());
+		Assert.Equal(1001, PlayerPrefs.GetInt("selectedMatch"));
+		Assert.Equal(easy.GetID(), PlayerPrefs.GetInt("selectedTeam"));
+		Assert.Equal(matches[0].GetDificultyPts(), PlayerPrefs.GetInt("selectedEnemyRating"));
+		Engine.Step(0.02f);
+		Assert.Empty(Engine.Exceptions);
+		Assert.Equal(easy.GetName(), GameObject.Find("_SceneControl/Data").GetComponent<UsersEnemyTeams>().currentEnemyTeam.GetName());
+	}
+
+	// F-10: the world tour's first match; its win moves the story to step 1, whose match waits for a 6-hour cooldown that
+	// premium speeds up (1 a started 10 minutes); then it can start.
+	[Fact]
+	public void F10_AWonStoryMatchMovesTheStoryOnAndTheNextWaitsForItsCooldown()
+	{
+		var host = Start(("tutor_storyMatches", 1), ("premium", 100));
+		host.Do("click button_tournament(Clone)");
+		Assert.Equal("current", Text("step0/state"));
+		Assert.Null(Host.FindActive("storyWindow(Clone)/timer"));
+		host.Do("click start");
+		Assert.Equal(1, Engine.CurrentScene);
+		Assert.Equal(0, PlayerPrefs.GetInt("selectedMatch"));
+		Assert.Equal((int)EnemyTeam.teamTypes.KingsUnited, PlayerPrefs.GetInt("selectedTeamType"));
+		Assert.Equal(2, PlayToTheEnd());
+
+		host.Do("click message_winned(Clone)/close");
+		host.Do("click button_tournament(Clone)");
+		Assert.Equal("passed", Text("step0/state"));
+		Assert.Equal("current", Text("step1/state"));
+		Assert.Null(Host.FindActive("storyWindow(Clone)/start"));
+		Assert.Equal("36", Text("timer/skipCost"));
+		host.Do("click speedup");
+		Assert.Contains("premium \"64\"", host.Do("show resourcePanel(Clone)"));
+		host.Do("click close");
+		host.Do("click button_tournament(Clone)");
+		host.Do("click start");
+		Assert.Equal(1, Engine.CurrentScene);
+		Assert.Equal(1, PlayerPrefs.GetInt("selectedMatch"));
+	}
+
+	// F-11: the match as FriendlyMatchesControl.StartMatch opens it: a tap starts play; a bar tapped outside its window fails,
+	// one tapped inside passes; half time swaps the sides; the end at 90 writes the result and goes home.
+	[Fact]
+	public void F11_ATapStartsPlayTheBarsDecideAndTheEndWritesTheResult()
 	{
 		TestGame.FreshPrefs();
 		Debug.quiet = true;
@@ -52,35 +192,83 @@ public class ClubMatchTests
 		Transform striker = GameObject.FindGameObjectWithTag("atk1").transform;
 		Vector3 kickOff = striker.position;
 		Engine.Step(0.5f);
-		Assert.Equal(MatchControl.matchStates.waitingForStart, Field(Match(), "state"));
+		Assert.Equal("waitingForStart", State());
 		Assert.NotNull(GameObject.Find("helpText(Clone)"));
 		Assert.Equal(kickOff, striker.position);
 		Engine.Tap();
-		for (int i = 0; i < 50; i++) Engine.Step(0.02f);
-		Assert.Equal(MatchControl.matchStates.play, Field(Match(), "state"));
+		for (int i = 0; i < 500 && Bars().Length == 0; i++) Engine.Step(0.02f);
+		Assert.Equal("play", State());
 		Assert.NotEqual(kickOff, striker.position);
-		Assert.Equal("0", Label("min"));
+		Assert.Equal("0", Text("min"));
 
-		bool halfTime = false, swapped = false, barHit = false;
+		// The first bar is tapped as soon as it shows, before its window.
+		var missed = (Transform)Field(Bars()[0], "targetWaypoint");
+		Engine.Tap();
+		Engine.Step(0.02f);
+		Assert.Empty(Bars());
+		Assert.False(missed.GetComponent<WaypointSelector>().isPassed);
+
+		bool passed = false, halfTime = false, swapped = false;
 		string score = "0", enemyScore = "0";
 		for (int frame = 0; frame < 8000 && Engine.CurrentScene == 1; frame++)
 		{
-			barHit |= GameObject.Find("tk2dCamera").GetComponentsInChildren<ActiveButtonLogic>().Length > 0;
+			var hit = Bars().Where(InWindow).Select(b => (Transform)Field(b, "targetWaypoint")).FirstOrDefault();
 			halfTime |= GameObject.Find("msg_halfTime(Clone)") != null;
 			swapped |= (bool)Field(GameObject.Find("_SceneControl/Angela").GetComponent<Angela>(), "isRotated");
-			score = Label("playerScore");
-			enemyScore = Label("enemyScore");
+			score = Text("playerScore");
+			enemyScore = Text("enemyScore");
 			PlayFrame();
-			if (Engine.CurrentScene == 1) Assert.Empty(Engine.Exceptions);
+			if (hit != null && Engine.CurrentScene == 1) passed |= hit.GetComponent<WaypointSelector>().isPassed;
 		}
 
 		Assert.Equal(0, Engine.CurrentScene);
-		Assert.True(barHit && halfTime && swapped);
+		Assert.True(passed && halfTime && swapped);
 		int goals = int.Parse(score), against = int.Parse(enemyScore);
 		Assert.True(goals > 0);
 		Assert.Equal(goals, PlayerPrefs.GetInt("score"));
 		Assert.Equal(against, PlayerPrefs.GetInt("enemyScore"));
 		Assert.Equal(goals > against ? 2 : goals == against ? 1 : 0, PlayerPrefs.GetInt("matchresult"));
 		Assert.Equal(1, PlayerPrefs.GetInt("decreaseEnergy"));
+	}
+
+	// F-12: back home after a won friendly: the message shows the award (500 gold), its video finds no ad ready, closing it
+	// collects the award; the line-up has lost energy; the played match shows its result until the three are renewed.
+	[Fact]
+	public void F12_TheWinMessageGivesItsAwardOnClosingAndTheLineUpIsTired()
+	{
+		var host = Start(("tutor_myTeam", 1), ("tutor_friendlyMatches", 1));
+		host.Do("click button_team(Clone)");
+		foreach (string slot in new[] { "goalkeeper", "def0", "mid0" })
+		{
+			host.Do("click " + slot);
+			host.Do("click player(Clone)");
+		}
+		host.Do("click close");
+		host.Do("click button_friendly(Clone)");
+		host.Do("click place");
+		Assert.Equal(2, PlayToTheEnd());
+
+		string message = host.Do("show message_winned(Clone)");
+		Assert.Contains("count \"500\"", message);
+		Assert.DoesNotContain("award2", message);
+		host.Do("click video");
+		Assert.NotNull(Host.FindActive("message_winned(Clone)"));
+		Assert.Contains("gold \"500\"", host.Do("show resourcePanel(Clone)"));
+		host.Do("click message_winned(Clone)/close");
+		Assert.Null(Host.FindActive("message_winned(Clone)"));
+		Assert.Contains("gold \"1000\"", host.Do("show resourcePanel(Clone)"));
+
+		host.Do("click button_team(Clone)");
+		Assert.Contains("energy \"9\"", host.Do("show def0"));
+		host.Do("click close");
+
+		host.Do("click button_friendly(Clone)");
+		string window = host.Do("show friendlyWindow(Clone)");
+		Assert.Contains("matchWinned(Clone)", window);
+		Assert.Equal(2, Count(window, "match(Clone)"));
+		host.Do("click close");
+		host = ComeBackLater(host, Timer.timerTypes.friendlyMatches, 6 * 3600);
+		host.Do("click button_friendly(Clone)");
+		Assert.Equal(3, Count(host.Do("show friendlyWindow(Clone)"), "match(Clone)"));
 	}
 }

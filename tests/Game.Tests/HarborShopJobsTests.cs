@@ -9,12 +9,11 @@ public class HarborShopJobsTests
 {
 	static T Data<T>() where T : Component => GameObject.Find("Harbor/DataControl").GetComponent<T>();
 
-	static int Count(string name) => Engine.Roots.Count(r => r.name == name);
-
-	// Waits in short steps until the game shows what the player waits for.
-	static void WaitFor(Host host, Func<bool> done, float seconds = 8f)
+	// Game time without sleeping: frames of 0.1 s (the walkers and the bus move by frame time) until done.
+	static void Frames(Func<bool> done, float seconds)
 	{
-		for (float t = 0; !done() && t < seconds; t += 0.1f) host.Do("wait 0.1");
+		for (float t = 0; !done() && t < seconds; t += 0.1f) Engine.Step(0.1f);
+		Assert.Empty(Engine.Exceptions);
 		Assert.True(done());
 	}
 
@@ -31,15 +30,19 @@ public class HarborShopJobsTests
 		host.Do("click btn_transport");
 		Assert.Contains("R.E.A.D.Y.", host.Do("show gui_transport_orders(Clone)"));
 		host.Do("click ready");
-		WaitFor(host, () => Host.FindActive("btn_ride") != null, 6f);
+		Frames(() => Host.FindActive("btn_ride") != null, 6f);
 		host.Do("click btn_ride");
 	}
 
-	// H-7: order a free vehicle, wait for it, drive it; back to parking returns its order; drive again onto berth 1 and unload.
+	// H-7: a ship loads passengers at berth index 1; a free vehicle is ordered, waited for and driven; back to parking gives
+	// its order back; driven again to berth index 1 (off the berths unload does nothing), it unloads its people there.
 	[Fact]
-	public void TransportOrderDrivesAVehicleToTheBerthAndUnloadsItsPassengers()
+	public void TransportOrderDrivesAVehicleToTheLoadingBerthAndUnloadsItsPassengers()
 	{
 		var host = TestGame.Start("harbor");
+		foreach (var c in new[] { "popup_add_ship(Clone)#2", "place", "popup_start_trip(Clone)", "place_0", "start_button" })
+			{ host.Do("click " + c); host.Do("wait 0.05"); }
+		Assert.Contains("berth_ppl_need \"8\"\n  berth_ppl_now \"0\"", host.Do("show popup_loading(Clone)"));
 		host.Do("click btn_transport");
 		host.Do("click " + QuickFreeOrder());
 		Assert.Contains("speedup", host.Do("show gui_transport_orders(Clone)"));
@@ -47,25 +50,23 @@ public class HarborShopJobsTests
 		host.Do("click close");
 		SendReadyVehicle(host);
 
-		// Back to parking: the vehicle leaves and its order is ready again with the same passengers.
-		var vehicle = Data<user_transport>().transportStack.Single();
 		host.Do("click gui_vehicle_cancel");
 		host.Do("wait 0.1");
 		Assert.Empty(Data<user_transport>().transportStack);
 		Assert.Contains("btn_transport", host.Do("show GUIControl"));
 		SendReadyVehicle(host);
 
-		// Gas (each click a short push) up to berth 1, brake, unload: the passengers step onto the berth.
-		vehicle = Data<user_transport>().transportStack.Single();
-		int passengers = vehicle.pplOnVehicle, humans = Count("human(Clone)");
-		host.Do("click gui_vehicle_unload"); // off the berths the unload button does nothing
-		Assert.Equal(passengers, vehicle.pplOnVehicle);
-		while (vehicle.currentSpeed < 1.5f) { host.Do("click gas"); host.Do("wait 0.02"); }
-		WaitFor(host, () => vehicle.currentBerth == 0);
-		while (vehicle.currentSpeed > 0.4f) { host.Do("click stop"); host.Do("wait 0.02"); }
-		Assert.StartsWith("vehicle_berth(Clone) \"1\"", host.Do("show vehicle_berth(Clone)"));
+		var vehicle = Data<user_transport>().transportStack.Single();
+		int passengers = vehicle.pplOnVehicle;
 		host.Do("click gui_vehicle_unload");
-		Assert.Equal(humans + passengers, Count("human(Clone)"));
+		Assert.Equal(passengers, vehicle.pplOnVehicle);
+		while (vehicle.currentSpeed < 3f) { host.Do("click gas"); Engine.Step(0.1f); }
+		Frames(() => vehicle.currentBerth == 1, 10f);
+		while (vehicle.currentSpeed > 0.4f) { host.Do("click stop"); Engine.Step(0.1f); }
+		Frames(() => vehicle.currentBerth == 1, 0f);
+		Assert.StartsWith("vehicle_berth(Clone) \"2\"", host.Do("show vehicle_berth(Clone)"));
+		host.Do("click gui_vehicle_unload");
+		Assert.Contains("berth_ppl_now \"" + passengers + "\"", host.Do("show popup_loading(Clone)"));
 		Assert.Equal(vehicleClass.vehicleStates.goBack, vehicle.GetVehicleState());
 		Assert.Equal(3, Data<user_transport>().transportSlots.Count);
 	}
@@ -205,7 +206,7 @@ public class HarborShopJobsTests
 	public void CameraSnapsToBerthsANotificationFocusesItsBerthAndWindowsBlockTheCamera()
 	{
 		var host = TestGame.Start("harbor");
-		WaitFor(host, () => Old().currentBerth == 1, 2f);
+		Frames(() => Old().currentBerth == 1, 2f);
 		Assert.Equal(11.4f * 1.49f, CameraX(), 2);
 
 		host.Do("click plashka_select_way(Clone)"); // the cargo ship at berth index 1: the cargo map blocks the scroll
@@ -214,7 +215,7 @@ public class HarborShopJobsTests
 		host.Do("click Cargo_Item");
 		Assert.True(GameObject.Find("Content").GetComponent<camera_move_scroll>().enabled);
 		Engine.PressKey("End");
-		WaitFor(host, () => Old().currentBerth == 2, 2f);
+		Frames(() => Old().currentBerth == 2, 2f);
 		Assert.Equal(11.4f * 2.49f, CameraX(), 2);
 		Assert.Equal(2, Old().currentBerth);
 		host.Do("click icon_ready_to_sail(Clone)");
@@ -237,9 +238,9 @@ public class HarborShopJobsTests
 		host.Do("click trash");
 		host.Do("wait 0.1");
 		Assert.Contains("leg02 [helperleg]", host.Do("show helper(Clone)"));
-		WaitFor(host, () => Host.FindActive("helper(Clone)/animated") != null, 3f);
+		Frames(() => Host.FindActive("helper(Clone)/animated") != null, 3f);
 		Assert.NotNull(Host.FindActive("trash"));
-		WaitFor(host, () => Host.FindActive("trash") == null, 4f);
+		Frames(() => Host.FindActive("trash") == null, 4f);
 		Assert.NotNull(Host.FindActive("helper(Clone)/reward"));
 	}
 
@@ -256,5 +257,51 @@ public class HarborShopJobsTests
 		host.Do("click action_jems(Clone)/close");
 		Assert.Null(Host.FindActive("action_jems(Clone)"));
 		Assert.False(gmh.CheckAction());
+	}
+
+
+	// H-8: a people trip brings visitors; they go into the hall (a coffee visitor once served) and board the bus; the bus
+	// notification brings the bus, driven to the boarding berth, where its people board and 5 × (berth + 1) coins are paid;
+	// another bus is bought for coins and one unlocked for bux, which falls short once.
+	[Fact]
+	public void BusBringsVisitorsFromTheHallToTheBoardingBerthAndBusesAreBoughtAndUnlocked()
+	{
+		var host = TestGame.Start("harbor");
+		foreach (var c in new[] { "plashka_add_ship(Clone)", "place", "plashka_select_way(Clone)", "place_0", "start_button" })
+			{ host.Do("click " + c); host.Do("wait 0.05"); } // berth index 0 boards people for the market
+		foreach (var c in new[] { "plashka_select_way(Clone)", "new_ppl", "gui_order_ppl(Clone)", "plashka_sail_element(Clone)",
+			"gui_speedup(Clone)", "yes_button", "plashka_collect_cargo(Clone)" })
+			{ host.Do("click " + c); host.Do("wait 0.05"); } // berth index 1: the people trip, sped up, brings four visitors
+		var hall = GameObject.Find("peopleControl").GetComponent<ppl_control>();
+		host.Do("wait 0.1");
+		while (Host.FindActive("wish_coffee(Clone)") != null && hall.GetWishElementCount(ppl_control.humanStates.coffie) > 0)
+			host.Do("click wish_coffee(Clone)");
+		var spawner = GameObject.Find("People_Spawner").GetComponent<ppl_spawner>();
+		Frames(() => Host.FindActive("wish_smile(Clone)") != null && Host.FindActive("peopleControl/char_men_basic(Clone)/wish_smile(Clone)") == null
+			&& hall.GetPPlInHallCount() == 0, 90f);
+		int riders = spawner.busNowPPl;
+		Assert.InRange(riders, 1, 4);
+
+		host.Do("click icon_bus(Clone)");
+		host.Do("wait 0.1");
+		Assert.Equal("bus_dialog(Clone) []\n  berth \"1\"", host.Do("show bus_dialog(Clone)"));
+		for (int i = 0; i < 4; i++) host.Do("click bus_gas");
+		Frames(() => Host.FindActive("bus_reward") != null, 10f);
+		Frames(() => Host.FindActive("bus_reward") == null, 2f);
+		Assert.Equal(1000 + 5, Old().CheckCoins());
+		Frames(() => Old().list_berths[0].ppl_now == riders, 5f);
+
+		host.Do("click btn_busses");
+		host.Do("click place"); // the minibus, 300 coins
+		host.Do("click yes_button");
+		Assert.Equal(1005 - 300, Old().CheckCoins());
+		Assert.Equal(2, Old().busType);
+		Assert.NotNull(Host.FindActive("bus_mini(Clone)"));
+		Old().res_bux = 5; // bux spent elsewhere
+		host.Do("click btn_busses");
+		host.Do("click place#2"); // the school bus, locked until level 3: 10 bux
+		host.Do("click yes_button");
+		Assert.NotNull(Host.FindActive("gui_no_money(Clone)"));
+		Assert.False(Old().list_allBusses[2].unlocked);
 	}
 }
