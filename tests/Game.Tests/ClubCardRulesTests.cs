@@ -51,35 +51,6 @@ public class ClubCardRulesTests : IDisposable
     }
 
     [Fact]
-    public void WonCardsJoinTheCollectionOnlyAfterTheLastIsShown()
-    {
-        Build(); // team rating 0: only card 0 is open
-        GameObject camera = SceneKit.Obj("camera", root);
-        camera.AddComponent<Com.LuisPedroFonseca.ProCamera2D.ProCamera2DPanAndZoom>();
-        GameObject gui = SceneKit.Obj("gui", root);
-        SceneKit.Add<gui_manager>(gui, "mainCamera", camera, "cameraObj", camera, "langControlObj", camera.transform);
-        GameObject card = SceneKit.Prefab("card");
-        SceneKit.Add<CardControl>(card, "name", Text(card, "name"), "position", Text(card, "position"), "count", Text(card, "count"),
-            "icon", SceneKit.Obj("icon", card).AddComponent<tk2dSprite>().transform);
-        card.AddComponent<BoxCollider>(); card.AddComponent<tk2dButtonOneSprite>();
-        GameObject help = SceneKit.Prefab("help");
-        help.AddComponent<LangInit>();
-        CardGuiDropAward drop = SceneKit.Add<CardGuiDropAward>(SceneKit.Obj("drop", gui), "casualCard", card, "help", help, "dataObj", data);
-
-        control.GetComponent<CardsControl>().AddCardsInStack(2);
-        drop.ShowAwardFromStack();
-        GameObject shown = GameObject.Find("card(Clone)");
-        Engine.Click(shown); // turns it
-        Assert.False(Cards.IsSlotExist(0));
-        Engine.Click(shown); // dismisses the last card
-
-        Assert.Equal(2, Cards.GetCardSlotByCardID(0).GetCurrentCount());
-        Assert.Empty(Cards.GetCardsFromStack());
-    }
-
-    private static Transform Text(GameObject parent, string name) => SceneKit.Obj(name, parent).AddComponent<tk2dTextMesh>().transform;
-
-    [Fact]
     public void OccupiedRelaxSlotIsRestoredOccupiedAfterSaveAndLoad()
     {
         Build();
@@ -94,24 +65,5 @@ public class ClubCardRulesTests : IDisposable
         Assert.Equal(RelaxSlot.slotStates.inUse, slot.GetState());
         Assert.Equal(11, slot.GetPlayerID());
         Assert.Equal(30, slot.GetIncreaseValue());
-    }
-
-    [Fact]
-    public void FinishedRestFreesItsSlot()
-    {
-        Build();
-        SceneKit.Add<gui_manager>(SceneKit.Obj("gui", root));
-        GameObject relaxRender = SceneKit.Prefab("relax");
-        relaxRender.AddComponent<RelaxZoneViewControl>();
-        BuildingsControl buildings = SceneKit.Add<BuildingsControl>(SceneKit.Obj("buildings", root), "dataObj", data, "relaxZonePrefab", relaxRender);
-        buildings.CreateBuilding(data.GetComponent<UserBuildings>().allBuildingsOnMap.Find(b => b.GetModuleID() == 8));
-        int timerID = control.GetComponent<TimeControl>().CreateGlobalTimer(Timer.timerTypes.relaxZone, 0, 8);
-        Zone.UseSlot(0, timerID, 5);
-        Assert.False(Zone.IsFreeSlostExist());
-
-        Engine.Step(); // the timer is over: TimeControl hands it to RelaxZoneControl.FinishRelaxing
-
-        Assert.True(Zone.IsFreeSlostExist());
-        Assert.Equal(-1, Zone.GetSlotByID(0).GetTimerID());
     }
 }

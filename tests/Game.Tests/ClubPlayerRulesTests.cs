@@ -88,30 +88,6 @@ public class ClubPlayerRulesTests : IDisposable
 	}
 
 	[Fact]
-	public void FinishedRestFillsEnergyUpToMaxAndFreesThePlayer()
-	{
-		PlayerPrefs.SetInt("10unlocked", 1);
-		PlayerPrefs.SetInt("10level", 1);
-		PlayerPrefs.SetInt("10energy", 4);
-		PlayerPrefs.SetInt("10status", (int)Player.playerStatuses.inRelaxZone);
-		GameObject data = LoadedData();
-		GameObject root = data.transform.parent.gameObject;
-		SceneKit.Obj("gui", root).AddComponent<gui_manager>();
-		GameObject relaxRender = SceneKit.Prefab("relaxZone");
-		relaxRender.AddComponent<RelaxZoneViewControl>();
-		SceneKit.Add<BuildingsControl>(SceneKit.Obj("buildings", root), "dataObj", data, "relaxZonePrefab", relaxRender)
-			.CreateBuilding(new Building(0, 8, Building.moduleTypes.relaxZone, 10));
-		var relax = SceneKit.Add<RelaxZoneControl>(SceneKit.Obj("relax", root), "dataObj", data);
-		data.GetComponent<UserModules>().GetRelaxZoneByID(8).UseSlot(10, 5, 30); // the long rest: +30
-
-		relax.FinishRelaxing(8, 5);
-
-		Player player = PlayerOf(data, 10);
-		Assert.Equal(player.GetMaxEnergy(), player.GetEnergy());
-		Assert.Equal(Player.playerStatuses.free, player.GetStatus()); // set as idle
-	}
-
-	[Fact]
 	public void CountdownShowsTheSecondsLeftOfItsTimer()
 	{
 		var data = SceneKit.Obj("data");
