@@ -37,7 +37,6 @@ namespace UnityEngine
             pendingLoad = null;
             CurrentScene = -1;
             FrameCount = 0;
-            Time.time = 0;
             lastFrame = clock.Elapsed.TotalSeconds;
             ClearInput();
         }
@@ -74,7 +73,6 @@ namespace UnityEngine
             double now = clock.Elapsed.TotalSeconds;
             Time.deltaTime = deltaTime >= 0 ? deltaTime : (float)Math.Min(now - lastFrame, 0.333);
             lastFrame = now;
-            Time.time += Time.deltaTime;
             FrameCount++;
             RunStarts();
             foreach (var mb in AllSceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList())

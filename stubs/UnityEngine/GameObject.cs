@@ -11,7 +11,6 @@ namespace UnityEngine
         internal bool isPrefab;
         public bool activeSelf { get; internal set; } = true;
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public Transform transform { get; }
         public GameObject gameObject => this;
 

@@ -132,7 +132,6 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
         public static float Abs(float f) => Math.Abs(f);
         public static int Abs(int i) => Math.Abs(i);
         public static float Floor(float f) => (float)Math.Floor(f);
@@ -141,12 +140,6 @@ namespace UnityEngine
         public static float Max(float a, float b) => Math.Max(a, b);
         public static int Min(int a, int b) => Math.Min(a, b);
         public static int Max(int a, int b) => Math.Max(a, b);
-        public static float Clamp(float v, float min, float max) => Math.Max(min, Math.Min(max, v));
-        public static int Clamp(int v, int min, int max) => Math.Max(min, Math.Min(max, v));
-        public static float Clamp01(float v) => Clamp(v, 0f, 1f);
-        public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
-        public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-        public static int FloorToInt(float f) => (int)Math.Floor(f);
     }
 
     public static class Random

@@ -71,7 +71,6 @@ namespace UnityEngine
             map[source.transform] = copy.transform;
             copy.tag = source.tag;
             copy.activeSelf = source.activeSelf;
-            copy.layer = source.layer;
             copy.transform.localPosition = source.transform.localPosition;
             copy.transform.rotation = source.transform.rotation;
             copy.transform.localScale = source.transform.localScale;

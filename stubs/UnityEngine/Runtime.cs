@@ -7,7 +7,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
     }
 
     public static class Debug
@@ -31,7 +30,6 @@ namespace UnityEngine
     public static class Application
     {
         public static SystemLanguage systemLanguage { get; private set; } = DetectLanguage();
-        public static int loadedLevel => Engine.CurrentScene;
         public static void LoadLevel(int index) => Engine.RequestLoad(index);
         public static void SetSystemLanguage(SystemLanguage language) => systemLanguage = language;
 
@@ -41,7 +39,6 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width => 1136;
         public static int height => 640;
     }
 
@@ -124,8 +121,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public float mass { get; set; } = 1f;
-        public void AddForce(Vector3 force) => velocity += force / mass * Engine.FixedStep;
+        public void AddForce(Vector3 force) => velocity += force * Engine.FixedStep;
     }
 
     /// <summary>Only reached by a method that nothing calls; there is no network here.</summary>

@@ -15,7 +15,6 @@ namespace UnityEngine
         public Quaternion rotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Quaternion localRotation { get => rotation; set => rotation = value; }
 
         public Transform parent
         {
