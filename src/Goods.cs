@@ -8,7 +8,6 @@ public class Goods {
     private itemTypes type;
     private int openLevel;
     private string nameKey;
-    private string icon;
     private Resource price;
     private bool isPurchased;
 
@@ -17,7 +16,6 @@ public class Goods {
         this.type = type;
         this.openLevel = openLevel;
         this.nameKey = nameKey;
-        this.icon = icon;
         this.price = price;
     }
 

@@ -9,7 +9,6 @@ public class Team {
     // Both names stand for the 4-4-2 formation.
     public enum formationTypes { f_4_4_2, _442 = f_4_4_2 }
 
-    private string name;
     private formationTypes formation = formationTypes.f_4_4_2;
     private int rating;
     private List<Player> players = new List<Player>();
@@ -17,7 +16,6 @@ public class Team {
     private int[] slots = { -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
 
     public Team(string name) {
-        this.name = name;
     }
 
     public void AddPlayerToTeam(Player player) {
@@ -38,22 +36,18 @@ public class Team {
     }
 
     public int GetDefLine(int i) {
-        return GetLineSlot(Player.fieldPositions.def0, 4, i);
+        return GetLineSlot(Player.fieldPositions.def0, i);
     }
 
     public int GetMidLine(int i) {
-        return GetLineSlot(Player.fieldPositions.mid0, 4, i);
+        return GetLineSlot(Player.fieldPositions.mid0, i);
     }
 
     public int GetAtkLine(int i) {
-        return GetLineSlot(Player.fieldPositions.atk0, 2, i);
+        return GetLineSlot(Player.fieldPositions.atk0, i);
     }
 
-    // A slot the formation does not have reads as empty.
-    private int GetLineSlot(Player.fieldPositions first, int count, int i) {
-        if (i < 0 || i >= count) {
-            return -1;
-        }
+    private int GetLineSlot(Player.fieldPositions first, int i) {
         return slots[(int)first + i];
     }
 

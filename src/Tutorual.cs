@@ -5,14 +5,12 @@ public class Tutorual {
 
     public enum tutorialTypes { hello, farmOpening, relaxOpening, selectorOpening, myTeam, traincenterOpening, friendlyMatches, storyMatches }
 
-    private int id;
     private tutorialTypes tutorialType;
     private int requirement;
     private bool passed;
 
     /// <param name="requirement">0 for passed tutorials and hello, 9999 for the others.</param>
     public Tutorual(int id, tutorialTypes type, int requirement, bool passed) {
-        this.id = id;
         this.tutorialType = type;
         this.requirement = requirement;
         this.passed = passed;

@@ -18,23 +18,9 @@ namespace IAP
         private const int firstItemID = 100;
 
         private IStoreController storeController;
-        private IExtensionProvider storeExtensionProvider;
 
         void Start()
         {
-            if (storeController == null)
-            {
-                InitializePurchasing();
-            }
-        }
-
-        public void InitializePurchasing()
-        {
-            if (IsInitialized())
-            {
-                return;
-            }
-
             ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
             foreach (string id in products)
             {
@@ -43,41 +29,14 @@ namespace IAP
             UnityPurchasing.Initialize(this, builder);
         }
 
-        private bool IsInitialized()
-        {
-            return storeController != null && storeExtensionProvider != null;
-        }
-
         public void BuyProductID(string productId)
         {
-            if (!IsInitialized())
-            {
-                Debug.Log("BuyProductID FAIL. Not initialized.");
-                return;
-            }
-
-            Product product = storeController.products.WithID(productId);
-            if (product != null && product.availableToPurchase)
-            {
-                Debug.Log("Purchasing product: " + product.definition.id);
-                storeController.InitiatePurchase(product);
-            }
-            else
-            {
-                Debug.Log("BuyProductID: FAIL. Not purchasing product, either is not found or is not available for purchase");
-            }
+            storeController.InitiatePurchase(storeController.products.WithID(productId));
         }
 
         public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
         {
-            Debug.Log("OnInitialized: PASS");
             storeController = controller;
-            storeExtensionProvider = extensions;
-        }
-
-        public void OnInitializeFailed(InitializationFailureReason error)
-        {
-            Debug.Log("OnInitializeFailed InitializationFailureReason:" + error);
         }
 
         /// <summary>
@@ -86,14 +45,7 @@ namespace IAP
         public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)
         {
             int index = Array.IndexOf(products, args.purchasedProduct.definition.id);
-            if (index >= 0)
-            {
-                transform.parent.GetComponentInChildren<RealShopControl>().BuyRealItem(firstItemID + index);
-            }
-            else
-            {
-                Debug.Log("ProcessPurchase: FAIL. Unrecognized product: " + args.purchasedProduct.definition.id);
-            }
+            transform.parent.GetComponentInChildren<RealShopControl>().BuyRealItem(firstItemID + index);
             return PurchaseProcessingResult.Complete;
         }
 

@@ -7,7 +7,6 @@ namespace Com.LuisPedroFonseca.ProCamera2D
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class MinMaxSliderAttribute : Attribute
     {
-        public readonly float Min, Max;
-        public MinMaxSliderAttribute(float min, float max) { Min = min; Max = max; }
+        public MinMaxSliderAttribute(float min, float max) { }
     }
 }

@@ -9,10 +9,10 @@ namespace Com.LuisPedroFonseca.ProCamera2D
     {
         public List<CameraTarget> CameraTargets = new List<CameraTarget>();
 
-        /// <summary>duration would fade the target's influence in; here it counts in full at once.</summary>
+        /// <summary>Nothing is rendered, so the influences, the offset and duration change nothing.</summary>
         public CameraTarget AddCameraTarget(Transform targetTransform, float targetInfluenceH = 1f, float targetInfluenceV = 1f, float duration = 0f, Vector2 targetOffset = default(Vector2))
         {
-            var target = new CameraTarget { TargetTransform = targetTransform, TargetInfluenceH = targetInfluenceH, TargetInfluenceV = targetInfluenceV, TargetOffset = targetOffset };
+            var target = new CameraTarget { TargetTransform = targetTransform };
             CameraTargets.Add(target);
             return target;
         }

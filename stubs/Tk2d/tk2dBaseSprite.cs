@@ -15,27 +15,21 @@ public abstract class tk2dBaseSprite : MonoBehaviour
     public int SortingOrder { get; set; }
     public Vector3 scale { get; set; } = Vector3.one;
 
-    /// <summary>The id last set (-1 while none was set).</summary>
-    public int spriteId => _spriteId;
-
     /// <summary>The name of the sprite last set, or null if none was set or its id was never given a name.</summary>
     public string CurrentSpriteName
     {
-        get { lock (names) return _spriteId >= 0 && _spriteId < names.Count ? names[_spriteId] : null; }
+        get { return _spriteId >= 0 && _spriteId < names.Count ? names[_spriteId] : null; }
     }
 
     public int GetSpriteIdByName(string name)
     {
-        lock (names)
+        if (!ids.TryGetValue(name, out int id))
         {
-            if (!ids.TryGetValue(name, out int id))
-            {
-                id = names.Count;
-                names.Add(name);
-                ids[name] = id;
-            }
-            return id;
+            id = names.Count;
+            names.Add(name);
+            ids[name] = id;
         }
+        return id;
     }
 
     public void SetSprite(int newSpriteId) { _spriteId = newSpriteId; }

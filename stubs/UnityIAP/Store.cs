@@ -7,12 +7,10 @@ namespace UnityEngine.Purchasing
     public enum ProductType { Consumable }
     public enum PurchaseProcessingResult { Complete }
     public enum PurchaseFailureReason { PaymentDeclined }
-    public enum InitializationFailureReason { PurchasingUnavailable }
 
     public interface IStoreListener
     {
         void OnInitialized(IStoreController controller, IExtensionProvider extensions);
-        void OnInitializeFailed(InitializationFailureReason error);
         PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
         void OnPurchaseFailed(Product product, PurchaseFailureReason reason);
     }
@@ -55,7 +53,6 @@ namespace UnityEngine.Purchasing
     {
         public Product(ProductDefinition definition) { this.definition = definition; }
         public ProductDefinition definition { get; }
-        public bool availableToPurchase => true;
     }
 
     public class ProductCollection
