@@ -17,37 +17,12 @@ public static partial class ClubScenes
             Set(train, "upgradePlayer", UpgradePlayer());
         }
 
-        // A child button: the code points it at its handler (tk2dButtonOneSprite), with an optional label.
-        static GameObject ButtonIn(string name, GameObject parent, string key = null)
-        {
-            var go = Obj(name, parent);
-            Add<tk2dSprite>(go);
-            Add<tk2dButtonOneSprite>(go);
-            if (key != null) Label(key, go);
-            return go;
-        }
-
-        // A child sprite.
-        static GameObject Sprite(string name, GameObject parent)
-        {
-            var go = Obj(name, parent);
-            Add<tk2dSprite>(go);
-            return go;
-        }
-
         // A text mesh whose key the code sets or the inspector gives (TextSelector, through the window's LangInit).
         static GameObject Selector(string name, GameObject parent, string key = null)
         {
             var go = Text(name, parent);
             Add<TextSelector>(go, "key", key);
             return go;
-        }
-
-        // The scroll list a window's rows go into.
-        static tk2dUIScrollableArea Scroll(GameObject window)
-        {
-            var go = Obj("scroll", window);
-            return Add<tk2dUIScrollableArea>(go, "contentContainer", Obj("content", go));
         }
 
         // The row template, inactive inside its window: the scroll control copies it into the list.

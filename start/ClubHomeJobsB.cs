@@ -25,29 +25,12 @@ public static partial class ClubScenes
             Set(Gui.GetComponentInChildren<AcademyGuiControl>(), "academyWindow", AcademyWindow());
         }
 
-        // A button child (tk2dButtonOneSprite, wired by the code), with an optional label.
-        static GameObject ButtonChild(string name, GameObject parent, string key = null)
-        {
-            var go = Obj(name, parent);
-            Add<tk2dSprite>(go);
-            Add<tk2dButtonOneSprite>(go);
-            if (key != null) Label(key, go);
-            return go;
-        }
-
         // A text child that TextSelector fills from the window's LangInit with the key the code gives it.
         static GameObject SelectedText(string name, GameObject parent)
         {
             var go = Text(name, parent);
             Add<TextSelector>(go);
             return go;
-        }
-
-        // A window's scrollable list: its area and the container the rows are placed in.
-        static tk2dUIScrollableArea ScrollArea(GameObject window)
-        {
-            var area = Obj("scrollArea", window);
-            return Add<tk2dUIScrollableArea>(area, "contentContainer", Obj("content", area));
         }
 
         // Prefab: a row of a list window (tk2dUILayout), with the given text children.
@@ -68,7 +51,7 @@ public static partial class ClubScenes
             Add<LangInit>(go);
             Label("character_coach", go);
             Text("text", go);
-            ButtonChild("next", go);
+            ButtonIn("next", go);
             return go;
         }
 
@@ -80,14 +63,14 @@ public static partial class ClubScenes
             Add<tk2dSprite>(go);
             Add<LangInit>(go);
             Label("selection_title", go);
-            ButtonChild("close", go);
-            ButtonChild("all", go, "selection_all");
-            ButtonChild("defence", go, "selection_defenders");
-            ButtonChild("middle", go, "selection_mid");
-            ButtonChild("attack", go, "selection_attack");
+            ButtonIn("close", go);
+            ButtonIn("all", go, "selection_all");
+            ButtonIn("defence", go, "selection_defenders");
+            ButtonIn("middle", go, "selection_mid");
+            ButtonIn("attack", go, "selection_attack");
             Add<SelectionScrollControl>(go, "casualCard", CardRow("card_player", true, false),
                 "casualClosedCardHasCards", CardRow("card_locked", true, true), "casualClosedCard", CardRow("card_notFound", false, true),
-                "manualScrollableArea", ScrollArea(go));
+                "manualScrollableArea", Scroll(go));
             return go;
         }
 
@@ -100,7 +83,7 @@ public static partial class ClubScenes
             if (owned)
             {
                 Text("count", go);
-                var upgrade = ButtonChild("upgrade", go);
+                var upgrade = ButtonIn("upgrade", go);
                 if (locked) SelectedText("title", upgrade);
             }
             if (owned && !locked)
@@ -154,12 +137,12 @@ public static partial class ClubScenes
             int[] premium = { 3, 9, 20, 65, 150, 225 }, gold = { 900, 3000, 7500, 25000, 60000, 100000 };
             for (int i = 0; i < 6; i++)
             {
-                var offer = ButtonChild("pos" + i, go);
+                var offer = ButtonIn("pos" + i, go);
                 Text("gold", offer).GetComponent<tk2dTextMesh>().text = gold[i].ToString();
                 Text("premium", offer).GetComponent<tk2dTextMesh>().text = premium[i].ToString();
             }
-            ButtonChild("buyPremium", go, "coinsshop_link");
-            ButtonChild("close", go);
+            ButtonIn("buyPremium", go, "coinsshop_link");
+            ButtonIn("close", go);
             return go;
         }
 
@@ -177,11 +160,11 @@ public static partial class ClubScenes
             int[] premium = { 45, 130, 280, 600, 1400, 4000 };
             for (int i = 0; i < 6; i++)
             {
-                var offer = ButtonChild("pos" + i, go, "price_" + premium[i]);
+                var offer = ButtonIn("pos" + i, go, "price_" + premium[i]);
                 Text("premium", offer).GetComponent<tk2dTextMesh>().text = premium[i].ToString();
             }
-            ButtonChild("buyCoins", go, "premiumshop_link");
-            ButtonChild("close", go);
+            ButtonIn("buyCoins", go, "premiumshop_link");
+            ButtonIn("close", go);
             return go;
         }
 
@@ -192,11 +175,11 @@ public static partial class ClubScenes
             var go = Prefab("shopWindow");
             Add<tk2dSprite>(go);
             Label("shop_popup", go);
-            ButtonChild("close", go);
+            ButtonIn("close", go);
             var goods = Row("goods", "title", "value", "requirements");
-            ButtonChild("start", goods);
+            ButtonIn("start", goods);
             Add<ShopScrollControl>(go, "prefabItem", goods.GetComponent<tk2dUILayout>(),
-                "prefabAltItem", Row("goods_soldOut", "title").GetComponent<tk2dUILayout>(), "manualScrollableArea", ScrollArea(go));
+                "prefabAltItem", Row("goods_soldOut", "title").GetComponent<tk2dUILayout>(), "manualScrollableArea", Scroll(go));
             return go;
         }
 
@@ -205,9 +188,9 @@ public static partial class ClubScenes
         {
             var go = Prefab("homeWindow");
             Add<tk2dSprite>(go);
-            ButtonChild("close", go);
+            ButtonIn("close", go);
             Add<GuiHomeScrollControl>(go, "prefabItem", Row("resident", "playerName").GetComponent<tk2dUILayout>(),
-                "manualScrollableArea", ScrollArea(go));
+                "manualScrollableArea", Scroll(go));
             return go;
         }
 
@@ -217,11 +200,11 @@ public static partial class ClubScenes
         {
             var go = Prefab("academyWindow");
             Add<tk2dSprite>(go);
-            ButtonChild("close", go);
+            ButtonIn("close", go);
             var free = Row("academy_player", "playerName");
-            ButtonChild("startAcademy", free);
+            ButtonIn("startAcademy", free);
             Add<GuiAcademyScrollControl>(go, "defaultPlayer", free.GetComponent<tk2dUILayout>(),
-                "busyPlayer", Row("academy_busyPlayer", "playerName").GetComponent<tk2dUILayout>(), "manualScrollableArea", ScrollArea(go));
+                "busyPlayer", Row("academy_busyPlayer", "playerName").GetComponent<tk2dUILayout>(), "manualScrollableArea", Scroll(go));
             return go;
         }
     }

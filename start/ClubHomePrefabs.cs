@@ -14,6 +14,30 @@ public static partial class ClubScenes
     }
 
     // A text mesh child "label" that loadText fills from langControl with the text of key.
+    // A child button: the code points it at its handler (tk2dButtonOneSprite), with an optional label.
+    static GameObject ButtonIn(string name, GameObject parent, string key = null)
+    {
+        var go = Obj(name, parent);
+        Add<tk2dSprite>(go);
+        Add<tk2dButtonOneSprite>(go);
+        if (key != null) Label(key, go);
+        return go;
+    }
+
+    static GameObject Sprite(string name, GameObject parent)
+    {
+        var go = Obj(name, parent);
+        Add<tk2dSprite>(go);
+        return go;
+    }
+
+    // The scroll list a window's rows go into.
+    static tk2dUIScrollableArea Scroll(GameObject window)
+    {
+        var go = Obj("scroll", window);
+        return Add<tk2dUIScrollableArea>(go, "contentContainer", Obj("content", go));
+    }
+
     static GameObject Label(string key, GameObject parent)
     {
         var go = Text("label", parent);

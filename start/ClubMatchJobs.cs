@@ -22,27 +22,10 @@ public static partial class ClubScenes
             foreach (var field in new[] { "matchWinned", "matchDraw", "matchFailed" })
             {
                 var message = (GameObject)typeof(MessagesControl).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(messages);
-                var video = Child("video", message);
+                var video = ButtonIn("video", message);
                 video.GetComponent<tk2dButtonOneSprite>().targetObject = Root.GetComponentInChildren<AdsControl>().gameObject;
                 video.GetComponent<tk2dButtonOneSprite>().messageName = "ShowAds";
             }
-        }
-
-        // A child button: the code (or the inspector) points it at its handler, with an optional label.
-        static GameObject Child(string name, GameObject parent, string key = null)
-        {
-            var go = Obj(name, parent);
-            Add<tk2dSprite>(go);
-            Add<tk2dButtonOneSprite>(go);
-            if (key != null) Label(key, go);
-            return go;
-        }
-
-        static GameObject Sprite(string name, GameObject parent)
-        {
-            var go = Obj(name, parent);
-            Add<tk2dSprite>(go);
-            return go;
         }
 
         // A text mesh filled by loadText with the text of key, under the name the code looks it up by.
@@ -51,12 +34,6 @@ public static partial class ClubScenes
             var go = Text(name, parent);
             Add<loadText>(go, "key", key);
             return go;
-        }
-
-        static tk2dUIScrollableArea Scroll(GameObject window)
-        {
-            var go = Obj("scroll", window);
-            return Add<tk2dUIScrollableArea>(go, "contentContainer", Obj("content", go));
         }
 
         // A list row template, inactive inside its window: the scroll control copies it into the list.
@@ -76,7 +53,7 @@ public static partial class ClubScenes
             Add<tk2dSprite>(go);
             Add<LangInit>(go);
             Label("team_title", go);
-            Child("close", go);
+            ButtonIn("close", go);
             Label("team_power", go);
             Text("power", go);
             Keyed("help", go, "team_help");
@@ -85,7 +62,7 @@ public static partial class ClubScenes
             string[] slots = { "goalkeeper", "def0", "def1", "def2", "def3", "mid0", "mid1", "mid2", "mid3", "atk0", "atk1" };
             for (int i = 0; i < slots.Length; i++)
             {
-                var slot = Child(slots[i], list);
+                var slot = ButtonIn(slots[i], list);
                 slot.transform.localPosition = new Vector3(i == 0 ? 0f : (i + 3) / 4 * 1.5f, i == 0 ? 0f : 1.5f - (i + 3) % 4, 0f);
                 var plashka = Obj("plashka", slot);
                 var values = new List<object>();
@@ -118,13 +95,13 @@ public static partial class ClubScenes
             Add<tk2dSprite>(go);
             Add<LangInit>(go);
             Label("friendly_title", go);
-            Child("close", go);
-            Child("speedup", go, "friendly_speedup");
+            ButtonIn("close", go);
+            ButtonIn("speedup", go, "friendly_speedup");
             foreach (var name in new[] { "h", "m", "s", "cost" }) Text(name, go);
             var opened = Row("match", go, "teamName", "power", "result", "enemyResult");
             Add<LangInit>(opened);
             Sprite("logo", opened);
-            Child("place", opened, "friendly_start");
+            ButtonIn("place", opened, "friendly_start");
             Keyed("less15", opened, "friendly_reward");
             Keyed("more15", opened, "friendly_reward");
             var winned = Row("matchWinned", go, "teamName", "power", "result", "enemyResult");
@@ -144,8 +121,8 @@ public static partial class ClubScenes
             Add<tk2dSprite>(go);
             Add<LangInit>(go);
             Label("story_title", go);
-            Child("close", go);
-            var start = Child("start", go, "friendly_start");
+            ButtonIn("close", go);
+            var start = ButtonIn("start", go, "friendly_start");
             Text("energy", go);
             var timer = Obj("timer", go);
             Label("story_next", timer);
@@ -155,12 +132,12 @@ public static partial class ClubScenes
                 clock.Add(field);
                 clock.Add(Text(name, timer).GetComponent<tk2dTextMesh>());
             }
-            var speedup = Child("speedup", timer);
+            var speedup = ButtonIn("speedup", timer);
             var map = Obj("map01", go);
             var points = new List<Transform>();
             for (int i = 0; i < 8; i++)
             {
-                var point = Child("step" + i, map);
+                var point = ButtonIn("step" + i, map);
                 point.transform.localPosition = new Vector3(2f * i, 0f, 0f);
                 Text("state", point);
                 points.Add(point.transform);

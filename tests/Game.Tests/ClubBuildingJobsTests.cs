@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -7,25 +8,7 @@ using Xunit;
 public class ClubBuildingJobsTests
 {
 	// A start on PlayerPrefs that hold what an earlier session saved.
-	static Host Start(params (string key, int value)[][] saved)
-	{
-		TestGame.FreshPrefs();
-		foreach (var keys in saved)
-			foreach (var (key, value) in keys) PlayerPrefs.SetInt(key, value);
-		PlayerPrefs.Save();
-		return TestGame.Start("club", freshPrefs: false);
-	}
-
-	// The player leaves (pause saves the base) and starts the game again when the saved timers of that type are older.
-	static Host ComeBackLater(Host host, Timer.timerTypes type, int seconds)
-	{
-		host.Do("pause");
-		for (int id = 0; id < 100; id++)
-			if (PlayerPrefs.HasKey(id + "type") && PlayerPrefs.GetInt(id + "type") == (int)type)
-				foreach (string key in new[] { id + "st", id + "et" })
-					PlayerPrefs.SetString(key, DateTime.FromBinary(long.Parse(PlayerPrefs.GetString(key))).AddSeconds(-seconds).ToBinary().ToString());
-		return TestGame.Start("club", freshPrefs: false);
-	}
+	static Host Start(params (string key, int value)[][] saved) => TestGame.StartClub(saved.SelectMany(keys => keys).ToArray());
 
 	static string Resources(Host host) => host.Do("show resourcePanel(Clone)");
 
@@ -42,7 +25,7 @@ public class ClubBuildingJobsTests
 		host.Do("click popup_coins(Clone)");
 		Assert.Contains("gold \"500\"", Resources(host));
 
-		host = ComeBackLater(host, Timer.timerTypes.coinsCollector, 600);
+		host = TestGame.ComeBackLater(host, Timer.timerTypes.coinsCollector, 600);
 		Assert.Contains("coins \"300\"", host.Do("show popup_coins(Clone)"));
 		host.Do("click popup_coins(Clone)");
 		Assert.Contains("gold \"800\"", Resources(host));
@@ -63,7 +46,7 @@ public class ClubBuildingJobsTests
 		Assert.Contains("gold \"490\"", Resources(host));
 		Assert.Contains("loader", host.Do("show building_farm(Clone)"));
 
-		host = ComeBackLater(host, Timer.timerTypes.farmTimer, 300);
+		host = TestGame.ComeBackLater(host, Timer.timerTypes.farmTimer, 300);
 		Assert.Contains("crates \"5\"", host.Do("show popup_farmReady(Clone)"));
 		host.Do("click popup_farmReady(Clone)");
 		Assert.Contains("crates \"55\"", Resources(host));
@@ -147,7 +130,7 @@ public class ClubBuildingJobsTests
 		Assert.Contains("h \"1\"", host.Do("show slot1"));
 		Assert.Contains("crates \"0\"", Resources(host));
 
-		host = ComeBackLater(host, Timer.timerTypes.relaxZone, 90 * 60);
+		host = TestGame.ComeBackLater(host, Timer.timerTypes.relaxZone, 90 * 60);
 		host.Do("click popup_relax(Clone)");
 		Assert.Contains("energyValue \"8\"", host.Do("show player(Clone)"));
 		Assert.Contains("energyValue \"10\"", host.Do("show player(Clone)#2"));
@@ -178,7 +161,7 @@ public class ClubBuildingJobsTests
 		Assert.Contains("level \"Barry\"", host.Do("show slot0"));
 		Assert.Contains("crates \"49\"", Resources(host));
 
-		host = ComeBackLater(host, Timer.timerTypes.trainCenter, 3600);
+		host = TestGame.ComeBackLater(host, Timer.timerTypes.trainCenter, 3600);
 		host.Do("click popup_training(Clone)");
 		Assert.Contains("playerName \"Barry\"", host.Do("show upgradePlayer(Clone)"));
 		host.Do("click tranning");

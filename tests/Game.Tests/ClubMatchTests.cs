@@ -50,26 +50,6 @@ public class ClubMatchTests
 		return result;
 	}
 
-	// A start on PlayerPrefs that hold what an earlier session saved.
-	static Host Start(params (string key, int value)[] saved)
-	{
-		TestGame.FreshPrefs();
-		foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
-		PlayerPrefs.Save();
-		return TestGame.Start("club", freshPrefs: false);
-	}
-
-	// The player leaves (pause saves the base) and comes back when the saved timers of that type are that much older.
-	static Host ComeBackLater(Host host, Timer.timerTypes type, int seconds)
-	{
-		host.Do("pause");
-		for (int id = 0; id < 100; id++)
-			if (PlayerPrefs.HasKey(id + "type") && PlayerPrefs.GetInt(id + "type") == (int)type)
-				foreach (string key in new[] { id + "st", id + "et" })
-					PlayerPrefs.SetString(key, DateTime.FromBinary(long.Parse(PlayerPrefs.GetString(key))).AddSeconds(-seconds).ToBinary().ToString());
-		return TestGame.Start("club", freshPrefs: false);
-	}
-
 	static int Count(string text, string part) => (text.Length - text.Replace(part, "").Length) / part.Length;
 
 	// F-8: a slot lists the free players of its line (locked and busy ones left out); the one picked takes the slot, the team
@@ -77,7 +57,7 @@ public class ClubMatchTests
 	[Fact]
 	public void F8_APlayerPutInASlotJoinsTheLineUpAndRaisesTheRating()
 	{
-		var host = Start(("tutor_myTeam", 1));
+		var host = TestGame.StartClub(("tutor_myTeam", 1));
 		host.Do("click button_team(Clone)");
 		Assert.Contains("power \"0\"", host.Do("show teamWindow(Clone)"));
 		host.Do("click def3");
@@ -104,7 +84,7 @@ public class ClubMatchTests
 	[Fact]
 	public void F9_AFriendlyMatchStartsTheMatchSceneButATiredTeamOpensTheLineUp()
 	{
-		var host = Start(("tutor_friendlyMatches", 1), ("tutor_myTeam", 1), ("10unlocked", 1), ("10level", 1), ("10energy", 0), ("linedef3", 10));
+		var host = TestGame.StartClub(("tutor_friendlyMatches", 1), ("tutor_myTeam", 1), ("10unlocked", 1), ("10level", 1), ("10energy", 0), ("linedef3", 10));
 		host.Do("click button_friendly(Clone)");
 		var matches = ClubScenes.Data.GetComponent<UsersMatches>().friendlyMatches;
 		var teams = ClubScenes.Data.GetComponent<UsersEnemyTeams>();
@@ -144,7 +124,7 @@ public class ClubMatchTests
 	[Fact]
 	public void F10_AWonStoryMatchMovesTheStoryOnAndTheNextWaitsForItsCooldown()
 	{
-		var host = Start(("tutor_storyMatches", 1), ("premium", 100));
+		var host = TestGame.StartClub(("tutor_storyMatches", 1), ("premium", 100));
 		host.Do("click button_tournament(Clone)");
 		Assert.Equal("current", Text("step0/state"));
 		Assert.Null(Host.FindActive("storyWindow(Clone)/timer"));
@@ -236,7 +216,7 @@ public class ClubMatchTests
 	[Fact]
 	public void F12_TheWinMessageGivesItsAwardOnClosingAndTheLineUpIsTired()
 	{
-		var host = Start(("tutor_myTeam", 1), ("tutor_friendlyMatches", 1));
+		var host = TestGame.StartClub(("tutor_myTeam", 1), ("tutor_friendlyMatches", 1));
 		host.Do("click button_team(Clone)");
 		foreach (string slot in new[] { "goalkeeper", "def0", "mid0" })
 		{
@@ -267,7 +247,7 @@ public class ClubMatchTests
 		Assert.Contains("matchWinned(Clone)", window);
 		Assert.Equal(2, Count(window, "match(Clone)"));
 		host.Do("click close");
-		host = ComeBackLater(host, Timer.timerTypes.friendlyMatches, 6 * 3600);
+		host = TestGame.ComeBackLater(host, Timer.timerTypes.friendlyMatches, 6 * 3600);
 		host.Do("click button_friendly(Clone)");
 		Assert.Equal(3, Count(host.Do("show friendlyWindow(Clone)"), "match(Clone)"));
 	}

@@ -24,6 +24,26 @@ public static class TestGame
         return host;
     }
 
+    /// <summary>A Club start on PlayerPrefs that hold what an earlier session saved.</summary>
+    public static Host StartClub(params (string key, int value)[] saved)
+    {
+        FreshPrefs();
+        foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
+        PlayerPrefs.Save();
+        return Start("club", freshPrefs: false);
+    }
+
+    /// <summary>The player leaves (pause saves the base) and comes back when the saved timers of that type are that much older.</summary>
+    public static Host ComeBackLater(Host host, Timer.timerTypes type, int seconds)
+    {
+        host.Do("pause");
+        for (int id = 0; id < 100; id++)
+            if (PlayerPrefs.HasKey(id + "type") && PlayerPrefs.GetInt(id + "type") == (int)type)
+                foreach (string key in new[] { id + "st", id + "et" })
+                    PlayerPrefs.SetString(key, DateTime.FromBinary(long.Parse(PlayerPrefs.GetString(key))).AddSeconds(-seconds).ToBinary().ToString());
+        return Start("club", freshPrefs: false);
+    }
+
     /// <summary>Runs a typed command and fails on a script exception or an unknown object.</summary>
     public static string Do(this Host host, string command)
     {
