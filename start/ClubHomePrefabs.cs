@@ -5,15 +5,6 @@ using static SceneKit;
 
 public static partial class ClubScenes
 {
-    // A text mesh child, named as the code looks it up.
-    static GameObject Text(string name, GameObject parent)
-    {
-        var go = Obj(name, parent);
-        Add<tk2dTextMesh>(go);
-        return go;
-    }
-
-    // A text mesh child "label" that loadText fills from langControl with the text of key.
     // A child button: the code points it at its handler (tk2dButtonOneSprite), with an optional label.
     static GameObject ButtonIn(string name, GameObject parent, string key = null)
     {
@@ -24,13 +15,6 @@ public static partial class ClubScenes
         return go;
     }
 
-    static GameObject Sprite(string name, GameObject parent)
-    {
-        var go = Obj(name, parent);
-        Add<tk2dSprite>(go);
-        return go;
-    }
-
     // The scroll list a window's rows go into.
     static tk2dUIScrollableArea Scroll(GameObject window)
     {
@@ -38,6 +22,7 @@ public static partial class ClubScenes
         return Add<tk2dUIScrollableArea>(go, "contentContainer", Obj("content", go));
     }
 
+    // A text mesh child "label" that loadText fills from langControl with the text of key.
     static GameObject Label(string key, GameObject parent)
     {
         var go = Text("label", parent);

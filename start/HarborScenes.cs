@@ -135,20 +135,6 @@ public static partial class HarborScenes
         BuildShopJobs();
     }
 
-    static GameObject Text(string name, GameObject parent)
-    {
-        var go = Obj(name, parent);
-        Add<tk2dTextMesh>(go);
-        return go;
-    }
-
-    static GameObject Sprite(string name, GameObject parent)
-    {
-        var go = Obj(name, parent);
-        Add<tk2dSprite>(go);
-        return go;
-    }
-
     // Prefab: a backdrop with the three parallax layers landscapeControl follows.
     static GameObject Landscape(string name)
     {

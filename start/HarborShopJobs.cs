@@ -77,7 +77,7 @@ public static partial class HarborScenes
         {
             var fade = Add<charTransparent>(walker);
             foreach (var part in new[] { "head", "body", "hair", "legs", "leg01", "leg02" })
-                Set(fade, part, Child(walker, part).GetComponent<tk2dSprite>());
+                Set(fade, part, RootChild(walker, part).GetComponent<tk2dSprite>());
             fade.enabled = false;
         }
         var busDialog = Prefab("bus_dialog");
@@ -115,10 +115,8 @@ public static partial class HarborScenes
     // A tk2d button of the project: clicked, it sends message (with its param) to target.
     static GameObject Button(string name, GameObject parent, GameObject target, string message, bool active = true)
     {
-        var go = Obj(name, parent, active);
-        Add<tk2dSprite>(go);
-        Add<BoxCollider>(go);
-        Add<tk2dButtonParam>(go, "targetObject", target, "messageName", message);
+        var go = ParamButton(name, parent, message, target);
+        go.SetActive(active);
         return go;
     }
 
@@ -290,13 +288,6 @@ public static partial class HarborScenes
         Add<character_generator>(go);
         Add<ppl_helper_ai>(go, parts);
         return go;
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        foreach (Transform child in parent.transform)
-            if (child.name == name) return child.gameObject;
-        return null;
     }
 
     // Prefab: a visitor's wish over his head: a coffee (with the coffees in stock, tapped it serves one) or a smile.

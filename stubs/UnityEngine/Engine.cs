@@ -23,7 +23,6 @@ namespace UnityEngine
         /// <summary>Exceptions thrown by scripts; like Unity, they are logged and the frame goes on.</summary>
         public static readonly List<Exception> Exceptions = new List<Exception>();
         public static int CurrentScene { get; private set; } = -1;
-        public static int FrameCount { get; private set; }
 
         public static IReadOnlyList<GameObject> Roots => roots.Where(r => !r.isPrefab).ToList();
 
@@ -36,7 +35,6 @@ namespace UnityEngine
             Exceptions.Clear();
             pendingLoad = null;
             CurrentScene = -1;
-            FrameCount = 0;
             lastFrame = clock.Elapsed.TotalSeconds;
             ClearInput();
         }
@@ -73,11 +71,11 @@ namespace UnityEngine
             double now = clock.Elapsed.TotalSeconds;
             Time.deltaTime = deltaTime >= 0 ? deltaTime : (float)Math.Min(now - lastFrame, 0.333);
             lastFrame = now;
-            FrameCount++;
             RunStarts();
-            foreach (var mb in AllSceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList())
+            var components = AllSceneObjects().SelectMany(go => go.components).ToList();
+            foreach (var mb in components.OfType<MonoBehaviour>())
                 if (mb.started && mb.enabled && !mb.IsDead && mb.gameObject.activeInHierarchy) Invoke(mb, "Update", null, false);
-            foreach (var rb in AllSceneObjects().SelectMany(go => go.components.OfType<Rigidbody>()).ToList())
+            foreach (var rb in components.OfType<Rigidbody>())
                 rb.transform.position += rb.velocity * Time.deltaTime;
             ClearInput();
             foreach (var o in pendingDestroy.ToList()) DestroyNow(o);
