@@ -31,8 +31,15 @@ public class Team {
         slots[(int)pos] = playerID;
     }
 
+    /// <summary>
+    /// The player ID in the slot of that field position.
+    /// </summary>
+    public int GetSlot(Player.fieldPositions pos) {
+        return slots[(int)pos];
+    }
+
     public int GetGk() {
-        return slots[(int)Player.fieldPositions.gk0];
+        return GetSlot(Player.fieldPositions.gk0);
     }
 
     public int GetDefLine(int i) {
@@ -48,7 +55,7 @@ public class Team {
     }
 
     private int GetLineSlot(Player.fieldPositions first, int i) {
-        return slots[(int)first + i];
+        return GetSlot(first + i);
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ public class TeamControl : MonoBehaviour {
 		UsersTeam usersTeam = dataObj.GetComponentInChildren<UsersTeam>();
 		Team team = usersTeam.GetTeam();
 
-		int oldID = GetSlot(team, pos);
+		int oldID = team.GetSlot(pos);
 		if(oldID != -1){
 			team.RemovePlayer(oldID, Player.positionTypes.all);
 		}
@@ -59,16 +59,5 @@ public class TeamControl : MonoBehaviour {
 			}
 		}
 		return true;
-	}
-
-	private int GetSlot(Team team, Player.fieldPositions pos){
-		if(pos == Player.fieldPositions.gk0){
-			return team.GetGk();
-		} else if(pos >= Player.fieldPositions.def0){
-			return team.GetDefLine(pos - Player.fieldPositions.def0);
-		} else if(pos >= Player.fieldPositions.mid0){
-			return team.GetMidLine(pos - Player.fieldPositions.mid0);
-		}
-		return team.GetAtkLine(pos - Player.fieldPositions.atk0);
 	}
 }

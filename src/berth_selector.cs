@@ -10,7 +10,7 @@ public class berth_selector : MonoBehaviour {
 	[SerializeField] private GameObject service_inBuilding;
 
 	/// <summary>
-	/// The berth prefab of a type; any type not listed falls back to the wooden prefab.
+	/// The berth prefab of a type.
 	/// </summary>
 	public GameObject SelectPrefabByType(local_berthclass.berthTypes type){
 		switch (type) {

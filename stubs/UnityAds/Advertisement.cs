@@ -19,7 +19,7 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string placementId, ShowOptions showOptions)
         {
-            showOptions?.resultCallback?.Invoke(ShowResult.Failed);
+            showOptions.resultCallback(ShowResult.Failed);
         }
     }
 }
