@@ -28,13 +28,6 @@ public class timer_buildTS : MonoBehaviour {
 		if (!isCounting) {
 			return;
 		}
-		secsLeft -= Time.deltaTime;
-		if (secsLeft < 0f) {
-			secsLeft = 0f;
-		}
-		int seconds = (int)secsLeft;
-		h.GetComponent<tk2dTextMesh>().text = (seconds / 3600).ToString();
-		m.GetComponent<tk2dTextMesh>().text = (seconds / 60 % 60).ToString();
-		s.GetComponent<tk2dTextMesh>().text = (seconds % 60).ToString();
+		secsLeft = timer_sailTS.CountDown(secsLeft, h, m, s);
 	}
 }

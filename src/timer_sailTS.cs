@@ -30,6 +30,14 @@ public class timer_sailTS : MonoBehaviour {
 		if (defaultSecs != startedSecs) {
 			ChangeDefaultSec(defaultSecs);
 		}
+		secsLeft = CountDown(secsLeft, h, m, s);
+	}
+
+	/// <summary>
+	/// One frame of a countdown label (also timer_buildTS's): the seconds left go down to 0 and show as
+	/// hours, minutes and seconds.
+	/// </summary>
+	internal static float CountDown(float secsLeft, Transform h, Transform m, Transform s) {
 		secsLeft -= Time.deltaTime;
 		if (secsLeft < 0f) {
 			secsLeft = 0f;
@@ -38,5 +46,6 @@ public class timer_sailTS : MonoBehaviour {
 		h.GetComponent<tk2dTextMesh>().text = (seconds / 3600).ToString();
 		m.GetComponent<tk2dTextMesh>().text = (seconds / 60 % 60).ToString();
 		s.GetComponent<tk2dTextMesh>().text = (seconds % 60).ToString();
+		return secsLeft;
 	}
 }
