@@ -4,7 +4,6 @@ using Xunit;
 
 public class HarborBerthJobsTests
 {
-	static T Data<T>() where T : Component => GameObject.Find("Harbor/DataControl").GetComponent<T>();
 
 	static string[] Berths() => Engine.Roots.Select(r => r.name).Where(n => n.StartsWith("berth_")).ToArray();
 
@@ -19,12 +18,12 @@ public class HarborBerthJobsTests
 		host.Do("click popup_selectBerth(Clone)");
 		host.Do("click free#2"); // the stone berth kept in storage takes the free place
 		host.Do("click yes");
-		Assert.Equal(local_berthclass.berthStatuses.building, Data<user_berths>().userBerths[2].GetBerthStatus());
-		Assert.Empty(Data<user_berths>().userBerthsStorage);
+		Assert.Equal(local_berthclass.berthStatuses.building, TestGame.HarborData<user_berths>().userBerths[2].GetBerthStatus());
+		Assert.Empty(TestGame.HarborData<user_berths>().userBerthsStorage);
 		host.Do("wait 4.3");
 		host.Do("click popup_openBerth(Clone)");
 
-		var berths = Data<user_berths>().userBerths;
+		var berths = TestGame.HarborData<user_berths>().userBerths;
 		Assert.Equal(4, berths.Count);
 		Assert.Equal(local_berthclass.berthTypes.stone, berths[2].GetBerthType());
 		Assert.Equal(local_berthclass.berthStatuses.empty, berths[2].GetBerthStatus());
@@ -34,14 +33,13 @@ public class HarborBerthJobsTests
 		Assert.Equal(3, Engine.Roots.Count(r => r.name == "popup_add_ship(Clone)"));
 	}
 
-	static controlScript CS() => GameObject.Find("_Control").GetComponent<controlScript>();
 
 	// H-2: the sign -> dialog -> selector -> the stone berth for 50 + 20 coins -> yes -> the 25 s site, sped up for bux -> open.
 	[Fact]
 	public void OlderRigBuysABerthForCoinsSpeedsUpItsBuildAndOpensIt()
 	{
 		var host = TestGame.Start("harbor");
-		var cS = CS();
+		var cS = TestGame.OldRig();
 		host.Do("click create_berth");
 		host.Do("click build");
 		host.Do("click buy");
@@ -69,7 +67,7 @@ public class HarborBerthJobsTests
 	public void OlderRigUnlocksALockedBerthForBuxAndRefusesABerthItCannotPay()
 	{
 		var host = TestGame.Start("harbor");
-		var cS = CS();
+		var cS = TestGame.OldRig();
 		host.Do("click create_berth");
 		host.Do("click build");
 		host.Do("click place");
@@ -79,7 +77,7 @@ public class HarborBerthJobsTests
 		Assert.NotNull(GameObject.Find("berth_building(Clone)"));
 
 		host = TestGame.Start("harbor");
-		cS = CS();
+		cS = TestGame.OldRig();
 		cS.AddCoins(-990);
 		host.Do("click create_berth");
 		host.Do("click build");
@@ -98,12 +96,12 @@ public class HarborBerthJobsTests
 		var host = TestGame.Start("harbor");
 		host.Do("click popup_add_ship(Clone)");
 		host.Do("click place");
-		Assert.Equal(shipClass.shipStates.inBerth, Data<user_ships>().GetShipByID(0).currentState);
-		Assert.Equal(0, Data<user_ships>().GetBerthID(0));
+		Assert.Equal(shipClass.shipStates.inBerth, TestGame.HarborData<user_ships>().GetShipByID(0).currentState);
+		Assert.Equal(0, TestGame.HarborData<user_ships>().GetBerthID(0));
 		Assert.NotNull(GameObject.Find("Harbor/ships/casual_05_river(Clone)"));
 		Assert.NotNull(GameObject.Find("GUIControl/popup_start_trip(Clone)"));
 
-		var cS = CS();
+		var cS = TestGame.OldRig();
 		host.Do("click btn_berth_menu");
 		host.Do("click big_down_button_remove");
 		host.Do("wait 0.1");
@@ -132,7 +130,7 @@ public class HarborBerthJobsTests
 		Assert.True(until());
 	}
 
-	static shipClass.shipStates State(int ship) => Data<user_ships>().GetShipByID(ship).currentState;
+	static shipClass.shipStates State(int ship) => TestGame.HarborData<user_ships>().GetShipByID(ship).currentState;
 
 	// Docks the river boat at berth 0 and loads it for the market (the 30 market passengers wait there already).
 	static void DockAndLoadForMarket(Host host)
@@ -164,24 +162,22 @@ public class HarborBerthJobsTests
 		Assert.Equal(shipClass.shipStates.preparingTrip, State(0));
 		Assert.Contains("ppl \"50\"", host.Do("show popup_speedup_trip(Clone)"));
 		host.Do("click popup_speedup_trip(Clone)");
-		Assert.Equal(1950, Data<user_resources>().res_premium_access);
+		Assert.Equal(1950, TestGame.HarborData<user_resources>().res_premium_access);
 		Frames(() => State(0) == shipClass.shipStates.inReward);
 		host.Do("click popup_collect_reward(Clone)");
 
-		var res = Data<user_resources>();
+		var res = TestGame.HarborData<user_resources>();
 		Assert.Equal(1510, res.res_gold_access);
 		Assert.Equal(10, res.res_exp_access);
 		Assert.Equal(15, res.reputation);
 		Assert.Equal("panel_user_resources\n  coins \"1510\"\n  bux \"1950\"\n  rep \"15\"", host.Do("show panel_user_resources"));
-		var market = Data<user_trips>().GetTripByID(0);
+		var market = TestGame.HarborData<user_trips>().GetTripByID(0);
 		Assert.Equal(1, market.GetBuildingLevel());
 		Assert.Equal(15, market.order[0].count);
 		Assert.NotNull(GameObject.Find("gui_trip_upgraded(Clone)"));
 		Assert.Equal(shipClass.shipStates.inBerth, State(0));
 	}
 
-	static int Stored(elementClass.elementTypes type) =>
-		Data<user_storage>().GetStorageByType(storageClass.storageTypes.cargo).cargo.Where(c => c.type == type).Sum(c => c.count);
 
 	// H-5: the cargo ship at berth 0 -> zoo (an order of wood) -> the ship's storage: wood is not stored, so its cell is a buy
 	// cell (16 premium through payment_utils, into storage); closing keeps the bought wood in storage, the next time it is
@@ -191,7 +187,7 @@ public class HarborBerthJobsTests
 	public void CargoTripTakesBoughtAndStoredCargoOutOfStorage()
 	{
 		var host = TestGame.Start("harbor");
-		var res = Data<user_resources>();
+		var res = TestGame.HarborData<user_resources>();
 		host.Do("click popup_add_ship(Clone)");
 		host.Do("click place#3");
 		host.Do("click popup_start_trip(Clone)");
@@ -199,7 +195,7 @@ public class HarborBerthJobsTests
 		host.Do("click start_button");
 		host.Do("click buyMoudle01");
 		Assert.Equal(1984, res.res_premium_access);
-		Assert.Equal(1, Stored(elementClass.elementTypes.wood));
+		Assert.Equal(1, TestGame.Stored(elementClass.elementTypes.wood));
 		host.Do("click close");
 
 		host.Do("click popup_start_trip(Clone)");
@@ -208,7 +204,7 @@ public class HarborBerthJobsTests
 		host.Do("click moudle01");
 		Assert.Contains("now \"1\"", host.Do("show gui_ship_storage(Clone)"));
 		host.Do("click loadButton");
-		Assert.Equal(0, Stored(elementClass.elementTypes.wood));
+		Assert.Equal(0, TestGame.Stored(elementClass.elementTypes.wood));
 		Assert.Equal(shipClass.shipStates.acceptTripWaiting, State(2));
 		Assert.NotNull(GameObject.Find("casual_04_test(Clone)/cargo"));
 		host.Do("click popup_accept_trip(Clone)");
@@ -224,7 +220,7 @@ public class HarborBerthJobsTests
 		host.Do("click start_button");
 		host.Do("click buyMoudle01");
 		Assert.Equal(10, res.res_premium_access);
-		Assert.Equal(0, Stored(elementClass.elementTypes.wood));
+		Assert.Equal(0, TestGame.Stored(elementClass.elementTypes.wood));
 		Assert.Contains("now \"0\"", host.Do("show gui_ship_storage(Clone)"));
 	}
 
@@ -237,7 +233,7 @@ public class HarborBerthJobsTests
 	public void OlderRigCargoTripCostsOilAndBringsCargoIntoStorage()
 	{
 		var host = TestGame.Start("harbor");
-		var cS = CS();
+		var cS = TestGame.OldRig();
 		host.Do("click plashka_select_way(Clone)");
 		host.Do("click new_cargo");
 		host.Do("click Cargo_Item");
@@ -277,7 +273,7 @@ public class HarborBerthJobsTests
 	// A saved timer's end moved to now, as if its time had passed (the game's timers run on the clock).
 	static void EndTimer(int id)
 	{
-		var timers = Data<user_timers>().userTimers;
+		var timers = TestGame.HarborData<user_timers>().userTimers;
 		int i = timers.FindIndex(t => t.id == id);
 		var timer = timers[i];
 		timer.start_time = System.DateTime.Now;
@@ -291,7 +287,7 @@ public class HarborBerthJobsTests
 	public void MissionsPayTheirRewardAndXpFromATripLevelsUp()
 	{
 		var host = TestGame.Start("harbor");
-		var cS = CS();
+		var cS = TestGame.OldRig();
 		Assert.Contains("count \"1\"", host.Do("show missions_badge(Clone)"));
 		host.Do("click btn_missions");
 		host.Do("click complete");
@@ -331,14 +327,14 @@ public class HarborBerthJobsTests
 		var host = TestGame.Start("harbor");
 		DockAndLoadForMarket(host);
 		host.Do("click popup_accept_trip(Clone)");
-		var res = Data<user_resources>();
+		var res = TestGame.HarborData<user_resources>();
 		res.res_premium_access = 10 - res.res_premium_access;
 		host.Do("click popup_speedup_trip(Clone)");
 		Assert.Equal(10, res.res_premium_access);
 		Assert.Equal(shipClass.shipStates.preparingTrip, State(0));
-		Assert.True(Data<user_timers>().isShipTimerExist(0));
+		Assert.True(TestGame.HarborData<user_timers>().isShipTimerExist(0));
 
-		var cS = CS();
+		var cS = TestGame.OldRig();
 		host.Do("click plashka_select_way(Clone)");
 		host.Do("click new_cargo");
 		host.Do("click Cargo_Item");
@@ -362,7 +358,7 @@ public class HarborBerthJobsTests
 	public void TooLittleOilOpensTheNeedOilWindowAndGetOilAddsOil()
 	{
 		var host = TestGame.Start("harbor");
-		var cS = CS();
+		var cS = TestGame.OldRig();
 		host.Do("click plashka_select_way(Clone)");
 		host.Do("click new_cargo");
 		host.Do("click Cargo_Item");

@@ -7,7 +7,6 @@ using Xunit;
 
 public class HarborShopJobsTests
 {
-	static T Data<T>() where T : Component => GameObject.Find("Harbor/DataControl").GetComponent<T>();
 
 	// Game time without sleeping: frames of 0.1 s (the walkers and the bus move by frame time) until done.
 	static void Frames(Func<bool> done, float seconds)
@@ -20,7 +19,7 @@ public class HarborShopJobsTests
 	// The free order of the panel with the shortest delivery time (the slots are drawn at random): "free#n".
 	static string QuickFreeOrder()
 	{
-		var free = Data<user_transport>().transportSlots.Where(s => s.GetType() == transportSlot.slotTypes.free).ToList();
+		var free = TestGame.HarborData<user_transport>().transportSlots.Where(s => s.GetType() == transportSlot.slotTypes.free).ToList();
 		return "free#" + (free.FindIndex(s => s.GetDefaultSec() == 2) + 1);
 	}
 
@@ -51,12 +50,12 @@ public class HarborShopJobsTests
 		SendReadyVehicle(host);
 
 		host.Do("click gui_vehicle_cancel");
-		host.Do("wait 0.1");
-		Assert.Empty(Data<user_transport>().transportStack);
+		Frames(() => TestGame.HarborData<user_transport>().transportStack.Count == 0, 2f); // back at parking by game time, not by the machine's speed
+		Assert.Empty(TestGame.HarborData<user_transport>().transportStack);
 		Assert.Contains("btn_transport", host.Do("show GUIControl"));
 		SendReadyVehicle(host);
 
-		var vehicle = Data<user_transport>().transportStack.Single();
+		var vehicle = TestGame.HarborData<user_transport>().transportStack.Single();
 		int passengers = vehicle.pplOnVehicle;
 		host.Do("click gui_vehicle_unload");
 		Assert.Equal(passengers, vehicle.pplOnVehicle);
@@ -68,7 +67,7 @@ public class HarborShopJobsTests
 		host.Do("click gui_vehicle_unload");
 		Assert.Contains("berth_ppl_now \"" + passengers + "\"", host.Do("show popup_loading(Clone)"));
 		Assert.Equal(vehicleClass.vehicleStates.goBack, vehicle.GetVehicleState());
-		Assert.Equal(3, Data<user_transport>().transportSlots.Count);
+		Assert.Equal(3, TestGame.HarborData<user_transport>().transportSlots.Count);
 	}
 
 	// H-7: more places bring a premium order; a premium order is paid in bux; with coins short a gold order opens the shop.
@@ -81,21 +80,19 @@ public class HarborShopJobsTests
 		Assert.Contains("max_places \"5\"", host.Do("show gui_transport_orders(Clone)"));
 		Assert.Equal(5, Host.FindActive("list").transform.childCount);
 		host.Do("click premium");
-		Assert.Equal(2000 - 99, Data<user_resources>().res_premium_access);
+		Assert.Equal(2000 - 99, TestGame.HarborData<user_resources>().res_premium_access);
 		host.Do("click refresh");
-		Assert.Equal(5, Data<user_transport>().transportSlots.Count);
-		Assert.Single(Data<user_transport>().transportSlots, s => s.GetSlotStatus() == transportSlot.slotStatus.inTimer);
+		Assert.Equal(5, TestGame.HarborData<user_transport>().transportSlots.Count);
+		Assert.Single(TestGame.HarborData<user_transport>().transportSlots, s => s.GetSlotStatus() == transportSlot.slotStatus.inTimer);
 
-		Data<user_resources>().res_gold_access = -1495; // coins spent elsewhere: 5 left
+		TestGame.HarborData<user_resources>().res_gold_access = -1495; // coins spent elsewhere: 5 left
 		host.Do("click ButtonsSelector/gold");
 		Assert.Null(Host.FindActive("gui_transport_orders(Clone)"));
 		host.Do("click gui_gold_shop(Clone)/close");
 		Assert.Null(Host.FindActive("gui_gold_shop(Clone)"));
-		Assert.Equal(5, Data<user_resources>().res_gold_access);
+		Assert.Equal(5, TestGame.HarborData<user_resources>().res_gold_access);
 	}
 
-	static int Stored(elementClass.elementTypes type) =>
-		Data<user_storage>().user_storages[0].cargo.Where(c => c.type == type).Sum(c => c.count);
 
 	// H-9: a recipe without its inputs in storage starts nothing; the iron recipe takes 8 ore and 5 s later gives 1 iron.
 	[Fact]
@@ -104,15 +101,15 @@ public class HarborShopJobsTests
 		var host = TestGame.Start("harbor");
 		host.Do("click btn_crafting");
 		host.Do("click start"); // wood: 15 logs, none in storage
-		Assert.False(Data<user_timers>().IsTimerExistByType(user_timers.timersTypes.craftingTimer));
+		Assert.False(TestGame.HarborData<user_timers>().IsTimerExistByType(user_timers.timersTypes.craftingTimer));
 		host.Do("click btn_crafting");
 		Assert.Contains("name \"Iron\"", host.Do("show recipe(Clone)#2"));
 		host.Do("click start#2");
 		Assert.Null(Host.FindActive("gui_crafting(Clone)"));
-		Assert.Equal(91, Stored(elementClass.elementTypes.ore));
-		Assert.Equal(0, Stored(elementClass.elementTypes.iron));
+		Assert.Equal(91, TestGame.Stored(elementClass.elementTypes.ore));
+		Assert.Equal(0, TestGame.Stored(elementClass.elementTypes.iron));
 		host.Do("wait 5.2");
-		Assert.Equal(1, Stored(elementClass.elementTypes.iron));
+		Assert.Equal(1, TestGame.Stored(elementClass.elementTypes.iron));
 	}
 
 	// H-10: the storage window shows the goods held against the capacity, and a cell per kind of goods.
@@ -128,7 +125,6 @@ public class HarborShopJobsTests
 		Assert.Null(Host.FindActive("gui_storage(Clone)"));
 	}
 
-	static controlScript Old() => GameObject.Find("_Control").GetComponent<controlScript>();
 
 	// H-11 (a, c): the harbor list's shop panel buys Big Blue for 100 coins; Little Mule costs 38 bux, the third is refused;
 	// the delivery ship comes in past the last berth with its 12 s timer.
@@ -140,16 +136,16 @@ public class HarborShopJobsTests
 		host.Do("click gui_harbor_scroll_generate(Clone)/shop");
 		Assert.Contains("name \"Big Blue\"", host.Do("show gui_shop(Clone)/shop_panel(Clone)#3"));
 		host.Do("click buy#3");
-		Assert.Equal("Big Blue", Old().list_ships.Last().name);
-		Assert.Equal(900, Old().CheckCoins());
+		Assert.Equal("Big Blue", TestGame.OldRig().list_ships.Last().name);
+		Assert.Equal(900, TestGame.OldRig().CheckCoins());
 		for (int i = 0; i < 3; i++) host.Do("click buy#2");
-		Assert.Equal(100 - 2 * 38, Old().res_bux);
-		Assert.Equal(6, Old().list_ships.Count);
+		Assert.Equal(100 - 2 * 38, TestGame.OldRig().res_bux);
+		Assert.Equal(6, TestGame.OldRig().list_ships.Count);
 		host.Do("click gui_shop(Clone)/close");
 		Assert.Null(Host.FindActive("gui_shop(Clone)"));
 
 		host.Do("click btn_deliver");
-		Assert.InRange(Data<user_timers>().GetTimerValue(400), 11, 12);
+		Assert.InRange(TestGame.HarborData<user_timers>().GetTimerValue(400), 11, 12);
 		Assert.Equal(-0.5f + 11.36f * 2, Host.FindActive("ship_delivering(Clone)").transform.position.x, 3);
 	}
 
@@ -206,7 +202,7 @@ public class HarborShopJobsTests
 	public void CameraSnapsToBerthsANotificationFocusesItsBerthAndWindowsBlockTheCamera()
 	{
 		var host = TestGame.Start("harbor");
-		Frames(() => Old().currentBerth == 1, 2f);
+		Frames(() => TestGame.OldRig().currentBerth == 1, 2f);
 		Assert.Equal(11.4f * 1.49f, CameraX(), 2);
 
 		host.Do("click plashka_select_way(Clone)"); // the cargo ship at berth index 1: the cargo map blocks the scroll
@@ -215,9 +211,9 @@ public class HarborShopJobsTests
 		host.Do("click Cargo_Item");
 		Assert.True(GameObject.Find("Content").GetComponent<camera_move_scroll>().enabled);
 		Engine.PressKey("End");
-		Frames(() => Old().currentBerth == 2, 2f);
+		Frames(() => TestGame.OldRig().currentBerth == 2, 2f);
 		Assert.Equal(11.4f * 2.49f, CameraX(), 2);
-		Assert.Equal(2, Old().currentBerth);
+		Assert.Equal(2, TestGame.OldRig().currentBerth);
 		host.Do("click icon_ready_to_sail(Clone)");
 		host.Do("wait 0.2");
 		Assert.Equal(1.385f * 2 * 8.2f - 5.7f, CameraX(), 2);
@@ -288,20 +284,20 @@ public class HarborShopJobsTests
 		for (int i = 0; i < 4; i++) host.Do("click bus_gas");
 		Frames(() => Host.FindActive("bus_reward") != null, 10f);
 		Frames(() => Host.FindActive("bus_reward") == null, 2f);
-		Assert.Equal(1000 + 5, Old().CheckCoins());
-		Frames(() => Old().list_berths[0].ppl_now == riders, 5f);
+		Assert.Equal(1000 + 5, TestGame.OldRig().CheckCoins());
+		Frames(() => TestGame.OldRig().list_berths[0].ppl_now == riders, 5f);
 
 		host.Do("click btn_busses");
 		host.Do("click place"); // the minibus, 300 coins
 		host.Do("click yes_button");
-		Assert.Equal(1005 - 300, Old().CheckCoins());
-		Assert.Equal(2, Old().busType);
+		Assert.Equal(1005 - 300, TestGame.OldRig().CheckCoins());
+		Assert.Equal(2, TestGame.OldRig().busType);
 		Assert.NotNull(Host.FindActive("bus_mini(Clone)"));
-		Old().res_bux = 5; // bux spent elsewhere
+		TestGame.OldRig().res_bux = 5; // bux spent elsewhere
 		host.Do("click btn_busses");
 		host.Do("click place#2"); // the school bus, locked until level 3: 10 bux
 		host.Do("click yes_button");
 		Assert.NotNull(Host.FindActive("gui_no_money(Clone)"));
-		Assert.False(Old().list_allBusses[2].unlocked);
+		Assert.False(TestGame.OldRig().list_allBusses[2].unlocked);
 	}
 }

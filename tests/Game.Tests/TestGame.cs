@@ -1,6 +1,7 @@
 // Starts a game through the start's own host, on a fresh PlayerPrefs file; the engine is one per process, so tests run one at a time.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -43,6 +44,16 @@ public static class TestGame
                     PlayerPrefs.SetString(key, DateTime.FromBinary(long.Parse(PlayerPrefs.GetString(key))).AddSeconds(-seconds).ToBinary().ToString());
         return Start("club", freshPrefs: false);
     }
+
+    /// <summary>A data holder of the Harbor's newer rig.</summary>
+    public static T HarborData<T>() where T : Component => GameObject.Find("Harbor/DataControl").GetComponent<T>();
+
+    /// <summary>The Harbor's older rig.</summary>
+    public static controlScript OldRig() => GameObject.Find("_Control").GetComponent<controlScript>();
+
+    /// <summary>How many of that element the newer rig's cargo storage holds.</summary>
+    public static int Stored(elementClass.elementTypes type) =>
+        HarborData<user_storage>().GetStorageByType(storageClass.storageTypes.cargo).cargo.Where(c => c.type == type).Sum(c => c.count);
 
     /// <summary>Runs a typed command and fails on a script exception or an unknown object.</summary>
     public static string Do(this Host host, string command)
