@@ -91,13 +91,14 @@ public class Match {
     }
 
     /// <summary>
-    /// Gold for the match's difficulty and the given rating (the user's popularity), and one
-    /// popularity point.
+    /// Gold for the match's difficulty and the given rating (the user's popularity), one
+    /// popularity point and a pack of three cards.
     /// </summary>
     public List<Resource> GetMatchAward(int rating) {
         List<Resource> award = new List<Resource>();
         award.Add(new Resource(Resource.resourcesTypes.gold, 10 * (difficultyPts + rating)));
         award.Add(new Resource(Resource.resourcesTypes.popularity, 1));
+        award.Add(new Resource(Resource.resourcesTypes.cards, 3));
         return award;
     }
 }

@@ -91,9 +91,7 @@ public class langControl : MonoBehaviour {
 		russian.Add ("relax_hint", "Выберите уставшего игрока, чтобы повысить его энергию");
 
 
-		// The two languages hold different texts for this key; the English one is a copy of
-		// relax_noslots.
-		english.Add ("relax_fullenergy", "You have no free slots! Speedup a player or buy a new slot");
+		english.Add ("relax_fullenergy", "The player is not tired");
 		russian.Add ("relax_fullenergy", "Игрок не устал");
 
 		//gym

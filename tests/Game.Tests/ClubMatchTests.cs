@@ -34,12 +34,13 @@ public class ClubMatchTests
 		if (Engine.CurrentScene == 1) Assert.Empty(Engine.Exceptions);
 	}
 
-	// Plays the match until it loads the home scene, then runs the home's start-up; returns the result it wrote.
-	static int PlayToTheEnd()
+	// Plays the match until it loads the home scene (a draw: ends it while the scores are level), then runs the home's
+	// start-up; returns the result it wrote.
+	static int PlayToTheEnd(bool draw = false)
 	{
 		for (int frame = 0; frame < 20000 && Engine.CurrentScene == 1; frame++)
 		{
-			if (State() == "play" && Match().GetScore() > Match().GetEnemyScore())
+			if (State() == "play" && (draw ? Match().GetScore() == Match().GetEnemyScore() : Match().GetScore() > Match().GetEnemyScore()))
 				SceneKit.Set(Match(), "miliseconds", (bool)Field(Match(), "isSecondHalf") ? 90f : 45f);
 			PlayFrame();
 		}
@@ -250,5 +251,35 @@ public class ClubMatchTests
 		host = TestGame.ComeBackLater(host, Timer.timerTypes.friendlyMatches, 6 * 3600);
 		host.Do("click button_friendly(Clone)");
 		Assert.Equal(3, Count(host.Do("show friendlyWindow(Clone)"), "match(Clone)"));
+	}
+
+	// F-7: a drawn friendly's award holds a card pack; closing the message deals it face down (team rating 0: only Barry's
+	// card is open, so the three are his, one card with the count); a click turns it, the next takes it into the collection.
+	[Fact]
+	public void F7_ADrawnMatchDealsACardPackTurnedOneByOneIntoTheCollection()
+	{
+		var host = TestGame.StartClub(("tutor_friendlyMatches", 1));
+		host.Do("click button_friendly(Clone)");
+		host.Do("click place");
+		Assert.Equal(1, PlayToTheEnd(draw: true));
+
+		Assert.Contains("count \"3\"", host.Do("show message_draw(Clone)/award3"));
+		host.Do("click message_draw(Clone)/close");
+		string card = host.Do("show wonCard(Clone)");
+		Assert.Contains("name \"Barry\"", card);
+		Assert.Contains("count \"3\"", card);
+		Assert.Equal(180f, GameObject.Find("wonCard(Clone)").transform.eulerAngles.y, 2);
+		host.Do("click wonCard(Clone)");
+		Assert.Equal(0f, GameObject.Find("wonCard(Clone)").transform.eulerAngles.y, 2);
+		UserCards cards = ClubScenes.Data.GetComponent<UserCards>();
+		Assert.False(cards.IsSlotExist(0));
+		host.Do("click wonCard(Clone)");
+		Assert.Null(Host.FindActive("wonCard(Clone)"));
+		Assert.Null(Host.FindActive("cardsHelp(Clone)"));
+		Assert.Equal(3, cards.GetCardSlotByCardID(0).GetCurrentCount());
+
+		// The next pack shows only its own card.
+		ClubScenes.Root.GetComponentInChildren<ResourcesControl>().TryAddResources(Resource.resourcesTypes.cards, 1);
+		Assert.Contains("count \"1\"", host.Do("show wonCard(Clone)"));
 	}
 }

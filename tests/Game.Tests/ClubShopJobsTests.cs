@@ -19,36 +19,11 @@ public class ClubShopJobsTests
     }
 
     [Fact]
-    public void F7_WonCardsAreTurnedOneByOneThenJoinTheCollection()
-    {
-        var host = TestGame.Start("club");
-        // No click of the first commit's code hands out cards; a pack comes through ResourcesControl as an award would.
-        Assert.True(Resources.TryAddResources(Resource.resourcesTypes.cards, 2));
-
-        // Team rating 0: only Barry's card is open, so both are his, shown as one card with the count.
-        string card = host.Do("show wonCard(Clone)");
-        Assert.Contains("name \"Barry\"", card);
-        Assert.Contains("count \"2\"", card);
-        Assert.Equal(180f, GameObject.Find("wonCard(Clone)").transform.eulerAngles.y, 2);
-        host.Do("click wonCard(Clone)");
-        Assert.Equal(0f, GameObject.Find("wonCard(Clone)").transform.eulerAngles.y, 2);
-        Assert.False(Cards.IsSlotExist(0));
-        host.Do("click wonCard(Clone)");
-        Assert.Null(Host.FindActive("wonCard(Clone)"));
-        Assert.Null(Host.FindActive("cardsHelp(Clone)"));
-        Assert.Equal(2, Cards.GetCardSlotByCardID(0).GetCurrentCount());
-
-        // The next pack shows only its own card.
-        Resources.TryAddResources(Resource.resourcesTypes.cards, 1);
-        Assert.Contains("count \"1\"", host.Do("show wonCard(Clone)"));
-    }
-
-    [Fact]
     public void F6_CardManagerFiltersAndUpgradingACardRaisesItsPlayersMaxEnergy()
     {
         var host = TestGame.Start("club");
         Assert.NotNull(Host.FindActive("popup_closed(Clone)"));
-        Resources.TryAddResources(Resource.resourcesTypes.cards, 1); // one of Barry's cards (F-7)
+        Resources.TryAddResources(Resource.resourcesTypes.cards, 1); // one of Barry's cards, as a drawn match deals them (F-7)
         host.Do("click wonCard(Clone)");
         host.Do("click wonCard(Clone)");
         host = RestartWithPopularity(host, 5);
