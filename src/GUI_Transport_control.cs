@@ -89,7 +89,7 @@ public class Gui_transport_control : MonoBehaviour
 			user_resources dataVal = (user_resources) dataObj.GetComponent(typeof(user_resources));
 			if(dataVal.CheckForCoins(tmpVal.GetSlotByID (slotID).GetCost())) 
 			{
-				dataVal.res_gold_access = -tmpVal.GetSlotByID (slotID).GetCost();
+				transform.parent.GetComponentInChildren<resources_control>().AddResource(user_resources.resTypes.gold, -tmpVal.GetSlotByID (slotID).GetCost());
 				tmpVal.StartTimer (slotID);
 				gui_transportOrders_scroll_control instanceScript = (gui_transportOrders_scroll_control)transportOrdersRender.GetComponent(typeof(gui_transportOrders_scroll_control));
 				instanceScript.StartTimer(slotID);
@@ -107,7 +107,7 @@ public class Gui_transport_control : MonoBehaviour
 			user_resources dataVal = (user_resources) dataObj.GetComponent(typeof(user_resources));
 			if(dataVal.CheckForPremium(tmpVal.GetSlotByID (slotID).GetCost())) 
 			{
-				dataVal.res_premium_access = -tmpVal.GetSlotByID (slotID).GetCost();
+				transform.parent.GetComponentInChildren<resources_control>().AddResource(user_resources.resTypes.premium, -tmpVal.GetSlotByID (slotID).GetCost());
 				tmpVal.StartTimer (slotID);
 				gui_transportOrders_scroll_control instanceScript = (gui_transportOrders_scroll_control)transportOrdersRender.GetComponent(typeof(gui_transportOrders_scroll_control));
 				instanceScript.StartTimer(slotID);

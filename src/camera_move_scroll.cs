@@ -270,10 +270,10 @@ public class camera_move_scroll : MonoBehaviour
             }
         }
     }
-    public void BusActive()
+    public void BusActive(bool moveToBus = false)
     {
         busActive = true;
-        busMove = true;
+        busMove = moveToBus;
     }
     public void BusDeactivate()
     {

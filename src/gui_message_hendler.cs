@@ -240,15 +240,7 @@ public class gui_message_hendler : MonoBehaviour
 				}
 				else
 				{
-					if(tmpTr==null)
-					{
-						tmpTr = GameObject.Find ("_GUIObject");
-						
-					}
-					Vector3 position = tmpTr.transform.position;
-					position.z = position.z+0.4f;
-					GameObject tmp2 = Instantiate(noMoney, position, Quaternion.identity) as GameObject;
-					tmp2.transform.parent = tmpTr.transform;
+					ShowJemsShop(0);
 				}
 			}
 			else
@@ -281,15 +273,7 @@ public class gui_message_hendler : MonoBehaviour
 			}
 			else
 			{
-				if(tmpTr==null)
-				{
-					tmpTr = GameObject.Find ("_GUIObject");
-					
-				}
-				Vector3 position = tmpTr.transform.position;
-				position.z = position.z+0.4f;
-				GameObject tmp2 = Instantiate(noMoney, position, Quaternion.identity) as GameObject;
-				tmp2.transform.parent = tmpTr.transform;
+				ShowJemsShop(0);
 			}
 		}
 		else if (type == 4 || type == 7)
@@ -532,15 +516,7 @@ public class gui_message_hendler : MonoBehaviour
 				// Not enough coins closes the whole berth selector, which also releases its
 				// priority, before showing the no-money popup.
 				CloseBerths();
-				if(tmpTr == null)
-				{
-					tmpTr = GameObject.Find ("_GUIObject");
-					
-				}
-				Vector3 pos = tmpTr.transform.position;
-				pos.z+=0.4f;
-				GameObject tmp2 = Instantiate(noMoney, pos, Quaternion.identity) as GameObject;
-				tmp2.transform.parent = tmpTr.transform;
+				ShowJemsShop(0);
 			}
 		}
 		else if (cS.list_allberths[a].buy_premium != -1)
@@ -1473,19 +1449,7 @@ public class gui_message_hendler : MonoBehaviour
 			}
 			else
 			{
-				// finding tmpTr //////////////////////
-				if(tmpTr==null)
-				{
-					tmpTr = GameObject.Find ("_GUIObject");
-					
-				}
-				////////////////////////////////////
-				
-				Vector3 position = tmpTr.transform.position;
-				
-				position.z+=0.4f;
-				GameObject tmp = Instantiate(noMoney, position, Quaternion.identity) as GameObject;
-				tmp.transform.parent = tmpTr.transform;
+				ShowJemsShop(0);
 			}
 		}
 		else if (cS.list_allships[shipID].shop_buy_premium != -1)
@@ -1585,7 +1549,7 @@ public class gui_message_hendler : MonoBehaviour
 
 		camera_move_scroll c = tmp.GetComponentInChildren<camera_move_scroll> ();
 		///////////////////////////////////		
-		c.BusActive();
+		c.BusActive(true);
 		cS.busMode =true;
 		cS.delBusIcon=true;
 		///////////////////////////////////

@@ -239,7 +239,7 @@ public class icon_notifs : MonoBehaviour
 
                 GameObject go_move_scroll = GameObject.Find("main_scroll_area");
                 camera_move_scroll cms = go_move_scroll.GetComponentInChildren<camera_move_scroll>();
-                cms.BusActive();
+                cms.BusActive(true);
                 // The bus focus always dims and disables the top icon (slot 0), not the tapped
                 // one.
                 iconsContainer[0].GetComponent<notif_move_up>().DeactivateNotif();

@@ -59,12 +59,11 @@ public class ship_status_control : MonoBehaviour {
 				break;
 			case shipClass.shipStates.initTrip:
 				if (tmp_data.GetShipByID(shipID).GetShipWorkplace() == shipClass.shipWorkplaces.people){
-					int shipCaps = tmp_data.GetShipByID(shipID).GetShipCapacity();
+					int shipCaps = tmp_data.GetShipByID(shipID).slotsReserved[0].count;
 					List<Transform> peopleInShip = GetComponent<ships_view_control>().GetPeopleInShip(shipID);
 					Debug.Log("=== " + peopleInShip.Count);
-					// Each seated human view is swapped for a stored human of the trip's place,
-					// and that human is then removed from data. GetHuman returns null when none
-					// match, and GetID would then throw.
+					// Each of the people the trip needs takes a seat: a stored human of the trip's
+					// place (or an unassigned one) is moved there and removed from data.
 					for (int i = 0; i < shipCaps; i++){
 						if (peopleInShip.Count > i){
 							Debug.Log("Replacing human");

@@ -74,11 +74,11 @@ public class user_humans : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Returns the first match, or null after logging an error.
+	/// Returns the first human of that place or unassigned, or null after logging an error.
 	/// </summary>
 	public humanClass GetHuman(int berthID, global_tripClass.tripPlace tmpPlace){
 		foreach (humanClass tmpHuman in users_humans){
-			if (tmpHuman.GetBerthID() == berthID && tmpHuman.GetPlace() == tmpPlace){
+			if (tmpHuman.GetBerthID() == berthID && (tmpHuman.GetPlace() == tmpPlace || tmpHuman.GetPlace() == global_tripClass.tripPlace.unassigned)){
 				return tmpHuman;
 			}
 		}

@@ -204,6 +204,24 @@ public static partial class HarborScenes
         foreach (var label in new[] { "name", "gold", "xp", "time", "ppl_count", "repCount" }) Text(label, confirm);
         foreach (var icon in new[] { "trip_icon", "cargo_icon", "cargo_icon2", "cargo_icon3" }) Sprite(icon, confirm);
         Set(gmh, "confirmTrip", confirm);
+        // The cargo orders' confirm window (place_5, place_6). Its start would lead to the cargo-loading window, whose code the
+        // first commit left unfinished (gui_storage_scroll_control.LoadCargo has none), so it sends nothing.
+        var confirmCargo = OldWindow("gui_confirm_trip_cargo", "start_button", "", "close", "CloseTrip");
+        foreach (var label in new[] { "name", "gold", "xp", "time", "repCount" }) Text(label, confirmCargo);
+        Sprite("trip_icon", confirmCargo);
+        var schemes = new Transform[3]; // one to three goods of the order, each with its count and done mark
+        for (int n = 0; n < 3; n++)
+        {
+            var scheme = Obj("cargo" + (n + 1), confirmCargo, false);
+            for (int slot = 0; slot <= n; slot++)
+            {
+                Text("cargo_count" + (slot == 0 ? "" : (slot + 1).ToString()), scheme);
+                Add<MeshRenderer>(Sprite("done_icon" + (slot == 0 ? "" : (slot + 1).ToString()), scheme)).enabled = false;
+            }
+            schemes[n] = scheme.transform;
+        }
+        Add<gui_select_cargo_control>(confirmCargo, "cargoOne", schemes[0], "cargoTwo", schemes[1], "cargoThree", schemes[2]);
+        Set(gmh, "confirmTripCargo", confirmCargo);
         var orderCargo = OldWindow("gui_order_cargo", "close", "CloseNewCargo");
         foreach (int trip in new[] { 200, 201, 202 }) ParamButton("Cargo_Item", orderCargo, "StartNewCargoTrip", null, trip);
         Set(gmh, "orderCargo", orderCargo);
@@ -320,7 +338,8 @@ public static partial class HarborScenes
     }
 
     // Prefab: a ship view, for both rigs' selectors: the point that tells when it has sailed out, the danger border, the gold
-    // bag with its coins, passenger slots, the cargo crates ship_cargo_control reveals and ship_hide_cargo fades, and waves.
+    // bag with its coins, passenger slots (its own children), the cargo crates ship_cargo_control reveals and ship_hide_cargo
+    // fades, and waves.
     static GameObject Ship(string name, int seats = 4)
     {
         var go = Prefab(name);
@@ -337,8 +356,7 @@ public static partial class HarborScenes
         var coins = Add<coins_collect>(gold, "coin", coin);
         Add<service_goToAlpha>(gold, "isGold", true).enabled = false;
         gold.SetActive(false);
-        var people = Obj("people", go);
-        for (int i = 0; i < seats; i++) Sprite("slot", people);
+        for (int i = 0; i < seats; i++) Sprite("slot", go); // a seated passenger's grandparent is the ship (charTransparent)
         var cargoVisual = Obj("cargo", go, false);
         for (int i = 0; i < 2; i++) Sprite("slot", cargoVisual);
         var crates = Obj("cargo_container", go);
@@ -355,7 +373,7 @@ public static partial class HarborScenes
         back.SetActive(false);
         front.SetActive(false);
         Add<ship_cargo_control>(go);
-        Add<ship_control>(go, "bottomPoint", bottom, "dangerBorder", danger, "goldReward", coins, "peopleContainer", people,
+        Add<ship_control>(go, "bottomPoint", bottom, "dangerBorder", danger, "goldReward", coins, "peopleContainer", go,
             "cargoSlots", crates, "cargoVisual", cargoVisual, "backWave", back.transform, "frontWave", front.transform);
         return go;
     }
