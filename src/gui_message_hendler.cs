@@ -1314,6 +1314,7 @@ public class gui_message_hendler : MonoBehaviour
 		int xpReward = cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetXpReward ();
 		cS.AddCoins(goldReward);
 		cS.CalculateLevel(xpReward);
+		cS.CheckMissions(cS.list_berths[berthID].selectedOrder, cS.list_berths[berthID].shipUniqueID);
 		cS.list_berths[berthID].reactivateShip = true;
 	}
 

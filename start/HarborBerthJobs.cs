@@ -251,8 +251,8 @@ public static partial class HarborScenes
         oilTimer.SetActive(false);
         Add<gui_actual_res>(actual, "oilTimer", oilTimer, "oil", oil);
 
-        // H-13: the level-up window (what the new level opens, and "ok" on to the rate-game window), the missions: two active
-        // (the event mission's 5 passengers already carried), the missions button and window, and the badge of finished ones.
+        // H-13: the level-up window (what the new level opens, and "ok" on to the rate-game window), the missions (two
+        // active, counted by the older rig's paid trips), the missions button and window, and the badge of finished ones.
         var levelUp = OldWindow("gui_levelup");
         var available = Obj("now_available", levelUp);
         var ok = ParamButton("ok", available, "CloseLevelUp");
@@ -262,8 +262,7 @@ public static partial class HarborScenes
         gmh.levelUp = levelUp;
         Set(gmh, "rateGame", OldWindow("gui_rate_game"));
         cS.list_allMissions = new System.Collections.Generic.List<global_missionsClass> {
-            new global_missionsClass(1), new global_missionsClass(2) { count_now = 5, isComplete = true },
-            new global_missionsClass(3), new global_missionsClass(4) };
+            new global_missionsClass(1), new global_missionsClass(2), new global_missionsClass(3), new global_missionsClass(4) };
         cS.activeMissions = new[] { 0, 1, -1, -1 };
         cS.lastMissionID = 2;
         ParamButton("btn_missions", topPanel, "OpenMissions", guiControl);

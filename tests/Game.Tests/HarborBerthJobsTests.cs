@@ -144,7 +144,7 @@ public class HarborBerthJobsTests
 
 	// H-4: start-trip popup -> map -> market -> start: loaded at once -> go -> sped up for 5 premium a second -> sails home ->
 	// collect: +10 gold, +10 xp, and the market's emptied order levels the trip up (+15 reputation, a new order of 15).
-	// A place above the player's level (beach, level 10) cannot be chosen.
+	// A place above the player's level (beach, level 10) cannot be chosen. A second market trip boards and sails.
 	[Fact]
 	public void PassengerTripSailsReturnsAndPaysGoldXpAndReputation()
 	{
@@ -176,6 +176,15 @@ public class HarborBerthJobsTests
 		Assert.Equal(15, market.order[0].count);
 		Assert.NotNull(GameObject.Find("gui_trip_upgraded(Clone)"));
 		Assert.Equal(shipClass.shipStates.inBerth, State(0));
+
+		// The trip took its 8 of the berth's 36 people; a second market trip boards the 15 of the new order and sails.
+		Assert.Equal(28, TestGame.HarborData<user_humans>().users_humans.Count);
+		host.Do("click popup_start_trip(Clone)");
+		host.Do("click place_0");
+		host.Do("click start_button");
+		host.Do("click popup_accept_trip(Clone)");
+		Assert.Equal(shipClass.shipStates.preparingTrip, State(0));
+		Assert.Equal(13, TestGame.HarborData<user_humans>().users_humans.Count);
 	}
 
 
@@ -270,43 +279,32 @@ public class HarborBerthJobsTests
 		Assert.NotNull(GameObject.Find("plashka_collect_cargo(Clone)"));
 	}
 
-	// A saved timer's end moved to now, as if its time had passed (the game's timers run on the clock).
-	static void EndTimer(int id)
-	{
-		var timers = TestGame.HarborData<user_timers>().userTimers;
-		int i = timers.FindIndex(t => t.id == id);
-		var timer = timers[i];
-		timer.start_time = System.DateTime.Now;
-		timers[i] = timer;
-	}
-
-	// H-13: the badge counts the finished event mission; missions -> complete: after its turn-in animation it pays 3 bux and
-	// the next mission takes the slot. A passenger trip of the older rig (its 4 passengers brought by the bus of H-8) -> sail
-	// -> home -> collect: +10 gold and 10 xp, past level 1's 5: level 2, the level-up window refills the oil; ok -> rate game.
+	// H-13: a passenger trip of the older rig (its 4 passengers brought by the bus of H-8) -> sail -> home -> collect: +10
+	// gold and 10 xp, past level 1's 5: level 2, the level-up window refills the oil; ok -> rate game. Each paid trip counts
+	// its 4 passengers towards the missions: the second finishes the event mission (5), which the badge counts; missions ->
+	// complete: after its turn-in animation it pays 3 bux and the next mission takes the slot.
 	[Fact]
-	public void MissionsPayTheirRewardAndXpFromATripLevelsUp()
+	public void PaidTripsCountTowardsMissionsAndXpFromATripLevelsUp()
 	{
 		var host = TestGame.Start("harbor");
 		var cS = TestGame.OldRig();
-		Assert.Contains("count \"1\"", host.Do("show missions_badge(Clone)"));
-		host.Do("click btn_missions");
-		host.Do("click complete");
-		Frames(() => cS.res_bux == 103);
-		Assert.Equal(2, cS.activeMissions[1]);
-
 		host.Do("click plashka_add_ship(Clone)");
 		host.Do("click place");
 		host.Do("wait 0.1");
-		host.Do("click berth0/plashka_select_way(Clone)");
-		host.Do("click place_0");
-		host.Do("click start_button");
-		host.Do("wait 0.1");
-		cS.list_berths[0].ppl_now = 4;
-		host.Do("wait 0.1");
-		host.Do("click berth0/plashka_sail(Clone)");
+		void PassengerTrip()
+		{
+			host.Do("click berth0/plashka_select_way(Clone)");
+			host.Do("click place_0");
+			host.Do("click start_button");
+			host.Do("wait 0.1");
+			cS.list_berths[0].ppl_now = 4;
+			host.Do("wait 0.1");
+			host.Do("click berth0/plashka_sail(Clone)");
+			TestGame.EndTimer(300);
+			Frames(() => GameObject.Find("berth0/plashka_reward(Clone)") != null);
+		}
+		PassengerTrip();
 		Assert.Equal(75, cS.res_oil);
-		EndTimer(300);
-		Frames(() => GameObject.Find("berth0/plashka_reward(Clone)") != null);
 		Assert.Contains("xp \"10\"", host.Do("show berth0/plashka_reward(Clone)"));
 		host.Do("click berth0/plashka_reward(Clone)");
 		Assert.Equal(1010, cS.CheckCoins());
@@ -317,6 +315,17 @@ public class HarborBerthJobsTests
 		host.Do("wait 0.1");
 		Assert.Null(GameObject.Find("gui_levelup(Clone)"));
 		Assert.NotNull(GameObject.Find("gui_rate_game(Clone)"));
+		Assert.Equal(4, cS.list_allMissions[1].count_now);
+		Assert.Null(Host.FindActive("missions_badge(Clone)"));
+
+		host.Do("wait 0.1");
+		PassengerTrip();
+		host.Do("click berth0/plashka_reward(Clone)");
+		Assert.Contains("count \"1\"", host.Do("show missions_badge(Clone)"));
+		host.Do("click btn_missions");
+		host.Do("click complete");
+		Frames(() => cS.res_bux == 103);
+		Assert.Equal(2, cS.activeMissions[1]);
 	}
 
 	// H-12 (newer rig): with 10 premium a 50-premium speed-up changes nothing. (older rig): a sailing's speed-up with 0 bux

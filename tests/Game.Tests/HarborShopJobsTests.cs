@@ -31,6 +31,8 @@ public class HarborShopJobsTests
 		host.Do("click ready");
 		Frames(() => Host.FindActive("btn_ride") != null, 6f);
 		host.Do("click btn_ride");
+		host.Do("wait 0.1");
+		Assert.Null(Host.FindActive("gui_bus(Clone)")); // a vehicle's ride is not the older rig's bus
 	}
 
 	// H-7: a ship loads passengers at berth index 1; a free vehicle is ordered, waited for and driven; back to parking gives
@@ -59,15 +61,39 @@ public class HarborShopJobsTests
 		int passengers = vehicle.pplOnVehicle;
 		host.Do("click gui_vehicle_unload");
 		Assert.Equal(passengers, vehicle.pplOnVehicle);
-		while (vehicle.currentSpeed < 3f) { host.Do("click gas"); Engine.Step(0.1f); }
-		Frames(() => vehicle.currentBerth == 1, 10f);
-		while (vehicle.currentSpeed > 0.4f) { host.Do("click stop"); Engine.Step(0.1f); }
-		Frames(() => vehicle.currentBerth == 1, 0f);
+		DriveToBerthIndex1(host, vehicle);
 		Assert.StartsWith("vehicle_berth(Clone) \"2\"", host.Do("show vehicle_berth(Clone)"));
 		host.Do("click gui_vehicle_unload");
 		Assert.Contains("berth_ppl_now \"" + passengers + "\"", host.Do("show popup_loading(Clone)"));
 		Assert.Equal(vehicleClass.vehicleStates.goBack, vehicle.GetVehicleState());
 		Assert.Equal(3, TestGame.HarborData<user_transport>().transportSlots.Count);
+
+		// A premium order (12 or 16 people, its wait ended) fills the ship: its trip is accepted, boards them, sails and pays.
+		host.Do("click btn_transport");
+		host.Do("click addPlaces");
+		host.Do("click refresh");
+		host.Do("click premium");
+		TestGame.EndTimer(TestGame.HarborData<user_transport>().transportSlots.Single(s => s.GetSlotStatus() == transportSlot.slotStatus.inTimer).GetTimer());
+		host.Do("wait 0.1");
+		host.Do("click close");
+		SendReadyVehicle(host);
+		DriveToBerthIndex1(host, TestGame.HarborData<user_transport>().transportStack.Last());
+		host.Do("click gui_vehicle_unload");
+		host.Do("click popup_accept_trip(Clone)");
+		host.Do("click popup_speedup_trip(Clone)");
+		Frames(() => Host.FindActive("popup_collect_reward(Clone)") != null, 20f);
+		int gold = TestGame.HarborData<user_resources>().res_gold_access;
+		host.Do("click popup_collect_reward(Clone)");
+		Assert.True(TestGame.HarborData<user_resources>().res_gold_access > gold);
+	}
+
+	// Gas up to speed, then brake over the berth labelled 2.
+	static void DriveToBerthIndex1(Host host, vehicleClass vehicle)
+	{
+		while (vehicle.currentSpeed < 3f) { host.Do("click gas"); Engine.Step(0.1f); }
+		Frames(() => vehicle.currentBerth == 1, 10f);
+		while (vehicle.currentSpeed > 0.4f) { host.Do("click stop"); Engine.Step(0.1f); }
+		Frames(() => vehicle.currentBerth == 1, 0f);
 	}
 
 	// H-7: more places bring a premium order; a premium order is paid in bux; with coins short a gold order opens the shop.
@@ -80,7 +106,7 @@ public class HarborShopJobsTests
 		Assert.Contains("max_places \"5\"", host.Do("show gui_transport_orders(Clone)"));
 		Assert.Equal(5, Host.FindActive("list").transform.childCount);
 		host.Do("click premium");
-		Assert.Equal(2000 - 99, TestGame.HarborData<user_resources>().res_premium_access);
+		Assert.Contains("bux \"1901\"", host.Do("show panel_user_resources"));
 		host.Do("click refresh");
 		Assert.Equal(5, TestGame.HarborData<user_transport>().transportSlots.Count);
 		Assert.Single(TestGame.HarborData<user_transport>().transportSlots, s => s.GetSlotStatus() == transportSlot.slotStatus.inTimer);
@@ -257,8 +283,9 @@ public class HarborShopJobsTests
 
 
 	// H-8: a people trip brings visitors; they go into the hall (a coffee visitor once served) and board the bus; the bus
-	// notification brings the bus, driven to the boarding berth, where its people board and 5 × (berth + 1) coins are paid;
-	// another bus is bought for coins and one unlocked for bux, which falls short once.
+	// notification brings the bus, driven to the boarding berth, where its people step off and 5 × (berth + 1) coins are
+	// paid; the four fill the passenger ship, which sails, is sped up and pays; another bus is bought for coins and one
+	// unlocked for bux, which falls short once: the no-money window closes.
 	[Fact]
 	public void BusBringsVisitorsFromTheHallToTheBoardingBerthAndBusesAreBoughtAndUnlocked()
 	{
@@ -269,6 +296,8 @@ public class HarborShopJobsTests
 			"gui_speedup(Clone)", "yes_button", "plashka_collect_cargo(Clone)" })
 			{ host.Do("click " + c); host.Do("wait 0.05"); } // berth index 1: the people trip, sped up, brings four visitors
 		var hall = GameObject.Find("peopleControl").GetComponent<ppl_control>();
+		hall.AddWishElement(ppl_control.humanStates.coffie); // coffee from elsewhere: every visitor can be served
+		hall.AddWishElement(ppl_control.humanStates.coffie);
 		host.Do("wait 0.1");
 		while (Host.FindActive("wish_coffee(Clone)") != null && hall.GetWishElementCount(ppl_control.humanStates.coffie) > 0)
 			host.Do("click wish_coffee(Clone)");
@@ -276,7 +305,7 @@ public class HarborShopJobsTests
 		Frames(() => Host.FindActive("wish_smile(Clone)") != null && Host.FindActive("peopleControl/char_men_basic(Clone)/wish_smile(Clone)") == null
 			&& hall.GetPPlInHallCount() == 0, 90f);
 		int riders = spawner.busNowPPl;
-		Assert.InRange(riders, 1, 4);
+		Assert.Equal(4, riders);
 
 		host.Do("click icon_bus(Clone)");
 		host.Do("wait 0.1");
@@ -285,19 +314,30 @@ public class HarborShopJobsTests
 		Frames(() => Host.FindActive("bus_reward") != null, 10f);
 		Frames(() => Host.FindActive("bus_reward") == null, 2f);
 		Assert.Equal(1000 + 5, TestGame.OldRig().CheckCoins());
-		Frames(() => TestGame.OldRig().list_berths[0].ppl_now == riders, 5f);
+		Frames(() => Host.FindActive("berth0/plashka_sail(Clone)") != null, 5f);
+
+		// The four fill the ship: they walk on board, it sails with its timer, sped up for bux, and pays its trip.
+		host.Do("click berth0/plashka_sail(Clone)");
+		Frames(() => Host.FindActive("gui_speedup(Clone)") != null, 10f);
+		host.Do("click gui_speedup(Clone)");
+		host.Do("click yes_button");
+		Frames(() => Host.FindActive("berth0/plashka_reward(Clone)") != null, 10f);
+		host.Do("click berth0/plashka_reward(Clone)");
+		Assert.Equal(1005 + 10, TestGame.OldRig().CheckCoins());
 
 		host.Do("click btn_busses");
 		host.Do("click place"); // the minibus, 300 coins
 		host.Do("click yes_button");
-		Assert.Equal(1005 - 300, TestGame.OldRig().CheckCoins());
+		Assert.Equal(1015 - 300, TestGame.OldRig().CheckCoins());
 		Assert.Equal(2, TestGame.OldRig().busType);
 		Assert.NotNull(Host.FindActive("bus_mini(Clone)"));
-		TestGame.OldRig().res_bux = 5; // bux spent elsewhere
+		TestGame.OldRig().res_bux = 4; // bux spent elsewhere
 		host.Do("click btn_busses");
-		host.Do("click place#2"); // the school bus, locked until level 3: 10 bux
+		host.Do("click place#2"); // the school bus, locked until level 3: 5 bux at the trip's level 2
 		host.Do("click yes_button");
-		Assert.NotNull(Host.FindActive("gui_no_money(Clone)"));
 		Assert.False(TestGame.OldRig().list_allBusses[2].unlocked);
+		host.Do("click gui_no_money(Clone)/close");
+		host.Do("wait 0.1");
+		Assert.Null(Host.FindActive("gui_no_money(Clone)"));
 	}
 }

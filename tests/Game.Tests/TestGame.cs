@@ -48,6 +48,16 @@ public static class TestGame
     /// <summary>A data holder of the Harbor's newer rig.</summary>
     public static T HarborData<T>() where T : Component => GameObject.Find("Harbor/DataControl").GetComponent<T>();
 
+    /// <summary>A saved Harbor timer's end (its start_time) moved to now, as if its time had passed (the timers run on the clock).</summary>
+    public static void EndTimer(int id)
+    {
+        var timers = HarborData<user_timers>().userTimers;
+        int i = timers.FindIndex(t => t.id == id);
+        var timer = timers[i];
+        timer.start_time = DateTime.Now;
+        timers[i] = timer;
+    }
+
     /// <summary>The Harbor's older rig.</summary>
     public static controlScript OldRig() => GameObject.Find("_Control").GetComponent<controlScript>();
 
