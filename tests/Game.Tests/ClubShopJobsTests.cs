@@ -9,7 +9,7 @@ public class ClubShopJobsTests
     static Users_resources Wallet => ClubScenes.Data.GetComponent<Users_resources>();
     static UserCards Cards => ClubScenes.Data.GetComponent<UserCards>();
 
-    // Popularity comes from won matches (one a win); the tests give it through the game's own resource code. The
+    // Popularity comes from drawn matches (one a draw); the tests give it through the game's own resource code. The
     // recruiting centre's popup is built at start, so the game is restarted on the saved resources.
     static Host RestartWithPopularity(Host host, int popularity)
     {
