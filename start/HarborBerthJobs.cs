@@ -215,8 +215,9 @@ public static partial class HarborScenes
             var scheme = Obj("cargo" + (n + 1), confirmCargo, false);
             for (int slot = 0; slot <= n; slot++)
             {
-                Text("cargo_count" + (slot == 0 ? "" : (slot + 1).ToString()), scheme);
-                Add<MeshRenderer>(Sprite("done_icon" + (slot == 0 ? "" : (slot + 1).ToString()), scheme)).enabled = false;
+                string suffix = slot == 0 ? "" : (slot + 1).ToString();
+                Text("cargo_count" + suffix, scheme);
+                Add<MeshRenderer>(Sprite("done_icon" + suffix, scheme)).enabled = false;
             }
             schemes[n] = scheme.transform;
         }

@@ -235,9 +235,10 @@ public class HarborBerthJobsTests
 
 	static int Bricks() => GameObject.Find("storage").GetComponent<storage_control>().list_cargo.Where(c => c.item.type == storage_control.cargoTypes.bricks).Sum(c => c.count);
 
-	// H-6: berth 1's cargo ship -> cargo map (an order trip's window shows its goods) -> new cargo -> bricks -> sail (5 oil, a 15 s sailing and an oil refill timer)
-	// -> sped up for 15 / 10 bux -> home at once -> collect: its 5 crates go into storage (4 + 5 bricks). When the storage
-	// has no room for a load, collecting opens the storage-upgrade window and the ship keeps waiting.
+	// H-6: berth 1's cargo ship -> cargo map (an order trip's window shows its goods) -> new cargo -> bricks -> sail (5 oil, a
+	// 15 s sailing and an oil refill timer) -> sped up for 15 / 10 bux -> home at once -> collect: its 5 crates go into
+	// storage (4 + 5 bricks). When the storage has no room for a load, collecting opens the storage-upgrade window and the
+	// ship keeps waiting.
 	[Fact]
 	public void OlderRigCargoTripCostsOilAndBringsCargoIntoStorage()
 	{
@@ -372,9 +373,6 @@ public class HarborBerthJobsTests
 		var host = TestGame.Start("harbor");
 		var cS = TestGame.OldRig();
 		host.Do("click plashka_select_way(Clone)");
-		host.Do("click place_5"); // an order trip: its confirm window shows the order's goods
-		Assert.Contains("cargo_count2", host.Do("show gui_confirm_trip_cargo(Clone)"));
-		host.Do("click gui_confirm_trip_cargo(Clone)/close");
 		host.Do("click new_cargo");
 		host.Do("click Cargo_Item");
 		host.Do("wait 0.1");

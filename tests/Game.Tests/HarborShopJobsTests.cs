@@ -335,6 +335,7 @@ public class HarborShopJobsTests
 		host.Do("click btn_busses");
 		host.Do("click place#2"); // the school bus, locked until level 3: 5 bux at the trip's level 2
 		host.Do("click yes_button");
+		Assert.NotNull(Host.FindActive("gui_no_money(Clone)"));
 		Assert.False(TestGame.OldRig().list_allBusses[2].unlocked);
 		host.Do("click gui_no_money(Clone)/close");
 		host.Do("wait 0.1");
