@@ -274,6 +274,7 @@ public class camera_move_scroll : MonoBehaviour
     {
         busActive = true;
         busMove = moveToBus;
+        if (moveToBus) oldPositionX = float.NaN; // the move to busCameraPos is seen even where the content already sits
     }
     public void BusDeactivate()
     {

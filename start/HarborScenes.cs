@@ -17,7 +17,7 @@ public static partial class HarborScenes
         // _GUIObject under it anchors the older rig's windows, main_scroll_area/Content is its scroll strip.
         var cam = Obj("tk2dCamera");
         Add<tk2dCamera>(cam);
-        Add<Rigidbody>(cam);
+        Add<Rigidbody>(cam).drag = 1f; // damped like a scene's body: each push of the bus's gas carries the camera 0.5 further
         Add<ProCamera2D>(cam);
         Add<ProCamera2DPanAndZoom>(cam);
         Add<camera_params>(cam);

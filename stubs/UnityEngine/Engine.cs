@@ -76,7 +76,10 @@ namespace UnityEngine
             foreach (var mb in components.OfType<MonoBehaviour>())
                 if (mb.started && mb.enabled && !mb.IsDead && mb.gameObject.activeInHierarchy) Invoke(mb, "Update", null, false);
             foreach (var rb in components.OfType<Rigidbody>())
+            {
                 rb.transform.position += rb.velocity * Time.deltaTime;
+                rb.velocity *= Math.Max(0f, 1f - rb.drag * Time.deltaTime);
+            }
             ClearInput();
             foreach (var o in pendingDestroy.ToList()) DestroyNow(o);
             pendingDestroy.Clear();

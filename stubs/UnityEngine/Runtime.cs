@@ -117,10 +117,11 @@ namespace UnityEngine
 
     public class BoxCollider : Collider { }
 
-    /// <summary>Moves its object by its velocity each frame (no gravity, no collisions).</summary>
+    /// <summary>Moves its object by its velocity each frame, which drag slows by drag × velocity a second (no gravity, no collisions).</summary>
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
+        public float drag { get; set; }
         public void AddForce(Vector3 force) => velocity += force * Engine.FixedStep;
     }
 

@@ -282,38 +282,57 @@ public class HarborShopJobsTests
 	}
 
 
-	// H-8: a people trip brings visitors; they go into the hall (a coffee visitor once served) and board the bus; the bus
-	// notification brings the bus, driven to the boarding berth, where its people step off and 5 × (berth + 1) coins are
-	// paid; the four fill the passenger ship, which sails, is sped up and pays; another bus is bought for coins and one
-	// unlocked for bux, which falls short once: the no-money window closes.
-	[Fact]
-	public void BusBringsVisitorsFromTheHallToTheBoardingBerthAndBusesAreBoughtAndUnlocked()
+	// The cargo ship at berth index 1 takes a people trip, sped up; its four visitors go into the hall (coffee visitors once
+	// served) and board the bus.
+	static void VisitorsBoardTheBus(Host host)
 	{
-		var host = TestGame.Start("harbor");
-		foreach (var c in new[] { "plashka_add_ship(Clone)", "place", "plashka_select_way(Clone)", "place_0", "start_button" })
-			{ host.Do("click " + c); host.Do("wait 0.05"); } // berth index 0 boards people for the market
-		foreach (var c in new[] { "plashka_select_way(Clone)", "new_ppl", "gui_order_ppl(Clone)", "plashka_sail_element(Clone)",
+		foreach (var c in new[] { "berth1/plashka_select_way(Clone)", "new_ppl", "gui_order_ppl(Clone)", "plashka_sail_element(Clone)",
 			"gui_speedup(Clone)", "yes_button", "plashka_collect_cargo(Clone)" })
-			{ host.Do("click " + c); host.Do("wait 0.05"); } // berth index 1: the people trip, sped up, brings four visitors
+			{ host.Do("click " + c); host.Do("wait 0.05"); }
 		var hall = GameObject.Find("peopleControl").GetComponent<ppl_control>();
 		hall.AddWishElement(ppl_control.humanStates.coffie); // coffee from elsewhere: every visitor can be served
 		hall.AddWishElement(ppl_control.humanStates.coffie);
 		host.Do("wait 0.1");
 		while (Host.FindActive("wish_coffee(Clone)") != null && hall.GetWishElementCount(ppl_control.humanStates.coffie) > 0)
 			host.Do("click wish_coffee(Clone)");
-		var spawner = GameObject.Find("People_Spawner").GetComponent<ppl_spawner>();
 		Frames(() => Host.FindActive("wish_smile(Clone)") != null && Host.FindActive("peopleControl/char_men_basic(Clone)/wish_smile(Clone)") == null
 			&& hall.GetPPlInHallCount() == 0, 90f);
-		int riders = spawner.busNowPPl;
-		Assert.Equal(4, riders);
+		Assert.Equal(4, GameObject.Find("People_Spawner").GetComponent<ppl_spawner>().busNowPPl);
+	}
 
+	// The bus notification brings the bus, driven with the gas to the berth its dialog names, where 5 × that number is paid;
+	// the camera comes to rest over that berth and its berth menu opens there. Returns the number shown.
+	static int RideTheBus(Host host)
+	{
+		int coins = TestGame.OldRig().CheckCoins();
 		host.Do("click icon_bus(Clone)");
 		host.Do("wait 0.1");
-		Assert.Equal("bus_dialog(Clone) []\n  berth \"1\"", host.Do("show bus_dialog(Clone)"));
-		for (int i = 0; i < 4; i++) host.Do("click bus_gas");
-		Frames(() => Host.FindActive("bus_reward") != null, 10f);
+		string dialog = host.Do("show bus_dialog(Clone)");
+		int berth = int.Parse(dialog.Split('"')[1]);
+		for (int i = 0; i < 60 && Host.FindActive("bus_reward") == null; i++) { host.Do("click bus_gas"); Engine.Step(0.3f); }
 		Frames(() => Host.FindActive("bus_reward") == null, 2f);
-		Assert.Equal(1000 + 5, TestGame.OldRig().CheckCoins());
+		Assert.Equal(coins + 5 * berth, TestGame.OldRig().CheckCoins());
+		for (int i = 0; i < 100; i++) Engine.Step(0.1f);
+		float rest = CameraX();
+		Engine.Step(1f);
+		Assert.Equal(rest, CameraX(), 2);
+		Assert.InRange(rest, 11f * (berth - 1), 11f * berth);
+		host.Do("click btn_berth_menu");
+		host.Do("click big_down_back");
+		return berth;
+	}
+
+	// H-8: a people trip brings visitors to the bus, which takes them to the boarding berth; the four fill the passenger
+	// ship, which sails, is sped up and pays; a second ride in the same run starts and pays; another bus is bought for
+	// coins and one unlocked for bux, which falls short once: the no-money window closes.
+	[Fact]
+	public void BusBringsVisitorsFromTheHallToTheBoardingBerthAndBusesAreBoughtAndUnlocked()
+	{
+		var host = TestGame.Start("harbor");
+		foreach (var c in new[] { "plashka_add_ship(Clone)", "place", "plashka_select_way(Clone)", "place_0", "start_button" })
+			{ host.Do("click " + c); host.Do("wait 0.05"); } // berth index 0 boards people for the market
+		VisitorsBoardTheBus(host);
+		Assert.Equal(1, RideTheBus(host));
 		Frames(() => Host.FindActive("berth0/plashka_sail(Clone)") != null, 5f);
 
 		// The four fill the ship: they walk on board, it sails with its timer, sped up for bux, and pays its trip.
@@ -324,11 +343,13 @@ public class HarborShopJobsTests
 		Frames(() => Host.FindActive("berth0/plashka_reward(Clone)") != null, 10f);
 		host.Do("click berth0/plashka_reward(Clone)");
 		Assert.Equal(1005 + 10, TestGame.OldRig().CheckCoins());
+		VisitorsBoardTheBus(host);
+		int second = RideTheBus(host);
 
 		host.Do("click btn_busses");
 		host.Do("click place"); // the minibus, 300 coins
 		host.Do("click yes_button");
-		Assert.Equal(1015 - 300, TestGame.OldRig().CheckCoins());
+		Assert.Equal(1015 + 5 * second - 300, TestGame.OldRig().CheckCoins());
 		Assert.Equal(2, TestGame.OldRig().busType);
 		Assert.NotNull(Host.FindActive("bus_mini(Clone)"));
 		TestGame.OldRig().res_bux = 4; // bux spent elsewhere
