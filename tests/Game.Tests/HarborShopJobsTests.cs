@@ -309,6 +309,7 @@ public class HarborShopJobsTests
 		host.Do("wait 0.1");
 		string dialog = host.Do("show bus_dialog(Clone)");
 		int berth = int.Parse(dialog.Split('"')[1]);
+		Assert.Equal("bus_dialog(Clone) []\n  berth \"" + berth + "\"", dialog);
 		for (int i = 0; i < 60 && Host.FindActive("bus_reward") == null; i++) { host.Do("click bus_gas"); Engine.Step(0.3f); }
 		Frames(() => Host.FindActive("bus_reward") == null, 2f);
 		Assert.Equal(coins + 5 * berth, TestGame.OldRig().CheckCoins());
