@@ -15,14 +15,14 @@ public abstract class BaseTask
 	private bool isCompleted;
 
 	/// <summary>
-	/// string.Format uses {0}, so "%d" is never replaced and every task shares the same keys.
+	/// string.Format replaces {0} with the task ID, so every task has its own keys.
 	/// </summary>
-	private static string completeValueKey = "complete_value_%d";
-	private static string classNameKey = "class_name_task_%d";
-	private static string currentValueKey = "current_value_task_%d";
-	private static string counterValueTypeKey = "counter_type_task_%d";
-	private static string descriptionKey = "description_task_%d";
-	private static string isCompletedKey = "completed_%d";
+	private static string completeValueKey = "complete_value_{0}";
+	private static string classNameKey = "class_name_task_{0}";
+	private static string currentValueKey = "current_value_task_{0}";
+	private static string counterValueTypeKey = "counter_type_task_{0}";
+	private static string descriptionKey = "description_task_{0}";
+	private static string isCompletedKey = "completed_{0}";
 
 	public BaseTask(uint id, CounterType type, uint completeValue, uint currentValue, string description, bool isCompleted) 
 	{
