@@ -269,6 +269,7 @@ public class GymScrollControl : tk2dUIBaseDemoController
         }
 
         list_allPlanes.Clear();
+        list_panels.Clear();
     }
 
     /// <summary>
