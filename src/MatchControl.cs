@@ -372,8 +372,8 @@ public class MatchControl : MonoBehaviour {
 
 	/// <summary>
 	/// This only starts a fade; the event's handler runs later from isBlacked once BlackScreen
-	/// reports full black. Halves and outs set noDetections to block more events until
-	/// StartPlaying, but goals, corners and enemy misses do not, so a later one of those can
+	/// reports full black. Halves, outs and goals set noDetections to block more events until
+	/// StartPlaying, but corners and enemy misses do not, so a later one of those can
 	/// replace currentEvent before the fade ends. Any event not listed here is ignored.
 	/// </summary>
 	public void SetEvent (gameEvents tmpEvent) {
@@ -391,10 +391,12 @@ public class MatchControl : MonoBehaviour {
 				toBlack = true;
 				break;
 			case gameEvents.goal:
+				noDetections = true;
 				currentEvent = gameEvents.goal;
 				toBlack = true;
 				break;
 			case gameEvents.enemyGoal:
+				noDetections = true;
 				currentEvent = gameEvents.enemyGoal;
 				toBlack = true;
 				break;
