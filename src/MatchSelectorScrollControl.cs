@@ -155,7 +155,7 @@ public class MatchSelectorScrollControl : tk2dUIBaseDemoController
         }
 
         // Setting the visible size of the list
-        manualScrollableArea.ContentLength = Mathf.Abs(offset);
+        manualScrollableArea.ContentLength = Mathf.Abs(vertical);
     }
 
     public void RemoveOrders()
