@@ -299,6 +299,14 @@ public class MoveOnPathScript : MonoBehaviour
     {
         
         currentWayPointID++;
+        if (currentWayPointID >= pathToFollow.pathObjs.Count)
+        {
+            if (!pathToFollow.isLoop)
+            {
+                return;
+            }
+            currentWayPointID = 0;
+        }
         isMoving = true;
         PlayerAI player = GetComponent<PlayerAI>();
         player.SetAnimation(PlayerAI.animTypes.running);
