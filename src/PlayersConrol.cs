@@ -58,6 +58,9 @@ public class PlayersConrol : MonoBehaviour {
 			totalPower+=p.GetPower();
 			count++;
 		}
+		if(count == 0){
+			return 0;
+		}
 		if((totalPower/count) < 1){
 			totalPower = count;
 		}
