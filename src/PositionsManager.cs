@@ -45,8 +45,8 @@ public class PositionsManager : MonoBehaviour
         GameObject target = null;
         if (position == "atk0")
         {
-            // Only index 0, plus index 1 for atk0, is mapped; any other index leaves target null
-            // for that position.
+            // Only index 0, plus indices 1 and 2 for atk0, is mapped; any other index falls back
+            // to the default route.
             if (index == 0)
             {
                 target = atk0_00;
@@ -54,6 +54,10 @@ public class PositionsManager : MonoBehaviour
             if (index == 1)
             {
                 target = atk0_01;
+            }
+            if (index == 2)
+            {
+                target = atk0_02;
             }
         } else if (position == "atk1")
         {
@@ -126,6 +130,10 @@ public class PositionsManager : MonoBehaviour
         } else
         {
             // Unknown keys fall back to the default route.
+            target = defaultWay;
+        }
+        if (target == null)
+        {
             target = defaultWay;
         }
         tmp = Instantiate(target, pos, Quaternion.identity);
