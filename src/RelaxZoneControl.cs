@@ -108,13 +108,14 @@ public class RelaxZoneControl : MonoBehaviour {
 
 
 
-        // Only the slot-0 save keys are deleted here, whichever slot the timer belonged to. Keys
-        // saved for slots 1 and 2 stay in PlayerPrefs.
+        // Only the save keys of the slot the timer belonged to are deleted here; keys saved for
+        // the other slots stay in PlayerPrefs.
         slot.ClearSlot();
         string rzModuleIDstr = moduleID.ToString();
-        if (PlayerPrefs.HasKey("rzslot0timer" + rzModuleIDstr)) { PlayerPrefs.DeleteKey("rzslot0timer" + rzModuleIDstr); }
-        if (PlayerPrefs.HasKey("rzslot0player" + rzModuleIDstr)) { PlayerPrefs.DeleteKey("rzslot0player" + rzModuleIDstr); }
-        if (PlayerPrefs.HasKey("rzslot0increaseValue" + rzModuleIDstr)) { PlayerPrefs.DeleteKey("rzslot0increaseValue" + rzModuleIDstr); }
+        string rzSlotStr = "rzslot" + slot.id;
+        if (PlayerPrefs.HasKey(rzSlotStr + "timer" + rzModuleIDstr)) { PlayerPrefs.DeleteKey(rzSlotStr + "timer" + rzModuleIDstr); }
+        if (PlayerPrefs.HasKey(rzSlotStr + "player" + rzModuleIDstr)) { PlayerPrefs.DeleteKey(rzSlotStr + "player" + rzModuleIDstr); }
+        if (PlayerPrefs.HasKey(rzSlotStr + "increaseValue" + rzModuleIDstr)) { PlayerPrefs.DeleteKey(rzSlotStr + "increaseValue" + rzModuleIDstr); }
 
 
         gui_manager guiManager = transform.parent.GetComponentInChildren<gui_manager>();
