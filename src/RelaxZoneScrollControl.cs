@@ -190,14 +190,14 @@ public class RelaxZoneScrollControl : tk2dUIBaseDemoController {
 	}
 
 	/// <summary>
-	/// Only the row objects and list_allPlanes are cleared; list_panels still holds the destroyed
-	/// rows.
+	/// The row objects are destroyed and both list_allPlanes and list_panels are cleared.
 	/// </summary>
 	public void RemoveOrders() {
 		foreach (tk2dUILayout item in list_allPlanes) {
 			GameObject.Destroy(item.gameObject);
 		}
 		list_allPlanes.Clear();
+		list_panels.Clear();
 	}
 
 	/// <summary>
