@@ -651,7 +651,7 @@ public class SaveControl : MonoBehaviour {
                     // DEBUG
                     Debug.Log("Saving Gym slot: inUse " + slotNum);
 
-                    // In use, only slots 0 and 1 are saved. From slot 2 on, the branch only logs.
+                    // In use, only slots 0 to 2 are saved. From slot 3 on, the branch only logs.
                     if (slotNum == 0) {
                         string curKey = "gymslot0states" + curGym.GetModuleID();
                         PlayerPrefs.SetInt(curKey, (int)curGym.allSlots[slotNum].GetState());
@@ -681,6 +681,19 @@ public class SaveControl : MonoBehaviour {
                         PlayerPrefs.SetInt(playerKey, curGym.allSlots[slotNum].playerID);
 
                         string rzKey = "gymslot1increaseValue" + curGym.GetModuleID();
+                        PlayerPrefs.SetInt(rzKey, curGym.allSlots[slotNum].increaseValue);
+
+                    } else if (slotNum == 2) {
+                        string curKey = "gymslot2states" + curGym.GetModuleID();
+                        PlayerPrefs.SetInt(curKey, (int)curGym.allSlots[slotNum].GetState());
+
+                        string timerKey = "gymslot2timer" + curGym.GetModuleID();
+                        PlayerPrefs.SetInt(timerKey, curGym.allSlots[slotNum].timerID);
+
+                        string playerKey = "gymslot2player" + curGym.GetModuleID();
+                        PlayerPrefs.SetInt(playerKey, curGym.allSlots[slotNum].playerID);
+
+                        string rzKey = "gymslot2increaseValue" + curGym.GetModuleID();
                         PlayerPrefs.SetInt(rzKey, curGym.allSlots[slotNum].increaseValue);
 
                     } else {
