@@ -55,6 +55,7 @@ public class StoryViewControl : MonoBehaviour {
 	{
 		showTimer = true;
 		button.gameObject.SetActive(false);
+		timer.gameObject.SetActive(true);
 		sC = transform.parent.GetComponent<StoryMatchesGUI>().GetSpeedupControl();
 
 		tk2dButtonOneSprite dets = speedupButton.GetComponent<tk2dButtonOneSprite>();
