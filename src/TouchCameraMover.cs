@@ -34,7 +34,7 @@ public class TouchCameraMover : MonoBehaviour
             Vector3 position = Camera.main.transform.position;
             // Holding the mouse button, or a touch on mobile, pushes every frame. The right limit
             // grows with berths: with 2 berths it is 11 * 3 - 2.5 = 30.5.
-            if (Input.mousePosition.x > Screen.height / 2 && Camera.main.transform.position.x < 11 * (cS.list_berths.Count +1) - 2.5f)
+            if (Input.mousePosition.x > Screen.width / 2 && Camera.main.transform.position.x < 11 * (cS.list_berths.Count +1) - 2.5f)
             {
                 GetComponent<Rigidbody>().AddForce(Vector3.right * 50);
             }

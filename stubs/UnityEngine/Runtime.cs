@@ -39,6 +39,7 @@ namespace UnityEngine
 
     public static class Screen
     {
+        public static int width => 960;
         public static int height => 640;
     }
 
