@@ -143,22 +143,17 @@ public class UserTimers : MonoBehaviour {
 
         DateTime nowDT = DateTime.Now;
 
-        int minuteSconds = 60;
-        int hourSeconds = minuteSconds * 60;
-        int daySeconds = hourSeconds * 24;
-        double yearSeconds = daySeconds * 365;
-
-        int nowTime = (int)(nowDT.Year * yearSeconds) + (nowDT.DayOfYear * daySeconds) + (nowDT.Hour * hourSeconds) + (nowDT.Minute * minuteSconds) + nowDT.Second;
+        long nowTime = nowDT.Ticks / TimeSpan.TicksPerSecond;
 
         foreach (Timer tmpTimer in userTimers) {
             if (tmpTimer.id == timerID) {
                 if (isReversed) {
-                    int endTime = (int)(tmpTimer.endTime.Year * yearSeconds) + (tmpTimer.endTime.DayOfYear * daySeconds) + (tmpTimer.endTime.Hour * hourSeconds) + (tmpTimer.endTime.Minute * minuteSconds) + tmpTimer.endTime.Second;
-                    timeResult = endTime - nowTime;
+                    long endTime = tmpTimer.endTime.Ticks / TimeSpan.TicksPerSecond;
+                    timeResult = (int)(endTime - nowTime);
                 }
                 else {
-                    int startTime = (int)(tmpTimer.startTime.Year * yearSeconds) + (tmpTimer.startTime.DayOfYear * daySeconds) + (tmpTimer.startTime.Hour * hourSeconds) + (tmpTimer.startTime.Minute * minuteSconds) + tmpTimer.startTime.Second;
-                    timeResult = nowTime - startTime;
+                    long startTime = tmpTimer.startTime.Ticks / TimeSpan.TicksPerSecond;
+                    timeResult = (int)(nowTime - startTime);
                 }
             }
         }
