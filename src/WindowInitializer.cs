@@ -11,7 +11,7 @@ public class WindowInitializer : MonoBehaviour {
     public double offsetInSeconds;
     private GameObject windowRender;
 
-    private const int DAY_IN_SECONDS = 0*24*60*60;
+    private const int DAY_IN_SECONDS = 24*60*60;
 
 	void Start () {
         createBonusWindowIfNeeded();
@@ -70,11 +70,11 @@ public class WindowInitializer : MonoBehaviour {
     }
 
     /// <summary>
-    /// Runs again whenever the app regains focus, so the window can appear several times in one
-    /// session.
+    /// Runs again whenever the app regains focus with no bonus window open, so the window can
+    /// appear several times in one session.
     /// </summary>
     void OnApplicationFocus (bool focus) {
-        if (focus) {
+        if (focus && windowRender == null) {
             createBonusWindowIfNeeded();
         }
 
