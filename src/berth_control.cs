@@ -143,6 +143,7 @@ public class berth_control : MonoBehaviour
 			} else if (cS.list_berths [berthID].collectReward) {
 				if (autoArrival) {
 					ShipStatusSwitch (4);
+					autoArrival = false;
 				} else {
 					ShipStatusSwitch (7);
 				}
