@@ -68,10 +68,10 @@ public class berths_control : MonoBehaviour
 
         if (dataClass.userBerths[berthPos].GetBerthStatus() == local_berthclass.berthStatuses.closed)
         {
-            // Uses a spacing of 15.36 rather than 11.36, so beyond position 0 the celebration sits
-            // further right than its berth; at position 1 that is x = 15.56 against 11.56.
+            // Uses the same 11.36 spacing as the berths, so the celebration sits above its berth;
+            // at position 1 that is x = 11.56.
             GameObject cong = Instantiate(congratulation, 
-            new Vector3(startBerthsPos + 15.36f * berthPos, -1.56f, 0f), Quaternion.identity);
+            new Vector3(startBerthsPos + 11.36f * berthPos, -1.56f, 0f), Quaternion.identity);
 
             // Parented to the berth, so the celebration is destroyed together with it in
             // ChangeBerthView.
