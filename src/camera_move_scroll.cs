@@ -290,6 +290,8 @@ public class camera_move_scroll : MonoBehaviour
         Debug.LogWarning("before " + transform.localPosition.x);
         // Each berth is 1.385 content units; berth 2 gives -1.385-2.77 = -4.155.
         transform.localPosition = new Vector3(-1.385f - 1.385f * berthID, transform.localPosition.y, transform.localPosition.z);
+        targetID = berthID;
+        GameObject.Find("_Control").GetComponent<controlScript>().currentBerth = targetID;
         Debug.LogWarning("Finaly is " + berthID);
         Debug.LogWarning("Finaly iss " + target.transform.position.x);
         Debug.LogWarning("iss " + transform.localPosition.x);
