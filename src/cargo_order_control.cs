@@ -72,7 +72,7 @@ public class cargo_order_control : MonoBehaviour {
     {    
         int count = totalOrdersToDelete.Count;
         Debug.LogWarning("saving world " + count);
-        Debug.LogWarning("totalOrdersToDelete world " + totalOrdersToDelete[0]);
+        if (count > 0) Debug.LogWarning("totalOrdersToDelete world " + totalOrdersToDelete[0]);
         Debug.LogWarning("count " + totalOrders.Count);
         for (int i = 0; i < count; i++)
         {
