@@ -137,7 +137,7 @@ public class char_ai : MonoBehaviour {
 							}
 							if (transform.rotation == Quaternion.Euler(0, 0, 0)) {
 								// right
-								if (transform.position.x < berth_length + (cS.list_berths.Count) - 1.5f) {
+								if (transform.position.x < berth_length * (cS.list_berths.Count) - 1.5f) {
 									transform.Translate(Time.deltaTime * speed / 2, 0, 0);
 								}
 							}
@@ -194,9 +194,9 @@ public class char_ai : MonoBehaviour {
 	void OnTriggerEnter () {
 		if (debuger)
 			Debug.Log("panic");
-		// A second touch during a hop saves panic as the backup state, and the visitor then stays
-		// in panic and keeps hopping.
-		backup_status = current_status;
+		// A second touch during a hop keeps the state saved by the first touch.
+		if (current_status != ai_status.panic)
+			backup_status = current_status;
 		current_status = ai_status.panic;
 	}
 
