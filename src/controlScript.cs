@@ -249,7 +249,7 @@ public class controlScript : MonoBehaviour {
 					list_allMissions[activeMissions[i]].isComplete = true;
 				}
 			}else{
-				break;
+				continue;
 			}
 		}
 		
@@ -295,13 +295,14 @@ public class controlScript : MonoBehaviour {
 			res_level++;
 			gui_message_hendler tutScimp = GameObject.Find("_GUIControl").GetComponent<gui_message_hendler>();
 			tutScimp.SendMessage("ShowLevelUpWindow");
+			int filledMax = levelMax;
 			levelMax = SetMaxXP(res_level);
-			// The leftover is compared with the next level's max, not the one just filled. So from
-			// 6 exp at level 1, 6 is less than 7 and is kept whole.
-			if(tmp_expMax == levelMax){
+			// The leftover is taken from the max of the level just filled. So from 6 exp at level 1,
+			// 5 is subtracted and 1 is kept.
+			if(tmp_expMax == filledMax){
 				tmp_expMax = 0;
-			}else if(tmp_expMax > levelMax){
-				tmp_expMax -= levelMax;
+			}else if(tmp_expMax > filledMax){
+				tmp_expMax -= filledMax;
 			}
 			levelMove = 0f;
 		}
