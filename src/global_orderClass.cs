@@ -103,9 +103,9 @@ public class global_orderClass : MonoBehaviour {
 		name = dict ["name"];
 		iconName = dict ["spriteName"];
 		distance = int.Parse (dict ["distance"]);
-		// The profit coefficient goes through int.Parse, so a fractional value such as "1.1"
-		// throws FormatException instead of loading.
-		profitCoef = int.Parse (dict ["profit_coef"]);
+		// The profit coefficient goes through float.Parse, so a fractional value such as "1.1"
+		// loads as written.
+		profitCoef = float.Parse (dict ["profit_coef"]);
 		max_ppl = int.Parse (dict ["ppl"]);
 		max_cargo = int.Parse (dict ["cargo"]);
 		level = int.Parse (dict ["level"]);
