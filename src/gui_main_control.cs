@@ -37,7 +37,7 @@ public class gui_main_control : MonoBehaviour
 		}
 		else if(mode == 0 )
 		{
-			Destroy(prefab);
+			Destroy(supportObj);
 			//remove from list
 			list_all_gui.Remove(prefab);
 
