@@ -156,7 +156,7 @@ public class gui_main_scroll_control : tk2dUIBaseDemoController
 			instance.transform.parent = manualScrollableArea.contentContainer.transform;
 			instance.transform.localPosition = new Vector3(x, 0, - 15);
 			DoSetActive(instance.transform, true);
-			CustomizeListObject(instance.transform, i);
+			CustomizeListObject(instance.transform, Mathf.RoundToInt(x / w));
 			x += w;
 		}
 		manualScrollableArea.ContentLength = Mathf.Abs(x) + 1;

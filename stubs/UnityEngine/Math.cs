@@ -135,6 +135,7 @@ namespace UnityEngine
         public static float Abs(float f) => Math.Abs(f);
         public static int Abs(int i) => Math.Abs(i);
         public static float Floor(float f) => (float)Math.Floor(f);
+        public static int RoundToInt(float f) => (int)Math.Round(f);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Min(float a, float b) => Math.Min(a, b);
         public static float Max(float a, float b) => Math.Max(a, b);
