@@ -184,7 +184,9 @@ public class gui_map_control : MonoBehaviour {
 				return pplMap;
 		case mapTypes.cargoMap:
 				return cargoMap;
-		// fishingMap has no case and falls through here, so it shows the people map.
+		case mapTypes.fishingMap:
+				return fishingMap;
+		// Any other value falls through here, so it shows the people map.
 		default:
 				Debug.LogError ("Unknown map type");
 				return pplMap;
