@@ -132,9 +132,12 @@ public class gui_missions_generate : MonoBehaviour {
 						cS.activeMissions[m] = cS.lastMissionID;
 						cS.lastMissionID++;
 						
-						// The replacement always uses the casual panel and fills only its
-						// destination text.
-						am[m] = Instantiate(panelCasual, transform.position + new Vector3(0, 1.5f - 1.8f * m, -1), Quaternion.identity) as GameObject;
+						// The replacement uses the panel for the new mission's type and fills its
+						// texts.
+						if (cS.list_allMissions[cS.activeMissions[m]].global_type == 0)
+							am[m] = Instantiate(panelCasual, transform.position + new Vector3(0, 1.5f - 1.8f * m, -1), Quaternion.identity) as GameObject;
+						else if (cS.list_allMissions[cS.activeMissions[m]].global_type == 1)
+							am[m] = Instantiate(panelEvent, transform.position + new Vector3(0, 1.5f - 1.8f * m, -1), Quaternion.identity) as GameObject;
 						am[m].transform.parent = transform;
 						Component[] allChildren = (am[m].transform).GetComponentsInChildren<Transform>();
 						foreach (Transform c in allChildren)
@@ -143,6 +146,21 @@ public class gui_missions_generate : MonoBehaviour {
 							{
 								tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
 								test_text.text = cS.list_allMissions[cS.activeMissions[m]].targetName;
+							}
+							if (c.gameObject.name == "count")
+							{
+								tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
+								test_text.text = cS.list_allMissions[cS.activeMissions[m]].count_task.ToString();
+							}
+							if (c.gameObject.name == "reward")
+							{
+								tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
+								test_text.text = cS.list_allMissions[cS.activeMissions[m]].reward.ToString();
+							}
+							if (c.gameObject.name == "progress")
+							{
+								tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
+								test_text.text = cS.list_allMissions[cS.activeMissions[m]].count_now.ToString();
 							}
 						}
 						// Starts flat so the grow branch can open it from 0 to 1.
