@@ -37,11 +37,13 @@ public class gui_orders_generate : MonoBehaviour {
 			}
 			else Debug.LogWarning ("NO ANY ORDERS FOR THAT SHIP");
 
-			// The panel is stored by order id, not by row, so an order id of 5 or more, or -1,
-			// falls outside am.
-			am[actOrd] = Instantiate(panelCasual, transform.position + new Vector3(0, 1.5f - 1.8f * num, -1), Quaternion.identity) as GameObject;
-			am[actOrd].transform.parent = transform;
-			Component [] allChildren = (am[actOrd].transform).GetComponentsInChildren<Transform>();
+			// An empty order slot of -1 builds no panel.
+			if (actOrd < 0) continue;
+
+			// The panel is stored by row.
+			am[num] = Instantiate(panelCasual, transform.position + new Vector3(0, 1.5f - 1.8f * num, -1), Quaternion.identity) as GameObject;
+			am[num].transform.parent = transform;
+			Component [] allChildren = (am[num].transform).GetComponentsInChildren<Transform>();
 
 			foreach (Transform child in allChildren)
 			{
