@@ -82,9 +82,9 @@ public class gui_orders_newgenerate : MonoBehaviour
 			}
 
 			am[num].transform.parent = transform;
-			// During an event no panel gets text or a button target, so only the layout is shown.
+			// Each shown order's panel gets its text and a button target.
 			// The fourth cell is never filled in either mode.
-			if (!cS.inEvent && num!=3)
+			if (num!=3)
 			{
 				tk2dButtonParam butt = am[num].GetComponent<tk2dButtonParam>();
 				butt.param = actOrd;
