@@ -144,9 +144,8 @@ public class gui_popupControl : MonoBehaviour {
 			break;
 		case popupTypes.loading:
 			user_ships user_ships = dataObj.GetComponent<user_ships> ();
-			// Only the people branch creates a view; for cargo and unassigned ships popupClone
+			// Only the people and cargo branches create a view; for unassigned ships popupClone
 			// stays null and a null entry is still recorded below.
-			GameObject popupRender = null;
 			Debug.Log ("Ship is "+user_ships.GetShipType (shipID));
 			switch (user_ships.GetShipType (shipID)) {
 			case shipClass.shipWorkplaces.people:
@@ -179,7 +178,7 @@ public class gui_popupControl : MonoBehaviour {
 				}
 				break;
 			case shipClass.shipWorkplaces.cargo:
-				popupRender = cargoLoading;
+				popupClone = CreatePopupView (cargoLoading, berthPosition);
 				break;
 			case shipClass.shipWorkplaces.unassigned:
 				Debug.LogError("Unknown ship type");
