@@ -18,6 +18,7 @@ public class gui_res_panel_control : MonoBehaviour {
 
 		panel_user_resources_render = Instantiate (panel_user_resources, Vector3.zero, Quaternion.identity) as GameObject;
 		gRPV = panel_user_resources_render.GetComponent<gui_res_panel_view>();
+		gRPV.SetResources (uRObj.transform);
 	}
 
 	/// <summary>
