@@ -199,7 +199,10 @@ public class gui_storage_scroll_control : tk2dUIBaseDemoController
 			}
 		}
 
-		if(loadingTripID == -1) Debug.LogError("can't find a trip");
+		if(loadingTripID == -1){
+			Debug.LogError("can't find a trip");
+			return;
+		}
 
 		ppl_spawner anim = GameObject.Find("People_Spawner").GetComponent<ppl_spawner>();
 
