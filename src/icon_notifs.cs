@@ -89,6 +89,14 @@ public class icon_notifs : MonoBehaviour
             {
                 isLateNotif = false;
                 ShowIcon(lateNotif.type, lateNotif.id, iconsContainer.Count);
+                int tmp_next = list_notifs.FindIndex(x => x.slot == -1);
+                if (tmp_next != -1 && iconsContainer.Count < maxNotifs)
+                {
+                    lateNotif = list_notifs[tmp_next];
+                    lateNotif.slot = iconsContainer.Count;
+                    list_notifs[tmp_next] = lateNotif;
+                    isLateNotif = true;
+                }
             }
         }
     }
@@ -117,9 +125,9 @@ public class icon_notifs : MonoBehaviour
 
         // id_count goes up by one per notification, so ids never repeat within a session.
         Notif tmp_notif = new Notif(type, berthID, single, id_count);
-        // If all four rows are full, the notification is stored with slot -1 and waits for
-        // RestructNotifs to promote it.
-        if (iconsContainer.Count < maxNotifs)
+        // If all four rows are full or a promoted icon is still waiting to be drawn, the
+        // notification is stored with slot -1 and waits to be promoted.
+        if (iconsContainer.Count < maxNotifs && !isLateNotif)
         {
             tmp_notif.slot = iconsContainer.Count;
             ShowIcon(type, id_count, iconsContainer.Count);
@@ -301,10 +309,9 @@ public class icon_notifs : MonoBehaviour
                 }
             }
 
-            // Both lists are cut at the same index, which assumes the shown notifications come
-            // first in list_notifs in slot order.
+            // The icon is cut at its slot index and the notification is found by its id.
             iconsContainer.RemoveAt(tmp_PrevSlot);
-            list_notifs.RemoveAt(tmp_PrevSlot);
+            list_notifs.RemoveAt(list_notifs.FindIndex(x => x.id == id));
 
             for (int i = 0; i < list_notifs.Count; i++) //Тут мы перестраиваем NotifStruct
             {
@@ -339,6 +346,7 @@ public class icon_notifs : MonoBehaviour
             if (tmp_new_add.id != -1)
             {
                 tmp_new_add.slot = iconsContainer.Count;
+                list_notifs[list_notifs.FindIndex(x => x.id == tmp_new_add.id)] = tmp_new_add;
                 lateNotif = tmp_new_add;
                 isLateNotif = true;
             }
