@@ -22,10 +22,10 @@ public class io_save_load : MonoBehaviour
 
     void LoadData()
     {
-        // GetInt results are not stored, so this leaves the fields as they are.
-        PlayerPrefs.GetInt("res_level", res_level);
-        PlayerPrefs.GetInt("res_exp", res_exp);
-        PlayerPrefs.GetInt("res_coins", res_coins);
-        PlayerPrefs.GetInt("res_bux", res_bux);
+        // Keys that were never saved leave the fields as they are.
+        res_level = PlayerPrefs.GetInt("res_level", res_level);
+        res_exp = PlayerPrefs.GetInt("res_exp", res_exp);
+        res_coins = PlayerPrefs.GetInt("res_coins", res_coins);
+        res_bux = PlayerPrefs.GetInt("res_bux", res_bux);
     }
 }
