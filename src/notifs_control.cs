@@ -32,8 +32,7 @@ public class notifs_control : MonoBehaviour
             }
         }
 
-        // With zero finished missions the badge is left as it is, showing its last count, and it
-        // is never destroyed.
+        // With zero finished missions the badge is removed.
         if(notifCount != 0)
         {
             if (!isRendered)
@@ -45,6 +44,11 @@ public class notifs_control : MonoBehaviour
 
             tk2dTextMesh tmp_text = notifPrefabRender.GetComponentInChildren<tk2dTextMesh>();
             tmp_text.text = notifCount.ToString();
+        }
+        else if (isRendered)
+        {
+            Destroy(notifPrefabRender);
+            isRendered = false;
         }
     }
 }
