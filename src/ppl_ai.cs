@@ -259,14 +259,14 @@ public class ppl_ai : MonoBehaviour
 						if(transform.rotation == Quaternion.Euler(0,180,0)){
 							// Translate is in local space, and the Y rotation of 180 flips it, so
 							// the same positive step moves left here.
-							if(transform.position.x > (berth_length * targetBerthID + 1.5f)){
+							if(transform.position.x > (targetBerthID >= 0 ? berth_length * targetBerthID + 1.5f : 1f)){
 								transform.Translate(Time.deltaTime * speed / 2f, 0,0);
 							}else{
 								cG.stopMove = true;
 							}
 						}
 						if(transform.rotation == Quaternion.Euler(0,0,0)){
-							if(transform.position.x < berth_length + berth_length * targetBerthID - 1.5f){
+							if(transform.position.x < (targetBerthID >= 0 ? berth_length + berth_length * targetBerthID - 1.5f : berth_length * (-targetBerthID))){
 								transform.Translate(Time.deltaTime * speed / 2f, 0,0);
 							}else{
 								cG.stopMove = true;
@@ -388,8 +388,10 @@ public class ppl_ai : MonoBehaviour
 	void OnTriggerEnter(Collider other) 
 	{	
 		Debug.Log("panic is started");
-		// A second contact during a panic saves panic as the backup status.
-		backup_status = current_status;
+		// A second contact during a panic keeps the status saved on the first contact.
+		if(current_status != ai_status.panic){
+			backup_status = current_status;
+		}
 		current_status = ai_status.panic;
 	}
 
