@@ -310,8 +310,9 @@ public class ship_control : MonoBehaviour {
                     }
                 }
 
-                // With an empty cargo list this indexes an empty list and throws.
-                tmp_iconPriority[tmp_iconPos] = new IconSelector(tmp_iconPriority[tmp_iconPos].priority - 1, tmp_iconPriority[tmp_iconPos].icon);
+                // With an empty cargo list there is no entry to lower.
+                if (tmp_iconPriority.Count > 0)
+                    tmp_iconPriority[tmp_iconPos] = new IconSelector(tmp_iconPriority[tmp_iconPos].priority - 1, tmp_iconPriority[tmp_iconPos].icon);
                 
                 tk2dSprite tmp_tk2 = child.gameObject.GetComponent<tk2dSprite>();
 
