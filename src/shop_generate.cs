@@ -6,8 +6,8 @@ public class shop_generate : MonoBehaviour {
     public GameObject panelCasual;
     controlScript cS;
     /// <summary>
-    /// Only five panels fit. If list_allships has more than five entries and one past index 4 is on
-    /// sale, am[i] goes out of range.
+    /// Only five panels fit on screen. Start resizes am to the length of list_allships, so every
+    /// index that is on sale has a slot.
     /// </summary>
     GameObject[] am = new GameObject[5];
     public int slotID = -1;
@@ -15,6 +15,7 @@ public class shop_generate : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         cS = GameObject.Find("_Control").GetComponent<controlScript>();
+        am = new GameObject[cS.list_allships.Count];
         for (int i  = 0; i < cS.list_allships.Count; i ++)
         {
             if (cS.list_allships[i].inSale)
