@@ -49,8 +49,8 @@ public class system_saveload : MonoBehaviour {
             if (PlayerPrefs.HasKey("userships"))
             {
                 tmpShips = PlayerPrefs.GetString("userships");
-                // IDs are stored as "id*", so the last piece is empty and int.Parse throws on it.
-                string[] ships = tmpShips.Split("*".ToCharArray());
+                // IDs are stored as "id*", so empty pieces are dropped before parsing.
+                string[] ships = tmpShips.Split("*".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
 
                 foreach (string now_ship in ships)
                 {
@@ -76,7 +76,7 @@ public class system_saveload : MonoBehaviour {
             if (PlayerPrefs.HasKey("userships"))
             {
                 tmpShips = PlayerPrefs.GetString("userships");
-                string[] ships = tmpShips.Split("*".ToCharArray());
+                string[] ships = tmpShips.Split("*".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
 
                 foreach (string now_ship in ships)
                 {
