@@ -246,6 +246,7 @@ public class transport_control : MonoBehaviour {
             if (tmpVehicle.GetVehicleState() == vehicleClass.vehicleStates.waiting)
             {
                 tmpVehicle.SetVehicleState(vehicleClass.vehicleStates.moving);
+                isGasBlocked = false;
 
                 GameObject currentVehicle = GetRenderByID(tmpVehicle.GetID());
                 currentVehicle.GetComponent<vehicleViewControl>().ShowCurrentBerth(tmpVehicle.GetPplOnVehicle());
