@@ -1166,29 +1166,20 @@ public class user_timers : MonoBehaviour
     {
         int finalSec = -1;
         System.DateTime curDate = System.DateTime.Now;
-        int minSec = 60;
-        int hourSec = 60 * minSec;
-        int daySec = 24 * hourSec;
-        // yearSec is a double because Year * 365 * 86400 does not fit in int. The cast back to int
-        // after the multiply still exceeds int range for current years, so absolute values are not
-        // meaningful; only differences are used.
-        double yearSec = 365 * daySec;
-
-        // Both timestamps use the same flattened scale: Year * 365 days + DayOfYear, ignoring leap
-        // days and month lengths. Only the difference matters, so the result is start_time minus
-        // now in seconds, positive while start_time is still ahead. Example: a start_time 90
-        // seconds ahead gives 90.
-        int tmpCurInt = (int)(curDate.Year * yearSec) + curDate.DayOfYear * daySec + curDate.Hour * hourSec + curDate.Minute * minSec + curDate.Second;
+        // Both timestamps are whole seconds since year 1, so the result is start_time minus now in
+        // seconds, positive while start_time is still ahead, also across a new year. Example: a
+        // start_time 90 seconds ahead gives 90.
+        long curTimeSec = curDate.Ticks / System.TimeSpan.TicksPerSecond;
 
         foreach (GlobalTimer item in userTimers)
         {
             if (item.id == timerID)
             {
-                int currentGTimeSec = (int)(item.start_time.Year * yearSec) + item.start_time.DayOfYear * daySec + item.start_time.Hour * hourSec + item.start_time.Minute * minSec + item.start_time.Second;
+                long currentGTimeSec = item.start_time.Ticks / System.TimeSpan.TicksPerSecond;
                 // The result is the last matching timer in the list. A result of exactly -1 is
                 // also what a timer one second past its start yields, so it reads the same as "no
                 // timer with that id".
-                finalSec = currentGTimeSec - tmpCurInt;
+                finalSec = (int)(currentGTimeSec - curTimeSec);
             }
         }
         if (finalSec == -1)
@@ -1263,22 +1254,17 @@ public class user_timers : MonoBehaviour
     {
         int finalSec = -1;
         System.DateTime curDate = System.DateTime.Now;
-        int minSec = 60;
-        int hourSec = 60 * minSec;
-        int daySec = 24 * hourSec;
-        double yearSec = 365 * daySec;
-
-        int tmpCurInt = (int)(curDate.Year * yearSec) + curDate.DayOfYear * daySec + curDate.Hour * hourSec + curDate.Minute * minSec + curDate.Second;
+        long curTimeSec = curDate.Ticks / System.TimeSpan.TicksPerSecond;
 
         foreach (GlobalTimer item in userTimers)
         {
             if (item.id == timerID)
             {
-                // Same flattened seconds scale as GetTimerSeconds. The value is start_time minus
+                // Same seconds scale as GetTimerSeconds. The value is start_time minus
                 // now, so start_time must hold the moment the timer ends for this to be the time
                 // left. Example: an end time 5 minutes ahead returns 300.
-                int currentGTimeSec = (int)(item.start_time.Year * yearSec) + item.start_time.DayOfYear * daySec + item.start_time.Hour * hourSec + item.start_time.Minute * minSec + item.start_time.Second;
-                finalSec = currentGTimeSec - tmpCurInt;
+                long currentGTimeSec = item.start_time.Ticks / System.TimeSpan.TicksPerSecond;
+                finalSec = (int)(currentGTimeSec - curTimeSec);
             }
         }
         if (finalSec == -1)
