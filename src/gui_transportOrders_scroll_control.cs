@@ -172,7 +172,7 @@ public class gui_transportOrders_scroll_control : tk2dUIBaseDemoController
 	}
 
 	/// <summary>
-	/// Only list_panels is cleared; list_allPlanes keeps the destroyed rows.
+	/// The rows are destroyed and both list_panels and list_allPlanes are cleared.
 	/// </summary>
 	public void DeleteShownOrders()
 	{
@@ -181,6 +181,7 @@ public class gui_transportOrders_scroll_control : tk2dUIBaseDemoController
 			Object.Destroy(panel.panel.gameObject);
 		}
 		list_panels.Clear();
+		list_allPlanes.Clear();
 	}
 
 	public void AddNewSlot()
