@@ -313,6 +313,8 @@ public class HarborBerthJobsTests
 		host.Do("click berth0/plashka_reward(Clone)");
 		Assert.Equal(1010, cS.CheckCoins());
 		Assert.Equal(2, cS.GetLevel());
+		// Level 1 is filled by 5 of the 10 xp; the other 5 show on level 2's bar of 7.
+		Assert.Equal(5f / 7, GameObject.Find("level_progress").GetComponent<tk2dClippedSprite>().ClipRect.width, 3);
 		Assert.NotNull(GameObject.Find("gui_levelup(Clone)"));
 		Assert.Equal(80, cS.res_oil);
 		host.Do("click ok");
@@ -330,6 +332,15 @@ public class HarborBerthJobsTests
 		host.Do("click complete");
 		Frames(() => cS.res_bux == 103);
 		Assert.Equal(2, cS.activeMissions[1]);
+		// The next mission's panel shows its own texts, and the badge goes once no mission is finished.
+		string missions = host.Do("show gui_missions(Clone)");
+		Assert.Contains("destination \"Third Mission\"", missions);
+		Assert.Contains("count \"5\"", missions);
+		Assert.Contains("reward \"4\"", missions);
+		host.Do("click gui_missions(Clone)/close");
+		PassengerTrip();
+		host.Do("click berth0/plashka_reward(Clone)");
+		Assert.Null(Host.FindActive("missions_badge(Clone)"));
 	}
 
 	// H-12 (newer rig): with 10 premium a 50-premium speed-up changes nothing. (older rig): a sailing's speed-up with 0 bux
