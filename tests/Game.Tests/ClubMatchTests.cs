@@ -155,18 +155,7 @@ public class ClubMatchTests
 	[Fact]
 	public void F11_ATapStartsPlayTheBarsDecideAndTheEndWritesTheResult()
 	{
-		TestGame.FreshPrefs();
-		Debug.quiet = true;
-		PlayerPrefs.SetInt("selectedTeam", 12);
-		PlayerPrefs.SetInt("selectedTeamType", (int)EnemyTeam.teamTypes.MadBuls);
-		PlayerPrefs.SetInt("selectedMatch", 1001);
-		PlayerPrefs.SetInt("selectedRating", 20);
-		PlayerPrefs.SetInt("selectedEnemyRating", 11);
-		Engine.Reset();
-		ClubScenes.Register();
-		Engine.LoadScene(1);
-		Engine.Step(0.02f);
-		Assert.Empty(Engine.Exceptions);
+		LoadMatch();
 		Assert.Equal("MadBuls", GameObject.Find("_SceneControl/Data").GetComponent<UsersEnemyTeams>().currentEnemyTeam.GetName());
 
 		// Nothing moves until the tap.
@@ -210,6 +199,37 @@ public class ClubMatchTests
 		Assert.Equal(against, PlayerPrefs.GetInt("enemyScore"));
 		Assert.Equal(goals > against ? 2 : goals == against ? 1 : 0, PlayerPrefs.GetInt("matchresult"));
 		Assert.Equal(1, PlayerPrefs.GetInt("decreaseEnergy"));
+	}
+
+	// F-11: a goal scored as the first half runs out, while its fade is still going, counts once the fade is over.
+	[Fact]
+	public void F11_AGoalAsTheHalfRunsOutCountsAfterItsFade()
+	{
+		LoadMatch();
+		Engine.Tap();
+		for (int i = 0; i < 500 && State() != "play"; i++) Engine.Step(0.02f);
+		Match().SetEvent(MatchControl.gameEvents.goal);
+		SceneKit.Set(Match(), "miliseconds", 45f);
+		for (int i = 0; i < 500 && State() == "play"; i++) Engine.Step(0.02f);
+		Assert.Equal("waitingForStart", State());
+		Assert.Equal("1", Text("playerScore"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	static void LoadMatch()
+	{
+		TestGame.FreshPrefs();
+		Debug.quiet = true;
+		PlayerPrefs.SetInt("selectedTeam", 12);
+		PlayerPrefs.SetInt("selectedTeamType", (int)EnemyTeam.teamTypes.MadBuls);
+		PlayerPrefs.SetInt("selectedMatch", 1001);
+		PlayerPrefs.SetInt("selectedRating", 20);
+		PlayerPrefs.SetInt("selectedEnemyRating", 11);
+		Engine.Reset();
+		ClubScenes.Register();
+		Engine.LoadScene(1);
+		Engine.Step(0.02f);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	// F-12: back home after a won friendly: the message shows the award (500 gold), its video finds no ad ready, closing it
