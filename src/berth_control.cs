@@ -64,9 +64,9 @@ public class berth_control : MonoBehaviour
 		activeOrder = new Order(20, 20, 20);
 		if (cS.list_berths [berthID].isClosed) {
 			Debug.Log ("BERTH IS CLOSED");
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate (openBerthPrefab, base.transform.position + new Vector3 (5f, 4f, -2f), Quaternion.identity);
-			gui_openBerth component = gameObject.GetComponent<gui_openBerth> ();
-			component.berthID = berthID;
+			GameObject openBerth = UnityEngine.Object.Instantiate (openBerthPrefab, base.transform.position + new Vector3 (5f, 4f, -2f), Quaternion.identity);
+			gui_openBerth openBerthGui = openBerth.GetComponent<gui_openBerth> ();
+			openBerthGui.berthID = berthID;
 			compareOpenBerth = true;
 		} else if (!cS.list_berths [berthID].shipInStock) {
 			CreateAddShipPlashka ();
@@ -76,8 +76,8 @@ public class berth_control : MonoBehaviour
 			CreateShipInBerth ();
 		}
 		compareShipInStock = cS.list_berths [berthID].shipInStock;
-		tk2dTextMesh componentInChildren = base.GetComponentInChildren<tk2dTextMesh>();
-		componentInChildren.text = (berthID + 1).ToString ();
+		tk2dTextMesh berthNumber = base.GetComponentInChildren<tk2dTextMesh>();
+		berthNumber.text = (berthID + 1).ToString ();
 		now_ppl_in_berth = 2;
 		if (cS.list_berths [berthID].collectReward) {
 			autoArrival = true;
@@ -132,12 +132,12 @@ public class berth_control : MonoBehaviour
 				// 27.92 plus the ship's own correction.
 				if (cS.list_berths [berthID].sail_timer <= 0f) {
 					cS.list_ships [cS.list_berths [berthID].shipUniqueID].status = 4;
-					shipRender = (GameObject)UnityEngine.Object.Instantiate (shipPrefab, new Vector3 (5.2f + 11.36f * (float)berthID + cS.list_ships [cS.list_berths [berthID].shipUniqueID].x_correction, -0.26f + cS.list_ships [cS.list_berths [berthID].shipUniqueID].y_correction, 0f), Quaternion.identity);
-					tk2dSprite component = shipRender.GetComponent<tk2dSprite> ();
-					component.SetSprite(component.GetSpriteIdByName(cS.list_ships [cS.list_berths [berthID].shipUniqueID].spriteName));
-					component.MakePixelPerfect ();
-					ship_control component2 = shipRender.GetComponent<ship_control> ();
-					component2.shipBerthID = berthID;
+					shipRender = UnityEngine.Object.Instantiate (shipPrefab, new Vector3 (5.2f + 11.36f * berthID + cS.list_ships [cS.list_berths [berthID].shipUniqueID].x_correction, -0.26f + cS.list_ships [cS.list_berths [berthID].shipUniqueID].y_correction, 0f), Quaternion.identity);
+					tk2dSprite shipSprite = shipRender.GetComponent<tk2dSprite> ();
+					shipSprite.SetSprite(shipSprite.GetSpriteIdByName(cS.list_ships [cS.list_berths [berthID].shipUniqueID].spriteName));
+					shipSprite.MakePixelPerfect ();
+					ship_control shipControl = shipRender.GetComponent<ship_control> ();
+					shipControl.shipBerthID = berthID;
 					cS.list_berths [berthID].shipInTrip = false;
 				}
 			} else if (cS.list_berths [berthID].collectReward) {
@@ -159,18 +159,18 @@ public class berth_control : MonoBehaviour
 				// Type 3 trips carried passengers, who are spawned back onto the quay before the
 				// ship returns to idle.
 				if (cS.list_allTrips[GetTripSlot(cS.list_berths[berthID].selectedOrder)].GetTripTypeOLD() == 3) {
-					GameObject gameObject = GameObject.Find ("People_Spawner");
-					ppl_spawner component3 = gameObject.GetComponent<ppl_spawner> ();
-					ship_control component4 = shipRender.GetComponent<ship_control>();
-					Debug.LogWarning ("Total ppl in ship " + component4.GetPeopleCount ());
-					for (int i = 0; i < component4.GetPeopleCount (); i++) {
-						component3.SpawnHumanFromShip (component4.GetHumanObjFromShip (), i, berthID);
+					GameObject spawnerObj = GameObject.Find ("People_Spawner");
+					ppl_spawner spawner = spawnerObj.GetComponent<ppl_spawner> ();
+					ship_control passengerShip = shipRender.GetComponent<ship_control>();
+					Debug.LogWarning ("Total ppl in ship " + passengerShip.GetPeopleCount ());
+					for (int i = 0; i < passengerShip.GetPeopleCount (); i++) {
+						spawner.SpawnHumanFromShip (passengerShip.GetHumanObjFromShip (), i, berthID);
 					}
 				}
-				ship_control component5 = shipRender.GetComponent<ship_control> ();
-				component5.HideGoldOnShip ();
-				if (component5.GetShipType () == 2) {
-					component5.HideCargo ();
+				ship_control shipControl = shipRender.GetComponent<ship_control> ();
+				shipControl.HideGoldOnShip ();
+				if (shipControl.GetShipType () == 2) {
+					shipControl.HideCargo ();
 				}
 				UnityEngine.Object.Destroy (collectRewardRender);
 				ShipStatusSwitch (0);
@@ -213,13 +213,13 @@ public class berth_control : MonoBehaviour
 			} else {
 				Debug.LogWarning ("It is null!");
 			}
-			ship_cargo_control component6 = shipRender.GetComponent<ship_cargo_control> ();
-			component6.AddCargo ();
+			ship_cargo_control cargoControl = shipRender.GetComponent<ship_cargo_control> ();
+			cargoControl.AddCargo ();
 			tmp_cargo++;
 			Debug.LogWarning ("WAY A");
 		} else if (cS.list_berths [berthID].cargo_now >= cS.list_berths [berthID].totalCargo && cS.list_berths [berthID].cargo_now != tmp_cargo && cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipStatus == global_shipsClass.shipStatuses.cargoBoarding) {
-			ship_cargo_control component7 = shipRender.GetComponent<ship_cargo_control>();
-			component7.AddCargo ();
+			ship_cargo_control cargoControl = shipRender.GetComponent<ship_cargo_control>();
+			cargoControl.AddCargo ();
 			isCargoTrip = true;
 			ShipStatusSwitch (5);
 			tmp_cargo = 0;
@@ -252,10 +252,10 @@ public class berth_control : MonoBehaviour
 
 	public void CreateAddShipPlashka()
 	{
-		addNewShipRender = (GameObject)UnityEngine.Object.Instantiate (addNewShip, new Vector3 (5.2f + 11.36f * (float)berthID, -0.26f, -4f), Quaternion.identity);
-		tk2dButtonParam component = addNewShipRender.GetComponent<tk2dButtonParam>();
-		component.targetObject = GameObject.Find ("_GUIControl");
-		component.param = berthID;
+		addNewShipRender = UnityEngine.Object.Instantiate (addNewShip, new Vector3 (5.2f + 11.36f * berthID, -0.26f, -4f), Quaternion.identity);
+		tk2dButtonParam button = addNewShipRender.GetComponent<tk2dButtonParam>();
+		button.targetObject = GameObject.Find ("_GUIControl");
+		button.param = berthID;
 	}
 
 	private void ChangeBerthShip()
@@ -264,10 +264,10 @@ public class berth_control : MonoBehaviour
 
 	private void StartTimer()
 	{
-		sailTimerRender = (GameObject)UnityEngine.Object.Instantiate (sailTimer, base.transform.position + new Vector3 (0.9f, 4.85f, 0f), Quaternion.identity);
-		timer_sailTS component = sailTimerRender.GetComponent<timer_sailTS> ();
-		component.currentBerth = berthID;
-		component.defaultSecs = cT.GetTimerValue(300 + berthID);
+		sailTimerRender = UnityEngine.Object.Instantiate (sailTimer, base.transform.position + new Vector3 (0.9f, 4.85f, 0f), Quaternion.identity);
+		timer_sailTS timer = sailTimerRender.GetComponent<timer_sailTS> ();
+		timer.currentBerth = berthID;
+		timer.defaultSecs = cT.GetTimerValue(300 + berthID);
 		sailTimerRender.transform.parent = base.transform;
 		berthHasTimer = true; 
 	}
@@ -293,13 +293,13 @@ public class berth_control : MonoBehaviour
 	{
 		if (a == 0) {
 			cS.list_ships[cS.list_berths[berthID].shipUniqueID].shipStatus = global_shipsClass.shipStatuses.idle;
-			clickToSelectWayRender = (GameObject)UnityEngine.Object.Instantiate (clickToSelectWay, base.transform.position + new Vector3 (6f, 5.5f, 0f), Quaternion.identity);
+			clickToSelectWayRender = UnityEngine.Object.Instantiate (clickToSelectWay, base.transform.position + new Vector3 (6f, 5.5f, 0f), Quaternion.identity);
 			clickToSelectWayRender.transform.parent = base.transform;
-			tk2dButtonParam component = clickToSelectWayRender.GetComponent<tk2dButtonParam> ();
-			component.targetObject = GameObject.Find ("_GUIControl");
-			component.param = berthID;
+			tk2dButtonParam button = clickToSelectWayRender.GetComponent<tk2dButtonParam> ();
+			button.targetObject = GameObject.Find ("_GUIControl");
+			button.param = berthID;
 			if (cS.list_ships [cS.list_berths [berthID].shipUniqueID].type == 2) {
-				component.messageName = "OpenCargoMap";
+				button.messageName = "OpenCargoMap";
 			}
 			curStatus = 0;
 		} else if (a == 1) {
@@ -314,19 +314,17 @@ public class berth_control : MonoBehaviour
 		} else if (a == 3) {
 			UnityEngine.Object.Destroy (clickToSelectWayRender);
 			cS.list_ships[cS.list_berths[berthID].shipUniqueID].shipStatus = global_shipsClass.shipStatuses.boarding;
-			pplOnBerthRender = (GameObject)UnityEngine.Object.Instantiate (pplOnBerth, base.transform.position + new Vector3 (0f, 3f, 0f), Quaternion.identity);
+			pplOnBerthRender = UnityEngine.Object.Instantiate (pplOnBerth, base.transform.position + new Vector3 (0f, 3f, 0f), Quaternion.identity);
 			pplOnBerthRender.transform.parent = base.transform;
-			syncIcon component2 = pplOnBerthRender.GetComponent<syncIcon> ();
-			component2.SetIcon (cS.list_allTrips[GetTripSlot (cS.list_berths [berthID].selectedOrder)].GetTripID());
-			Transform[] componentsInChildren = pplOnBerthRender.GetComponentsInChildren<Transform> ();
-			Transform[] array = componentsInChildren;
-			foreach (Transform transform in array) {
-				if (transform.gameObject.name == "berth_ppl_now") {
-					changePpl = transform.GetComponent<tk2dTextMesh> ();
+			syncIcon icon = pplOnBerthRender.GetComponent<syncIcon> ();
+			icon.SetIcon (cS.list_allTrips[GetTripSlot (cS.list_berths [berthID].selectedOrder)].GetTripID());
+			foreach (Transform child in pplOnBerthRender.GetComponentsInChildren<Transform> ()) {
+				if (child.gameObject.name == "berth_ppl_now") {
+					changePpl = child.GetComponent<tk2dTextMesh> ();
 					changePpl.text = cS.list_berths [berthID].ppl_now.ToString ();
-				} else if (transform.gameObject.name == "berth_ppl_need") {
-					tk2dTextMesh component3 = transform.GetComponent<tk2dTextMesh> ();
-					component3.text = cS.list_ships [cS.list_berths [berthID].shipUniqueID].ppl_capacity.ToString ();
+				} else if (child.gameObject.name == "berth_ppl_need") {
+					tk2dTextMesh needText = child.GetComponent<tk2dTextMesh> ();
+					needText.text = cS.list_ships [cS.list_berths [berthID].shipUniqueID].ppl_capacity.ToString ();
 				}
 			}
 			curStatus = 3;
@@ -334,37 +332,35 @@ public class berth_control : MonoBehaviour
 			Debug.LogWarning ("Starting gen ship " + berthID + " " + cS.list_berths[berthID].hasBufferPeople);
 			SetEmpty(false);
 			cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipStatus = global_shipsClass.shipStatuses.collectReward;
-			Vector3 vector = new Vector3 (5.2f + 11.36f * (float)berthID + cS.list_ships [cS.list_berths [berthID].shipUniqueID].x_correction, cS.list_ships [cS.list_berths [berthID].shipUniqueID].y_correction, 0f);
-			ship_basic_selector component4 = GameObject.Find ("shipSelector").GetComponent<ship_basic_selector> ();
+			Vector3 shipPos = new Vector3 (5.2f + 11.36f * berthID + cS.list_ships [cS.list_berths [berthID].shipUniqueID].x_correction, cS.list_ships [cS.list_berths [berthID].shipUniqueID].y_correction, 0f);
+			ship_basic_selector selector = GameObject.Find ("shipSelector").GetComponent<ship_basic_selector> ();
 			// Trip types decide the arriving ship: 2 carries cargo, 3 carries passengers, and any
 			// other type carries gold. The reward panel then shows gold and xp, or a cargo or
 			// people icon with a count.
 			if (cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() != 2 && cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() != 3) {
-				shipRender = component4.CreateShipWithGold (vector, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, false);
+				shipRender = selector.CreateShipWithGold (shipPos, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, false);
 			} else if (cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() == 3) {
-				shipRender = component4.CreateShipWithPeople (vector, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, false, base.transform, berthID);
+				shipRender = selector.CreateShipWithPeople (shipPos, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, false, base.transform, berthID);
 			} else if (cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() == 2) {
-				shipRender = component4.CreateShipWithCargo(vector, cS.list_ships[cS.list_berths[berthID].shipUniqueID].shipTypeID, false, cS.list_allTrips[GetTripSlot(cS.list_berths[berthID].selectedOrder)].GetCargoReward());
+				shipRender = selector.CreateShipWithCargo(shipPos, cS.list_ships[cS.list_berths[berthID].shipUniqueID].shipTypeID, false, cS.list_allTrips[GetTripSlot(cS.list_berths[berthID].selectedOrder)].GetCargoReward());
 			}
 			shipRender.transform.parent = base.gameObject.transform;
-			ship_control component5 = shipRender.GetComponent<ship_control> ();
-			component5.shipBerthID = berthID;
+			ship_control shipControl = shipRender.GetComponent<ship_control> ();
+			shipControl.shipBerthID = berthID;
 			if (cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() != 2 && cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() != 3) {
-				collectRewardRender = (GameObject)UnityEngine.Object.Instantiate (collectReward, base.transform.position + new Vector3 (5.2f, 5.4f, 0f), Quaternion.identity);
+				collectRewardRender = UnityEngine.Object.Instantiate (collectReward, base.transform.position + new Vector3 (5.2f, 5.4f, 0f), Quaternion.identity);
 				collectRewardRender.transform.parent = base.transform;
 				int goldReward1 = cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetGoldReward();
 				int xpReward = cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetXpReward();
-				Transform[] componentsInChildren2 = collectRewardRender.transform.GetComponentsInChildren<Transform> ();
-				Transform[] array2 = componentsInChildren2;
-				foreach (Transform transform2 in array2) {
-					if (transform2.gameObject.name == "gold") {
-						tk2dTextMesh component6 = transform2.GetComponent<tk2dTextMesh> ();
-						component6.text = goldReward1.ToString ();
+				foreach (Transform child in collectRewardRender.transform.GetComponentsInChildren<Transform> ()) {
+					if (child.gameObject.name == "gold") {
+						tk2dTextMesh goldText = child.GetComponent<tk2dTextMesh> ();
+						goldText.text = goldReward1.ToString ();
 					}
 					//Display xp
-					if (transform2.gameObject.name == "xp") {
-						tk2dTextMesh component7 = transform2.GetComponent<tk2dTextMesh> ();
-						component7.text = xpReward.ToString ();
+					if (child.gameObject.name == "xp") {
+						tk2dTextMesh xpText = child.GetComponent<tk2dTextMesh> ();
+						xpText.text = xpReward.ToString ();
 					}
 				}
 			}
@@ -374,35 +370,33 @@ public class berth_control : MonoBehaviour
 				if (cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() == 3) {
 					isPeople = true;
 				}
-				collectRewardRender = (GameObject)UnityEngine.Object.Instantiate (collectCargo, base.transform.position + new Vector3 (5.2f, 5.4f, 0f), Quaternion.identity);
+				collectRewardRender = UnityEngine.Object.Instantiate (collectCargo, base.transform.position + new Vector3 (5.2f, 5.4f, 0f), Quaternion.identity);
 				collectRewardRender.transform.parent = base.transform;
 				// The count shown is the full ship capacity, not what was actually loaded.
 				int capacity = cS.list_ships[cS.list_berths[berthID].shipUniqueID].cargo_capacity;
 				if (isPeople) {
 					capacity = cS.list_ships [cS.list_berths [berthID].shipUniqueID].ppl_capacity;
 				}
-				Transform[] componentsInChildren2 = collectRewardRender.transform.GetComponentsInChildren<Transform> ();
-				Transform[] array2 = componentsInChildren2;
-				foreach (Transform transform2 in array2) {
-					if (transform2.gameObject.name == "item") {
-						tk2dSprite component6 = transform2.GetComponent<tk2dSprite> ();
-						storage_control component9 = GameObject.Find ("storage").GetComponent<storage_control> ();
-						component6.SetSprite (component9.GetCargoIcon(cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetCargoReward()));
+				foreach (Transform child in collectRewardRender.transform.GetComponentsInChildren<Transform> ()) {
+					if (child.gameObject.name == "item") {
+						tk2dSprite itemSprite = child.GetComponent<tk2dSprite> ();
+						storage_control storage = GameObject.Find ("storage").GetComponent<storage_control> ();
+						itemSprite.SetSprite (storage.GetCargoIcon(cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetCargoReward()));
 					}
 					//Display count
-					if (transform2.gameObject.name == "count") {
-						tk2dTextMesh component7 = transform2.GetComponent<tk2dTextMesh> ();
-						component7.text = capacity.ToString();
+					if (child.gameObject.name == "count") {
+						tk2dTextMesh countText = child.GetComponent<tk2dTextMesh> ();
+						countText.text = capacity.ToString();
 					}
 				}
 			}
-			tk2dButtonParam component8 = collectRewardRender.GetComponent<tk2dButtonParam>();
-			component8.param = berthID;
-			component8.targetObject = GameObject.Find ("_GUIControl");
+			tk2dButtonParam button = collectRewardRender.GetComponent<tk2dButtonParam>();
+			button.param = berthID;
+			button.targetObject = GameObject.Find ("_GUIControl");
 			// The collect button keeps the prefab's default message, except for passenger trips,
 			// which send CollectPeople.
 			if (cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() == 3) {
-				component8.messageName = "CollectPeople";
+				button.messageName = "CollectPeople";
 			}
 			curStatus = 4;
 		} else if (a == 5) {
@@ -423,23 +417,23 @@ public class berth_control : MonoBehaviour
 			} else {
 				original = clickToSailCargo;
 			}
-			clickToSailRender = (GameObject)UnityEngine.Object.Instantiate (original, base.transform.position + new Vector3 (5f, 5.5f, 0f), Quaternion.identity);
+			clickToSailRender = UnityEngine.Object.Instantiate (original, base.transform.position + new Vector3 (5f, 5.5f, 0f), Quaternion.identity);
 			clickToSailRender.transform.parent = base.transform;
-			syncIcon component9 = clickToSailRender.GetComponent<syncIcon>();
-			component9.SetIcon(cS.list_berths[berthID].selectedOrder);
-			tk2dButtonParam component10 = clickToSailRender.GetComponent<tk2dButtonParam> ();
+			syncIcon icon = clickToSailRender.GetComponent<syncIcon>();
+			icon.SetIcon(cS.list_berths[berthID].selectedOrder);
+			tk2dButtonParam button = clickToSailRender.GetComponent<tk2dButtonParam> ();
 			// The button sends to this berth itself, so param becomes the status code passed back
 			// into ShipStatusSwitch.
-			component10.targetObject = base.gameObject;
-			component10.param = 8;
+			button.targetObject = base.gameObject;
+			button.param = 8;
 			if (cS.list_berths [berthID].startNewCargoTrip) {
-				component10.param = 11;
+				button.param = 11;
 			} else if (isCargoTrip) {
-				component10.param = 10;
+				button.param = 10;
 				isCargoTrip = false;
 			}
-			icon_notifs component11 = GameObject.Find ("_Control").GetComponent<icon_notifs>();
-			component11.CreateNotification (icon_notifs.notifType.readyToSail, berthID);
+			icon_notifs notifs = GameObject.Find ("_Control").GetComponent<icon_notifs>();
+			notifs.CreateNotification (icon_notifs.notifType.readyToSail, berthID);
 			curStatus = 5;
 		}
 		else if (a == 6) 
@@ -450,13 +444,13 @@ public class berth_control : MonoBehaviour
 			cS.list_berths [berthID].cargo_now = 0;
 			StartTimer ();
 			cS.list_ships[cS.list_berths[berthID].shipUniqueID].shipStatus = global_shipsClass.shipStatuses.prepareToSail;
-			speedUpRender = (GameObject)UnityEngine.Object.Instantiate (speedUp, new Vector3 (5.2f + 11.36f * (float)berthID + cS.list_ships [cS.list_berths [berthID].shipUniqueID].x_correction, -0.26f + cS.list_ships [cS.list_berths [berthID].shipUniqueID].y_correction + 2.8f, 0f), Quaternion.identity);
-			tk2dButtonParam component11 = speedUpRender.GetComponent<tk2dButtonParam>();
-			component11.targetObject = GameObject.Find ("_GUIControl");
-			component11.param = 300 + berthID;
-			gui_speedup_control component12 = speedUpRender.GetComponent<gui_speedup_control> ();
-			component12.linkedTimer = 300 + berthID;
-			component12.SetSkipValue ();
+			speedUpRender = UnityEngine.Object.Instantiate (speedUp, new Vector3 (5.2f + 11.36f * berthID + cS.list_ships [cS.list_berths [berthID].shipUniqueID].x_correction, -0.26f + cS.list_ships [cS.list_berths [berthID].shipUniqueID].y_correction + 2.8f, 0f), Quaternion.identity);
+			tk2dButtonParam button = speedUpRender.GetComponent<tk2dButtonParam>();
+			button.targetObject = GameObject.Find ("_GUIControl");
+			button.param = 300 + berthID;
+			gui_speedup_control speedupControl = speedUpRender.GetComponent<gui_speedup_control> ();
+			speedupControl.linkedTimer = 300 + berthID;
+			speedupControl.SetSkipValue ();
 			// Only type 1 trips count completed orders toward a cargo upgrade. When that upgrade
 			// finishes, its window is shown and 1 reputation is granted.
 			if (cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() == 1) {
@@ -469,8 +463,8 @@ public class berth_control : MonoBehaviour
 				if (j == -1) {
 					Debug.LogError ("can't find trip slot");
 				} else if (cS.list_cargoUpgrades [j].ChangeOrderStatusIsOver (cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripID())) {
-					gui_message_hendler component13 = GameObject.Find ("_GUIControl").GetComponent<gui_message_hendler>();
-					component13.ShowTripUpgradeWindow (cS.list_berths [berthID].selectedOrder, 1);
+					gui_message_hendler messageHandler = GameObject.Find ("_GUIControl").GetComponent<gui_message_hendler>();
+					messageHandler.ShowTripUpgradeWindow (cS.list_berths [berthID].selectedOrder, 1);
 					cS.AddRep (1);
 				}
 			}
@@ -489,28 +483,28 @@ public class berth_control : MonoBehaviour
 				// berth count) so it sails back in. A speed-up spawns it near its slot and drops
 				// the global timer. Passenger trips on the normal path create no new ship, so
 				// shipRender still points to the previous object.
-				Vector3 pos = new Vector3 (5.2f + 11.36f * (float)berthID + cS.list_ships [cS.list_berths [berthID].shipUniqueID].x_correction + 11.36f * (float)cS.list_berths.Count, -0.56f + cS.list_ships [cS.list_berths [berthID].shipUniqueID].y_correction + 1.5f, 4f);
-				ship_basic_selector component15 = GameObject.Find ("shipSelector").GetComponent<ship_basic_selector> ();
+				Vector3 pos = new Vector3 (5.2f + 11.36f * berthID + cS.list_ships [cS.list_berths [berthID].shipUniqueID].x_correction + 11.36f * cS.list_berths.Count, -0.56f + cS.list_ships [cS.list_berths [berthID].shipUniqueID].y_correction + 1.5f, 4f);
+				ship_basic_selector selector = GameObject.Find ("shipSelector").GetComponent<ship_basic_selector> ();
 				if (cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() == 2) {
-					shipRender = component15.CreateShipWithCargo (pos, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, true, cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetCargoReward ());
+					shipRender = selector.CreateShipWithCargo (pos, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, true, cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetCargoReward ());
 				} else if (cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() == 3) {
 					Debug.LogWarning ("PPL EXPEDITION");
 				} else {
-					shipRender = component15.CreateShip (pos, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, true);
+					shipRender = selector.CreateShip (pos, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, true);
 				}
 			} else {
-				Vector3 vector2 = new Vector3 (10f + 11.36f * (float)berthID + cS.list_ships [cS.list_berths [berthID].shipUniqueID].x_correction, -0.56f + cS.list_ships [cS.list_berths [berthID].shipUniqueID].y_correction + 1.5f, 4f);
-				ship_basic_selector component16 = GameObject.Find ("shipSelector").GetComponent<ship_basic_selector>();
+				Vector3 pos = new Vector3 (10f + 11.36f * berthID + cS.list_ships [cS.list_berths [berthID].shipUniqueID].x_correction, -0.56f + cS.list_ships [cS.list_berths [berthID].shipUniqueID].y_correction + 1.5f, 4f);
+				ship_basic_selector selector = GameObject.Find ("shipSelector").GetComponent<ship_basic_selector>();
 				if (cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() == 2) {
-					shipRender = component16.CreateShipWithCargo(vector2, cS.list_ships[cS.list_berths[berthID].shipUniqueID].shipTypeID, true, cS.list_allTrips[GetTripSlot(cS.list_berths[berthID].selectedOrder)].GetCargoReward());
+					shipRender = selector.CreateShipWithCargo(pos, cS.list_ships[cS.list_berths[berthID].shipUniqueID].shipTypeID, true, cS.list_allTrips[GetTripSlot(cS.list_berths[berthID].selectedOrder)].GetCargoReward());
 				}
 				else if (cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() == 3) 
 				{
-					shipRender = component16.CreateShipWithPeople (vector2, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, true, base.transform, berthID);
+					shipRender = selector.CreateShipWithPeople (pos, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, true, base.transform, berthID);
 					shipRender.transform.parent = base.transform;
 				} 
 				else {
-					shipRender = component16.CreateShip (vector2, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, true);
+					shipRender = selector.CreateShip (pos, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, true);
 				}
 				cS.list_berths [berthID].util_speedup = false;
 				cT.RemoveTimerByID (300 + berthID);
@@ -527,12 +521,12 @@ public class berth_control : MonoBehaviour
 				cS.res_oil -= 5;
 				cT.CreateGlobalTimer (300 + berthID, cS.list_allTrips [GetTripSlot( cS.list_berths [berthID].selectedOrder)].GetTripTime());
 				UnityEngine.Object.Destroy (clickToSailRender);
-				icon_notifs component11 = cS.gameObject.GetComponent<icon_notifs> ();
-				component11.RemoveNotif (berthID, 0);
+				icon_notifs notifs = cS.gameObject.GetComponent<icon_notifs> ();
+				notifs.RemoveNotif (berthID, 0);
 				cS.list_ships[cS.list_berths[berthID].shipUniqueID].shipStatus = global_shipsClass.shipStatuses.grabbingPpl;
-				GameObject gameObject = GameObject.Find ("People_Spawner");
-				ppl_spawner component12 = gameObject.GetComponent<ppl_spawner> ();
-				component12.SetInShip (berthID);
+				GameObject spawnerObj = GameObject.Find ("People_Spawner");
+				ppl_spawner spawner = spawnerObj.GetComponent<ppl_spawner> ();
+				spawner.SetInShip (berthID);
 				if (cS.list_allTrips [GetTripSlot(cS.list_berths [berthID].selectedOrder)].GetTripTypeOLD() == 0) {
 					// For type 0 trips, the upgrade list is indexed by the trip slot, so it must
 					// stay parallel to list_allTrips.
@@ -561,20 +555,18 @@ public class berth_control : MonoBehaviour
 		} else if( a == 9) {
 			UnityEngine.Object.Destroy (clickToSelectWayRender);
 			cS.list_ships[cS.list_berths[berthID].shipUniqueID].shipStatus = global_shipsClass.shipStatuses.cargoBoarding;
-			pplOnBerthRender = (GameObject)UnityEngine.Object.Instantiate (cargoOnBerth, base.transform.position + new Vector3 (0f, 3f, 0f), Quaternion.identity);
+			pplOnBerthRender = UnityEngine.Object.Instantiate (cargoOnBerth, base.transform.position + new Vector3 (0f, 3f, 0f), Quaternion.identity);
 			pplOnBerthRender.transform.parent = base.transform;
-			syncIcon component9 = pplOnBerthRender.GetComponent<syncIcon>();
-			component9.SetIcon(cS.list_allTrips[GetTripSlot(cS.list_berths[berthID].selectedOrder)].GetTripID());
-			Transform[] componentsInChildren3 = pplOnBerthRender.GetComponentsInChildren<Transform>();
-			Transform[] array3 = componentsInChildren3;
-			foreach (Transform transform3 in array3) {
-				if (transform3.gameObject.name == "berth_ppl_now") {
-					changePpl = transform3.GetComponent<tk2dTextMesh>();
+			syncIcon icon = pplOnBerthRender.GetComponent<syncIcon>();
+			icon.SetIcon(cS.list_allTrips[GetTripSlot(cS.list_berths[berthID].selectedOrder)].GetTripID());
+			foreach (Transform child in pplOnBerthRender.GetComponentsInChildren<Transform>()) {
+				if (child.gameObject.name == "berth_ppl_now") {
+					changePpl = child.GetComponent<tk2dTextMesh>();
 					changePpl.text = "0";
 				}
-				else if (transform3.gameObject.name == "berth_ppl_need") {
-					tk2dTextMesh component10 = transform3.GetComponent<tk2dTextMesh>();
-					component10.text = cS.list_berths[berthID].totalCargo.ToString();
+				else if (child.gameObject.name == "berth_ppl_need") {
+					tk2dTextMesh needText = child.GetComponent<tk2dTextMesh>();
+					needText.text = cS.list_berths[berthID].totalCargo.ToString();
 				}
 			}
 			curStatus = 9;
@@ -586,12 +578,12 @@ public class berth_control : MonoBehaviour
 				cS.res_oil -= 5;
 				cT.CreateGlobalTimer (300 + berthID, cS.list_allTrips [GetTripSlot( cS.list_berths [berthID].selectedOrder)].GetTripTime());
 				UnityEngine.Object.Destroy (clickToSailRender);
-				icon_notifs component11 = cS.gameObject.GetComponent<icon_notifs> ();
-				component11.RemoveNotif (berthID, 0);
+				icon_notifs notifs = cS.gameObject.GetComponent<icon_notifs> ();
+				notifs.RemoveNotif (berthID, 0);
 				cS.list_ships[cS.list_berths[berthID].shipUniqueID].shipStatus = global_shipsClass.shipStatuses.grabbingPpl;
-				GameObject gameObject = GameObject.Find ("People_Spawner");
-				ppl_spawner component12 = gameObject.GetComponent<ppl_spawner> ();
-				component12.SetInShip (berthID);
+				GameObject spawnerObj = GameObject.Find ("People_Spawner");
+				ppl_spawner spawner = spawnerObj.GetComponent<ppl_spawner> ();
+				spawner.SetInShip (berthID);
 				curStatus = 10;
 				// Cargo sailings go straight into status 6, which starts the timer and the
 				// speed-up button.
@@ -603,8 +595,8 @@ public class berth_control : MonoBehaviour
 				cS.res_oil -= 5;
 				cT.CreateGlobalTimer (300 + berthID, cS.list_allTrips [GetTripSlot( cS.list_berths [berthID].selectedOrder)].GetTripTime());
 				UnityEngine.Object.Destroy (clickToSailRender);
-				icon_notifs component11 = cS.gameObject.GetComponent<icon_notifs> ();
-				component11.RemoveNotif (berthID, 0);
+				icon_notifs notifs = cS.gameObject.GetComponent<icon_notifs> ();
+				notifs.RemoveNotif (berthID, 0);
 				curStatus = 11;
 				ShipStatusSwitch (6);
 			}
@@ -628,12 +620,12 @@ public class berth_control : MonoBehaviour
 	public void CreateShipInBerth()
 	{
 		UnityEngine.Object.Destroy (addNewShipRender);
-		Vector3 vector = new Vector3 (5.2f + 11.36f * (float)berthID + cS.list_ships [cS.list_berths [berthID].shipUniqueID].x_correction, cS.list_ships [cS.list_berths [berthID].shipUniqueID].y_correction, 0f);
-		ship_basic_selector component = GameObject.Find ("shipSelector").GetComponent<ship_basic_selector>();
-		shipRender = component.CreateShip (vector, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, false);
+		Vector3 shipPos = new Vector3 (5.2f + 11.36f * berthID + cS.list_ships [cS.list_berths [berthID].shipUniqueID].x_correction, cS.list_ships [cS.list_berths [berthID].shipUniqueID].y_correction, 0f);
+		ship_basic_selector selector = GameObject.Find ("shipSelector").GetComponent<ship_basic_selector>();
+		shipRender = selector.CreateShip (shipPos, cS.list_ships [cS.list_berths [berthID].shipUniqueID].shipTypeID, false);
 		shipRender.transform.parent = base.gameObject.transform;
-		ship_control component2 = shipRender.GetComponent<ship_control> ();
-		component2.shipBerthID = berthID;
+		ship_control shipControl = shipRender.GetComponent<ship_control> ();
+		shipControl.shipBerthID = berthID;
 		if (cS.list_ships[cS.list_berths[berthID].shipUniqueID].shipStatus == global_shipsClass.shipStatuses.idle) {
 			ShipStatusSwitch (0);
 		}
@@ -670,8 +662,8 @@ public class berth_control : MonoBehaviour
 		// On resume, the on-screen timer is resynced from the global timer, because the timer
 		// display does not count time while the app is paused.
 		if (!pauseStatus && berthHasTimer && cT.isTimerExist(300 + berthID)) {
-			timer_sailTS component = GetComponentInChildren<timer_sailTS> ();
-			component.ChangeDefaultSec (cT.GetTimerValue(300 + berthID));
+			timer_sailTS timer = GetComponentInChildren<timer_sailTS> ();
+			timer.ChangeDefaultSec (cT.GetTimerValue(300 + berthID));
 		}
 	}
 
