@@ -30,44 +30,13 @@ public class gui_missions_generate : MonoBehaviour {
 			// -1 marks an empty slot; such a slot gets no panel and Update skips it.
 			if (cS.activeMissions[m]!=-1)
 			{
-				// A global_type other than 0 or 1 leaves am[m] unset, so the parenting below would
-				// fail.
-				if (cS.list_allMissions[cS.activeMissions[m]].global_type == 0)
-					am[m] = Instantiate(panelCasual, transform.position + new Vector3(0, 1.5f - 1.8f * m, -1), Quaternion.identity) as GameObject;
-				else if (cS.list_allMissions[cS.activeMissions[m]].global_type == 1)
-					am[m] = Instantiate(panelEvent, transform.position + new Vector3(0, 1.5f - 1.8f * m, -1), Quaternion.identity) as GameObject;
-
-				am[m].transform.parent = transform;
+				Debug.Log ("B Is " + m);
+				Debug.Log ("aM Is " + cS.activeMissions[m].ToString());
+				CreatePanel(m);
 				
 				Component[] allChildren = (am[m].transform).GetComponentsInChildren<Transform>();
 				foreach (Transform c in allChildren)
 				{
-					
-					if (c.gameObject.name == "destination")
-					{
-						tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
-						Debug.Log ("B Is " + m);
-						Debug.Log ("aM Is " + cS.activeMissions[m].ToString());
-						test_text.text = cS.list_allMissions[cS.activeMissions[m]].targetName;
-					}
-					
-					if (c.gameObject.name == "count")
-					{
-						tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
-						test_text.text = cS.list_allMissions[cS.activeMissions[m]].count_task.ToString();
-					}
-					
-					if (c.gameObject.name == "reward")
-					{
-						tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
-						test_text.text = cS.list_allMissions[cS.activeMissions[m]].reward.ToString();
-					}
-
-					if (c.gameObject.name == "progress")
-					{
-						tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
-						test_text.text = cS.list_allMissions[cS.activeMissions[m]].count_now.ToString();
-					}
 					// This check sits inside the child loop, so a complete mission gets one
 					// complete-button per child transform of its panel, not one per panel.
 					if (cS.list_allMissions[cS.activeMissions[m]].isComplete)
@@ -81,6 +50,48 @@ public class gui_missions_generate : MonoBehaviour {
 						cMRender.transform.parent = am[m].transform;
 					}
 				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Builds the panel of the mission in slot m for its type and fills its destination, count,
+	/// reward and progress. A global_type other than 0 or 1 leaves am[m] unset, so the parenting
+	/// would fail.
+	/// </summary>
+	private void CreatePanel (int m)
+	{
+		if (cS.list_allMissions[cS.activeMissions[m]].global_type == 0)
+			am[m] = Instantiate(panelCasual, transform.position + new Vector3(0, 1.5f - 1.8f * m, -1), Quaternion.identity) as GameObject;
+		else if (cS.list_allMissions[cS.activeMissions[m]].global_type == 1)
+			am[m] = Instantiate(panelEvent, transform.position + new Vector3(0, 1.5f - 1.8f * m, -1), Quaternion.identity) as GameObject;
+
+		am[m].transform.parent = transform;
+
+		foreach (Transform c in am[m].GetComponentsInChildren<Transform>())
+		{
+			if (c.gameObject.name == "destination")
+			{
+				tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
+				test_text.text = cS.list_allMissions[cS.activeMissions[m]].targetName;
+			}
+			
+			if (c.gameObject.name == "count")
+			{
+				tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
+				test_text.text = cS.list_allMissions[cS.activeMissions[m]].count_task.ToString();
+			}
+			
+			if (c.gameObject.name == "reward")
+			{
+				tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
+				test_text.text = cS.list_allMissions[cS.activeMissions[m]].reward.ToString();
+			}
+
+			if (c.gameObject.name == "progress")
+			{
+				tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
+				test_text.text = cS.list_allMissions[cS.activeMissions[m]].count_now.ToString();
 			}
 		}
 	}
@@ -133,36 +144,8 @@ public class gui_missions_generate : MonoBehaviour {
 						cS.lastMissionID++;
 						
 						// The replacement uses the panel for the new mission's type and fills its
-						// texts.
-						if (cS.list_allMissions[cS.activeMissions[m]].global_type == 0)
-							am[m] = Instantiate(panelCasual, transform.position + new Vector3(0, 1.5f - 1.8f * m, -1), Quaternion.identity) as GameObject;
-						else if (cS.list_allMissions[cS.activeMissions[m]].global_type == 1)
-							am[m] = Instantiate(panelEvent, transform.position + new Vector3(0, 1.5f - 1.8f * m, -1), Quaternion.identity) as GameObject;
-						am[m].transform.parent = transform;
-						Component[] allChildren = (am[m].transform).GetComponentsInChildren<Transform>();
-						foreach (Transform c in allChildren)
-						{
-							if (c.gameObject.name == "destination")
-							{
-								tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
-								test_text.text = cS.list_allMissions[cS.activeMissions[m]].targetName;
-							}
-							if (c.gameObject.name == "count")
-							{
-								tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
-								test_text.text = cS.list_allMissions[cS.activeMissions[m]].count_task.ToString();
-							}
-							if (c.gameObject.name == "reward")
-							{
-								tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
-								test_text.text = cS.list_allMissions[cS.activeMissions[m]].reward.ToString();
-							}
-							if (c.gameObject.name == "progress")
-							{
-								tk2dTextMesh test_text = c.GetComponent<tk2dTextMesh>();
-								test_text.text = cS.list_allMissions[cS.activeMissions[m]].count_now.ToString();
-							}
-						}
+						// texts, as Start does.
+						CreatePanel(m);
 						// Starts flat so the grow branch can open it from 0 to 1.
 						am[m].transform.localScale = new Vector3 (1f, 0, 1);
 							
