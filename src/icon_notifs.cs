@@ -89,14 +89,7 @@ public class icon_notifs : MonoBehaviour
             {
                 isLateNotif = false;
                 ShowIcon(lateNotif.type, lateNotif.id, iconsContainer.Count);
-                int tmp_next = list_notifs.FindIndex(x => x.slot == -1);
-                if (tmp_next != -1 && iconsContainer.Count < maxNotifs)
-                {
-                    lateNotif = list_notifs[tmp_next];
-                    lateNotif.slot = iconsContainer.Count;
-                    list_notifs[tmp_next] = lateNotif;
-                    isLateNotif = true;
-                }
+                PromoteWaitingNotif();
             }
         }
     }
@@ -329,9 +322,17 @@ public class icon_notifs : MonoBehaviour
             }
         }
 
+        // After a removal, the first waiting notification gets the freed bottom row.
+        PromoteWaitingNotif();
+    }
+
+    /// <summary>
+    /// The first waiting notification gets the next free row, but it is only drawn later by
+    /// Update, once the icons on screen stop moving.
+    /// </summary>
+    private void PromoteWaitingNotif()
+    {
         Notif tmp_new_add = new Notif(notifType.busReady, -1, false, -1);
-        // After a removal, the first waiting notification gets the freed bottom row, but it is
-        // only drawn later by Update, once the slide-up ends.
         if (iconsContainer.Count < maxNotifs)
         {
             foreach (Notif n in list_notifs)
