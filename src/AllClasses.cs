@@ -253,9 +253,13 @@ public class shipClass : MonoBehaviour
 
         Debug.Log("reserved " + slotsReserved.Count);
 
-        // The total cargo is compared only with the first reserved slot's count, so this throws
-        // when nothing is reserved, and reservations for other types are ignored.
-        if (fullInt == slotsReserved[0].count)
+        // The total cargo is compared with the total reserved over every type.
+        int reservedInt = 0;
+        foreach (var item in slotsReserved)
+        {
+            reservedInt += item.count;
+        }
+        if (fullInt == reservedInt)
             return true;
         return false;
     }
@@ -615,9 +619,7 @@ public class tripInfo : MonoBehaviour
         }
         set
         {
-            // The setter adds to the stored value instead of replacing it. Setting shipID = 5 on a
-            // fresh trip gives 5, but setting it again to 5 gives 10.
-            shipID_data += value;
+            shipID_data = value;
         }
     }
 
@@ -629,8 +631,7 @@ public class tripInfo : MonoBehaviour
         }
         set
         {
-            // Additive like shipID: each assignment adds value to the current tripID.
-            tripID_data += value;
+            tripID_data = value;
         }
     }
 
@@ -642,8 +643,7 @@ public class tripInfo : MonoBehaviour
         }
         set
         {
-            // Additive like shipID: each assignment adds value to the current timerID.
-            timerID_data += value;
+            timerID_data = value;
         }
     }
 
@@ -1071,8 +1071,13 @@ public class user_ships : MonoBehaviour
     public int GetFreePlaces(int shipID)
     {
         shipClass tmpShip = GetShipByID(shipID);
-        // This is the full capacity, not capacity minus loaded cargo.
-        return tmpShip.maxSlots;
+        // The capacity less the cargo already loaded.
+        int loaded = 0;
+        foreach (elementSlot item in tmpShip.slotsOnShips)
+        {
+            loaded += item.count;
+        }
+        return tmpShip.maxSlots - loaded;
     }
 }
 #endregion
@@ -1192,10 +1197,9 @@ public class user_timers : MonoBehaviour
     {
         foreach (GlobalTimer item in userTimers)
         {
-            // Only tripTimer entries are matched, whatever tS is passed. On no match a default
-            // struct is returned, with id 0 and type berthTimer, which can collide with a real
-            // timer id 0.
-            if (item.timerType == timersTypes.tripTimer && item.param == shipID)
+            // On no match a default struct is returned, with id 0 and type berthTimer, which can
+            // collide with a real timer id 0.
+            if (item.timerType == tS && item.param == shipID)
             {
                 return item;
             }
@@ -1213,9 +1217,8 @@ public class user_timers : MonoBehaviour
     {
         foreach (GlobalTimer item in userTimers)
         {
-            // Any timer type whose param equals shipID matches, not just trip timers. param
-            // carries different meanings per timer type.
-            if (item.param == shipID)
+            // Only trip timers: param carries different meanings per timer type.
+            if (item.timerType == timersTypes.tripTimer && item.param == shipID)
                 return true;
         }
         return false;
@@ -1225,7 +1228,7 @@ public class user_timers : MonoBehaviour
     {
         foreach (GlobalTimer item in userTimers)
         {
-            if (item.param == shipID)
+            if (item.timerType == timersTypes.tripTimer && item.param == shipID)
                 return item;
         }
         Debug.LogError("No timer for ship " + shipID);
@@ -1330,8 +1333,7 @@ public class user_transport : MonoBehaviour
     public void RemoveUnusedSlots()
     {
         // Candidates are gathered first and removed in a second pass so the list is not changed
-        // while it is being indexed. Removal is by id, so every slot sharing that id goes,
-        // including active ones.
+        // while it is being indexed. Removal is by id, and only slots that are not active go.
         int oldLength = transportSlots.Count;
         List<transportSlot> tmpList = new List<transportSlot>();
         for (int i = 0; i < transportSlots.Count; i++)
@@ -1348,7 +1350,7 @@ public class user_transport : MonoBehaviour
             // Walking backwards keeps the indices below i valid after RemoveAt.
             for (int i = transportSlots.Count - 1; i > -1; i--)
             {
-                if(transportSlots[i].GetID() == tmpSlot.GetID())
+                if(transportSlots[i].GetID() == tmpSlot.GetID() && transportSlots[i].GetSlotStatus() == transportSlot.slotStatus.notActive)
                     transportSlots.RemoveAt(i);
             }
         }
