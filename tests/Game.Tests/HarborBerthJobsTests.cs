@@ -376,6 +376,27 @@ public class HarborBerthJobsTests
 		Assert.True(GameObject.Find("_Control").GetComponent<control_time>().isTimerExist(301));
 	}
 
+	// H-12: the speed-up is priced off the ship's own trip timer, not off a crafting timer that carries the same number
+	// (iron is recipe 1, the galera is ship 1): 10 s at 5 premium a second.
+	[Fact]
+	public void SpeedUpIsPricedOffTheShipsOwnTripTimer()
+	{
+		var host = TestGame.Start("harbor");
+		host.Do("click btn_crafting");
+		host.Do("click start#2");
+		host.Do("click popup_add_ship(Clone)");
+		host.Do("click place#2");
+		host.Do("click popup_start_trip(Clone)");
+		host.Do("click place_0");
+		host.Do("click start_button");
+		host.Do("click popup_accept_trip(Clone)");
+		host.Do("wait 0.1");
+		Assert.Contains("ppl \"50\"", host.Do("show popup_speedup_trip(Clone)"));
+		host.Do("click popup_speedup_trip(Clone)");
+		Assert.Equal(1950, TestGame.HarborData<user_resources>().res_premium_access);
+		Assert.Equal(shipClass.shipStates.returningWaiting, State(1));
+	}
+
 	// H-14: a sailing with 3 oil opens the need-oil window and sails nothing; "get oil" adds 20 for free, then the sailing
 	// takes its 5 and starts a refill timer.
 	[Fact]
