@@ -105,8 +105,8 @@ public class global_tripClass : MonoBehaviour {
 			List<elementSlot> level3Order = new List<elementSlot> ();
 			level3Order.Add (new elementSlot (elementClass.elementTypes.casualPeople, 250));
 		
-			// GenerateOrder takes this list by reference, so later removals from the order also
-			// change the stored level list.
+			// GenerateOrder copies this list, so removals from the order leave the stored level
+			// list as it is.
 			orderList.Add (3, level3Order);
 
 
@@ -135,6 +135,7 @@ public class global_tripClass : MonoBehaviour {
 			break;
 
 		case 1:
+			place = tripPlace.zoo;
 			type = tripTypes.cargo;
 			name = "Zoo";
 			tripTime = 60;
@@ -475,13 +476,12 @@ public class global_tripClass : MonoBehaviour {
 
 
 	/// <summary>
-	/// Clear runs on the current list, which may be the orderList entry itself. That can empty the
-	/// stored level data before it is reassigned.
+	/// The order is a copy of the level's stored order, so the stored level data stays whole.
 	/// </summary>
 	public void GenerateOrder(){
 		order.Clear ();
 		if (orderList.ContainsKey (level)) {
-			order = orderList [level];
+			order = orderList [level].ConvertAll (slot => new elementSlot (slot.type, slot.count));
 		} else {
 			Debug.LogError ("No data for level " + level);
 		}
