@@ -33,18 +33,18 @@ public class system_saveload : MonoBehaviour {
 
     public void Load()
     {
-        // The home branch writes the controller's current values into PlayerPrefs, and only the
-        // ship list is read back.
+        // The home branch reads the saved values into the controller; a key never saved leaves
+        // its value as it is.
         if (homeScene)
         {
-            PlayerPrefs.SetInt("res_level", cS.res_level);
-            PlayerPrefs.SetInt("res_exp", cS.res_exp);
-            PlayerPrefs.SetInt("res_coins", cS.CheckCoins());
-            PlayerPrefs.SetInt("res_bux", cS.res_bux);
-            PlayerPrefs.SetInt("res_oil", cS.res_oil);
-            PlayerPrefs.SetInt("res_cargo", cS.res_cargo);
+            cS.res_level = PlayerPrefs.GetInt("res_level", cS.res_level);
+            cS.res_exp = PlayerPrefs.GetInt("res_exp", cS.res_exp);
+            cS.AddCoins(PlayerPrefs.GetInt("res_coins", cS.CheckCoins()) - cS.CheckCoins());
+            cS.res_bux = PlayerPrefs.GetInt("res_bux", cS.res_bux);
+            cS.res_oil = PlayerPrefs.GetInt("res_oil", cS.res_oil);
+            cS.res_cargo = PlayerPrefs.GetInt("res_cargo", cS.res_cargo);
 
-            PlayerPrefs.SetInt("info_lastharborid", cS.lastHarborID);
+            cS.lastHarborID = PlayerPrefs.GetInt("info_lastharborid", cS.lastHarborID);
 
             if (PlayerPrefs.HasKey("userships"))
             {
