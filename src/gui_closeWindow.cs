@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Clicking the collider pauses the editor instead of closing anything; the looked-up control is
-/// not used.
+/// Clicking the collider asks the main GUI control to close window 1, the one guiClick opens.
 /// </summary>
 public class gui_closeWindow : MonoBehaviour {
 
@@ -14,6 +13,6 @@ public class gui_closeWindow : MonoBehaviour {
 	
 	void OnMouseDown()
 	{
-		Debug.Break();
+		gui_controlScript.RenderWindow(1,0);
 	}
 }
