@@ -396,11 +396,14 @@ public class gui_transportOrders_scroll_control : tk2dUIBaseDemoController
 		var shipContoller = dataObj.GetComponent<user_transport>();
 		for(int i = 0; i < shipContoller.transportSlots.Count; i++)
 		{
-			// Uses index i into list_allPlanes, which lines up only when no earlier slot was
-			// skipped as in use.
+			// The row is found by slot ID, since rows skip in-use slots.
 			if(shipContoller.transportSlots[i].GetSlotStatus() == transportSlot.slotStatus.inTimer)
 			{
-				CustomizeListObject(list_allPlanes[i].transform, i);
+				foreach(var panel in list_panels)
+				{
+					if(panel.id == shipContoller.transportSlots[i].GetID())
+						CustomizeListObject(panel.panel.transform, i);
+				}
 			}
 		}
 	}
