@@ -209,10 +209,10 @@ public class controlScript : MonoBehaviour {
 		}
 		if(tmp_order.Count == 0){
 			Debug.LogWarning("NO SUCSESSFULL ORDERS");
+			return -1;
 		}
-		// Random.Range with integer bounds excludes the max, so the index is 0..Count-1. When no
-		// order matched, Count is 0, Range returns 0 and tmp_order[0] throws. Callers get an index
-		// into list_allOrders, not an order id.
+		// Random.Range with integer bounds excludes the max, so the index is 0..Count-1. Callers
+		// get an index into list_allOrders, not an order id, or -1 when no order matched.
 		int result = Random.Range(0,tmp_order.Count);
 		return tmp_order[result];
 	}
