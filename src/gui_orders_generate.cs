@@ -9,9 +9,9 @@ public class gui_orders_generate : MonoBehaviour {
 
 	private controlScript cS;
 	/// <summary>
-	/// This is never assigned here, so it keeps its default of 0 and berth 0 is used.
+	/// Must be set before Start runs; it picks which berth's orders and docked ship are shown.
 	/// </summary>
-	private int current_berthID;
+	public int current_berthID;
 
 	private GameObject[] am = new GameObject[5];
 	
