@@ -377,7 +377,8 @@ public class HarborBerthJobsTests
 	}
 
 	// H-12: the speed-up is priced off the ship's own trip timer, not off a crafting timer that carries the same number
-	// (iron is recipe 1, the galera is ship 1): 10 s at 5 premium a second.
+	// (iron is recipe 1, the galera is ship 1): 10 s at 5 premium a second (9 s once a clock second has passed), where
+	// the crafting timer's 5 s would show 25.
 	[Fact]
 	public void SpeedUpIsPricedOffTheShipsOwnTripTimer()
 	{
@@ -390,10 +391,9 @@ public class HarborBerthJobsTests
 		host.Do("click place_0");
 		host.Do("click start_button");
 		host.Do("click popup_accept_trip(Clone)");
-		host.Do("wait 0.1");
-		Assert.Contains("ppl \"50\"", host.Do("show popup_speedup_trip(Clone)"));
+		Assert.InRange(int.Parse(host.Do("show popup_speedup_trip(Clone)").Split('"')[1]), 45, 50);
 		host.Do("click popup_speedup_trip(Clone)");
-		Assert.Equal(1950, TestGame.HarborData<user_resources>().res_premium_access);
+		Assert.InRange(2000 - TestGame.HarborData<user_resources>().res_premium_access, 45, 50);
 		Assert.Equal(shipClass.shipStates.returningWaiting, State(1));
 	}
 
